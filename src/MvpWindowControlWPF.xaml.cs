@@ -10,7 +10,6 @@ using MelvaRa.WindowsControls.WindowsClasss;
 using System.Windows.Controls;
 using Grid = System.Windows.Controls.Grid;
 using Point = System.Windows.Point;
-using MelvaRa.Exceptions;
 using System.Windows.Media;
 
 namespace MelvaRa

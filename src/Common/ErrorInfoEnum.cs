@@ -809,6 +809,51 @@ namespace MelvaRa.Common
         /// Warning:underdetermined
         /// </summary>
 		MVP_WARNING_UNDERDETERMINED = 1100,
+
+        /// <summary>
+        /// No error (same as MVP_SYS_OK)
+        /// </summary>
+        MVP_OK = MVP_SYS_OK,
+
+        /// <summary>
+        /// No error (same as MVP_SYS_OK)
+        /// </summary>
+        OK = MVP_SYS_OK,
+
+        /// <summary>
+        /// The requested object does not exist
+        /// </summary>
+        MVP_SYS_NOT_EXIST = -15,
+
+        /// <summary>
+        /// Invalid parameter
+        /// </summary>
+        MVP_ERR_INVALID_PARAMETER = -1118,
+
+        /// <summary>
+        /// Unsupported image format (same as MVP_ERR_IMAGE_FORMAT)
+        /// </summary>
+        MVP_ERR_UNSUPPORTED_IMAGE_FMT = MVP_ERR_IMAGE_FORMAT,
+
+        /// <summary>
+        /// Invalid image
+        /// </summary>
+        MVP_ERR_IMG_INVALID_IMG = -1119,
+
+        /// <summary>
+        /// The number of image channels is not supported
+        /// </summary>
+        MVP_ERR_IMG_NOT_SUPPORT_CHANNEL = -1120,
+
+        /// <summary>
+        /// Region input is null or empty
+        /// </summary>
+        MVP_REG_INPOINTER = -1501,
+
+        /// <summary>
+        /// Region input has a wrong length
+        /// </summary>
+        MVP_REG_INLENTHERR = -1502,
   
     }
 }

@@ -12,7 +12,7 @@ namespace MelvaRa.Common
     /// names to library enums and call the matching MvpImage or MvpRegions method. An unknown name
     /// is reported through MvpAPI.ErrorMessage with code -1107.
     /// </summary>
-    public class MvpOperatorSet
+    public partial class MvpOperatorSet
     {
         /// <summary>
         /// The horizontal projection comes from the return value and the vertical one from the out

@@ -1,7 +1,6 @@
 using System.Drawing;
 using MvpCore;
 using MelvaRa.Common.Params;
-using MelvaRa.Image.Params;
 using MelvaRa.Region.Params;
 
 namespace MelvaRa.Common
@@ -89,7 +88,7 @@ namespace MelvaRa.Common
         /// </summary>
         public static void MvpTestRegionPoint(MvpObject regions, MvpTuple row, MvpTuple column, out MvpTuple isInside)
         {
-            isInside = (regions as MvpRegions).MvpTestRegionPoint(row, column);
+            isInside = (regions as MvpRegions).MvpTestRegionPoint((int[])row, (int[])column);
         }
 
         /// <summary>
@@ -229,7 +228,7 @@ namespace MelvaRa.Common
         public static void MvpGenCircle(out MvpObject circle, MvpTuple row, MvpTuple column, MvpTuple radius)
         {
             MvpRegions regionTmp = new MvpRegions();
-            regionTmp.MvpGenCircle(row, column, radius);
+            regionTmp.MvpGenCircle((double[])row, (double[])column, (double[])radius);
             circle = regionTmp;
         }
 
@@ -240,7 +239,7 @@ namespace MelvaRa.Common
         public static void MvpGenEllipse(out MvpObject ellipse, MvpTuple row, MvpTuple column, MvpTuple phi, MvpTuple radius1, MvpTuple radius2)
         {
             MvpRegions regionTmp = new MvpRegions();
-            regionTmp.MvpGenEllipse(row, column, phi, radius1, radius2);
+            regionTmp.MvpGenEllipse((double[])row, (double[])column, (double[])phi, (double[])radius1, (double[])radius2);
             ellipse = regionTmp;
         }
 

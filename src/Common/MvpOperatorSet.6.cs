@@ -1,5 +1,4 @@
 using MelvaRa.MvpContour.Params;
-using MelvaRa.MvpCore.Enum;
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
 using MelvaRa.Region.Params;

@@ -5,16 +5,12 @@ using MelvaRa.MvpArithmetic;
 using MelvaRa.MvpArithmetic.Params;
 using MelvaRa.Region.Params;
 using MelvaRa.ToolInterface;
-using MelvaRa.Filters;
-using MelvaRa.Shape;
-using MelvaRa.Morphology;
-using MelvaRa.Transform;
 
 namespace MelvaRa.Common
 {
     public partial class MvpOperatorSet
     {
-        internal static object MvpGetImageDomainSizeObject;
+        internal static object MvpGetImageDomainSizeObject = new object();
 
         public static void MvpCountSeconds(out double seconds)
         {
@@ -298,7 +294,7 @@ namespace MelvaRa.Common
             double angle2 = angleStart;
             double angle1 = angleEnd;
             XYTransImage = (polarImage as MvpImage).MvpPolarTransImageInv(row, column, angle2, angle1, 
-                radiusEnd, radiusStart, width, height, subBegin);
+                radiusStart, radiusEnd, width, height, subBegin);
         }
 
         public static void MvpPolarTransImageExt(MvpObject image, out MvpObject polarTransImage, MvpTuple row, 
@@ -319,7 +315,7 @@ namespace MelvaRa.Common
             double angle2 = angleStart;
             double angle1 = angleEnd;
             polarTransImage = (image as MvpImage).MvpPolarTransImageExt(row, column, angle2, angle1, 
-                radiusEnd, radiusStart, width, height, subBegin);
+                radiusStart, radiusEnd, width, height, subBegin);
         }
 
         /// <summary>

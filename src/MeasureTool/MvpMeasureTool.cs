@@ -1,8 +1,6 @@
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
 
-using MelvaRa.MVP;
-using MelvaRa.MVP.Segment;
 
 
 namespace MelvaRa.MeasureTool

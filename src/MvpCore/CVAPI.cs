@@ -1,9 +1,6 @@
 using System;
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
-using static MelvaRa.Common.ImageToByteConvert;
-using MvpContour.Params;
-using MelvaRa.Core.Params;
 
 namespace MvpCore
 {

@@ -338,21 +338,24 @@ namespace MvpCore
             else if (this is MelvaRa.Region.Params.MvpRegions)
             {
                 int[] get_index = new int[1] { (int)index };
+                // Removing keeps all other objects (indices 1-based, as in MvpCopyRegion).
+                int[] keep_index = Enumerable.Range(1, CountObj()).Except(get_index).ToArray();
 
-                return (this as MelvaRa.Region.Params.MvpRegions).RemoveObj(get_index);
+                return (this as MelvaRa.Region.Params.MvpRegions).MvpSelectRegion(keep_index);
             }
             else if (this is MelvaRa.MvpContour.Params.MvpContours)
             {
                 int[] get_index = new int[1] { (int)index };
+                int[] keep_index = Enumerable.Range(1, CountObj()).Except(get_index).ToArray();
 
-                return (this as MelvaRa.MvpContour.Params.MvpContours).MvpSelectContourXld(get_index);
+                return (this as MelvaRa.MvpContour.Params.MvpContours).MvpSelectContourXld(keep_index);
             }
             else
                 throw new MvpException("Not define object class");
         }
         public MvpObject RemoveObj(int index)
         {
-            return new MvpObject();
+            return RemoveObj((MvpTuple)index);
         }
 
         /// <summary>

@@ -559,7 +559,7 @@ namespace MvpCore
             {
                 // Only a LONG start with an INTEGER step reaches this branch. A LONG step, or a
                 // LONG start with a DOUBLE step, falls through to the exception below.
-                int len = (int)((end.L - start.L) / step.I);
+                int len = (int)((end.L - start.L) / step.I) + 1;
 
                 long startN = start.L;
                 int stepN = step.I;
@@ -843,7 +843,7 @@ namespace MvpCore
                             {
                                 for (int i = 0; i < Length; i++)
                                 {
-                                    lTmp[i] = IArr[i] > t2.I ? IArr[i] : t2.I;
+                                    lTmp[i] = IArr[i] > t2.L ? IArr[i] : t2.L;
                                 }
                             }
 
@@ -1145,7 +1145,7 @@ namespace MvpCore
                             {
                                 for (int i = 0; i < Length; i++)
                                 {
-                                    lTmp[i] = IArr[i] < t2.I ? IArr[i] : t2.I;
+                                    lTmp[i] = IArr[i] < t2.L ? IArr[i] : t2.L;
                                 }
                             }
 
@@ -3144,7 +3144,7 @@ namespace MvpCore
                             int[] qTmpI = new int[q2.Length];
                             for (int i = 0; i < q2.Length; i++)
                             {
-                                if (q2.I == 0)
+                                if (q2.IArr[i] == 0)
                                     throw new MvpTupleAccessException("Div by zero");
                                 qTmpI[i] = this.IArr[i] / q2.IArr[i];
                             }
@@ -3155,7 +3155,7 @@ namespace MvpCore
                             Int64[] qTmpL = new Int64[q2.Length];
                             for (int i = 0; i < q2.Length; i++)
                             {
-                                if (q2.L == 0)
+                                if (q2.LArr[i] == 0)
                                     throw new MvpTupleAccessException("Div by zero");
                                 qTmpL[i] = this.IArr[i] / q2.LArr[i];
                             }
@@ -3166,7 +3166,7 @@ namespace MvpCore
                             Double[] qTmpD = new Double[q2.Length];
                             for (int i = 0; i < q2.Length; i++)
                             {
-                                if (q2.D == 0)
+                                if (q2.DArr[i] == 0)
                                     throw new MvpTupleAccessException("Div by zero");
                                 qTmpD[i] = this.IArr[i] / q2.DArr[i];
                             }
@@ -3183,7 +3183,7 @@ namespace MvpCore
                             Int64[] qTmpI = new Int64[q2.Length];
                             for (int i = 0; i < q2.Length; i++)
                             {
-                                if (q2.I == 0)
+                                if (q2.IArr[i] == 0)
                                     throw new MvpTupleAccessException("Div by zero");
                                 qTmpI[i] = this.LArr[i] / q2.IArr[i];
                             }
@@ -3194,7 +3194,7 @@ namespace MvpCore
                             Int64[] qTmpL = new Int64[q2.Length];
                             for (int i = 0; i < q2.Length; i++)
                             {
-                                if (q2.L == 0)
+                                if (q2.LArr[i] == 0)
                                     throw new MvpTupleAccessException("Div by zero");
                                 qTmpL[i] = this.LArr[i] / q2.LArr[i];
                             }
@@ -3205,7 +3205,7 @@ namespace MvpCore
                             Double[] qTmpD = new Double[q2.Length];
                             for (int i = 0; i < q2.Length; i++)
                             {
-                                if (q2.D == 0)
+                                if (q2.DArr[i] == 0)
                                     throw new MvpTupleAccessException("Div by zero");
                                 qTmpD[i] = this.LArr[i] / q2.DArr[i];
                             }
@@ -3222,7 +3222,7 @@ namespace MvpCore
                             Double[] qTmpI = new Double[q2.Length];
                             for (int i = 0; i < q2.Length; i++)
                             {
-                                if (q2.I == 0)
+                                if (q2.IArr[i] == 0)
                                     throw new MvpTupleAccessException("Div by zero");
                                 qTmpI[i] = this.DArr[i] / q2.IArr[i];
                             }
@@ -3233,7 +3233,7 @@ namespace MvpCore
                             Double[] qTmpL = new Double[q2.Length];
                             for (int i = 0; i < q2.Length; i++)
                             {
-                                if (q2.L == 0)
+                                if (q2.LArr[i] == 0)
                                     throw new MvpTupleAccessException("Div by zero");
                                 qTmpL[i] = this.DArr[i] / q2.LArr[i];
                             }
@@ -3244,7 +3244,7 @@ namespace MvpCore
                             Double[] qTmpD = new Double[q2.Length];
                             for (int i = 0; i < q2.Length; i++)
                             {
-                                if (q2.D == 0)
+                                if (q2.DArr[i] == 0)
                                     throw new MvpTupleAccessException("Div by zero");
                                 qTmpD[i] = this.DArr[i] / q2.DArr[i];
                             }
@@ -3271,7 +3271,7 @@ namespace MvpCore
                 throw new MvpTupleAccessException("Inconsistent tuple state encountered");
             }
             // Only the shared prefix is compared. When that prefix is equal, res keeps its initial
-            // 1, so tuples that agree on every shared position count as less.
+            // 0, so tuples that agree on every shared position do not count as less.
             int minLen = Length < t2.Length ? Length : t2.Length;
             switch (this.Type)
             {
@@ -3280,7 +3280,7 @@ namespace MvpCore
                     {
                         // The first differing position decides the result: 1 if this element is
                         // smaller, 0 if larger.
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (IArr[i] == t2.IArr[i])
@@ -3302,7 +3302,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.LONG)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (IArr[i] == t2.LArr[i])
@@ -3324,7 +3324,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.DOUBLE)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (IArr[i] == t2.DArr[i])
@@ -3351,7 +3351,7 @@ namespace MvpCore
                 case MvpTupleType.LONG:
                     if (t2.Type == MvpTupleType.INTEGER)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (LArr[i] == t2.IArr[i])
@@ -3373,7 +3373,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.LONG)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (LArr[i] == t2.LArr[i])
@@ -3395,7 +3395,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.DOUBLE)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (LArr[i] == t2.DArr[i])
@@ -3422,7 +3422,7 @@ namespace MvpCore
                 case MvpTupleType.DOUBLE:
                     if (t2.Type == MvpTupleType.INTEGER)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (DArr[i] == t2.IArr[i])
@@ -3444,7 +3444,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.LONG)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (DArr[i] == t2.LArr[i])
@@ -3466,7 +3466,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.DOUBLE)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (DArr[i] == t2.DArr[i])
@@ -3493,7 +3493,7 @@ namespace MvpCore
                 case MvpTupleType.STRING:
                     if (t2.Type == MvpTupleType.STRING)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             // String equality is checked with ==, then ordering with CompareTo,
@@ -3867,7 +3867,7 @@ namespace MvpCore
             {
                 throw new MvpTupleAccessException("Inconsistent tuple state encountered");
             }
-            // Lexicographic greater-than over the shared prefix. Like TupleLess, it returns 1 when
+            // Lexicographic greater-than over the shared prefix. Like TupleLess, it returns 0 when
             // that whole prefix is equal.
             int minLen = Length < t2.Length ? Length : t2.Length;
             switch (this.Type)
@@ -3875,7 +3875,7 @@ namespace MvpCore
                 case MvpTupleType.INTEGER:
                     if (t2.Type == MvpTupleType.INTEGER)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (IArr[i] == t2.IArr[i])
@@ -3897,7 +3897,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.LONG)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (IArr[i] == t2.LArr[i])
@@ -3919,7 +3919,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.DOUBLE)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (IArr[i] == t2.DArr[i])
@@ -3946,7 +3946,7 @@ namespace MvpCore
                 case MvpTupleType.LONG:
                     if (t2.Type == MvpTupleType.INTEGER)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (LArr[i] == t2.IArr[i])
@@ -3968,7 +3968,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.LONG)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (LArr[i] == t2.LArr[i])
@@ -3990,7 +3990,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.DOUBLE)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (LArr[i] == t2.DArr[i])
@@ -4017,7 +4017,7 @@ namespace MvpCore
                 case MvpTupleType.DOUBLE:
                     if (t2.Type == MvpTupleType.INTEGER)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (DArr[i] == t2.IArr[i])
@@ -4039,7 +4039,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.LONG)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (DArr[i] == t2.LArr[i])
@@ -4061,7 +4061,7 @@ namespace MvpCore
                     }
                     else if (t2.Type == MvpTupleType.DOUBLE)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (DArr[i] == t2.DArr[i])
@@ -4089,7 +4089,7 @@ namespace MvpCore
                 case MvpTupleType.STRING:
                     if (t2.Type == MvpTupleType.STRING)
                     {
-                        int res = 1;
+                        int res = 0;
                         for (int i = 0; i < minLen; i++)
                         {
                             if (SArr[i] == t2.SArr[i])

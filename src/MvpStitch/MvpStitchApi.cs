@@ -1,9 +1,7 @@
 using MelvaRa.Common.Params;
-using MelvaRa.Datacode.Params;
 using MelvaRa.MvpStitch.Params;
 using System;
 using System.Runtime.InteropServices;
-using System.Windows.Interop;
 using MelvaRa.Common;
 
 namespace MvpStitch

@@ -1,6 +1,5 @@
 using MelvaRa.Common.Params;
 using MelvaRa.Common;
-using MelvaRa.Datacode.Params;
 
 
 namespace MvpStitch

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using MelvaRa.ADT;
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 using MvpStitch.Params;
-using MelvaRa.Datacode.Params;
 using MelvaRa.ToolInterface;
 using MelvaRa.MvpStitch.Params;
 
@@ -186,10 +183,10 @@ namespace MvpStitch
             {
                 if (blockparam.ybPercents.Length != 0 && blockparam.ybPercente.Length != 0 && blockparam.xbPercents.Length != 0 && blockparam.xbPercente.Length != 0)
                 {
-                    tblockparam.ybPercents = MarshalTool.MarshalStructArrayToPtr<int>(blockparam.ybPercents, blockparam.ybPercents.Length);
-                    tblockparam.ybPercente = MarshalTool.MarshalStructArrayToPtr<int>(blockparam.ybPercente, blockparam.ybPercente.Length);
-                    tblockparam.xbPercents = MarshalTool.MarshalStructArrayToPtr<int>(blockparam.xbPercents, blockparam.xbPercents.Length);
-                    tblockparam.xbPercente = MarshalTool.MarshalStructArrayToPtr<int>(blockparam.xbPercente, blockparam.xbPercente.Length);
+                    tblockparam.ybPercents = MarshalTool.MarshalStructArrayToPtr(blockparam.ybPercents, blockparam.ybPercents.Length);
+                    tblockparam.ybPercente = MarshalTool.MarshalStructArrayToPtr(blockparam.ybPercente, blockparam.ybPercente.Length);
+                    tblockparam.xbPercents = MarshalTool.MarshalStructArrayToPtr(blockparam.xbPercents, blockparam.xbPercents.Length);
+                    tblockparam.xbPercente = MarshalTool.MarshalStructArrayToPtr(blockparam.xbPercente, blockparam.xbPercente.Length);
                 }
             }
                 

@@ -210,6 +210,8 @@ namespace MelvaRa.WindowsControls
         {
             if (window != null)
             {
+                // Inclusive corners, as the WPF control sends them: Left 0 with Width 640 gives right 639.
+                window.SetPart(imagePart.Top, imagePart.Left, imagePart.Top + imagePart.Height - 1, imagePart.Left + imagePart.Width - 1);
             }
 
         }

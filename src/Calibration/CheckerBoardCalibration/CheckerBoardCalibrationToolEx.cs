@@ -182,12 +182,12 @@ namespace MelvaRa.Calibration.CheckerBoardCalibration
             }
             else
             {
-                // The rectangle array is always 64 long for marshalling; more than 64 rectangles
-                // would overflow it, since the guard allows index 64.
+                // The rectangle array is always 64 long for marshalling; rectangles past the 64th
+                // are dropped.
                 MvpRect2D32s[] arry = new MvpRect2D32s[64];
                 for (int i = 0; i < maskRoi.maskRoi.num; i++)
                 {
-                    if (i < 65)
+                    if (i < 64)
                     {
                         arry[i] = maskRoi.maskRoi.rect[i];
                     }
@@ -249,10 +249,9 @@ namespace MelvaRa.Calibration.CheckerBoardCalibration
                 IntPtr newHanlde = IntPtr.Zero;
                 int status = CalibrationApi.mvpCalibCreate(ref newHanlde, ref param);
                 CalibrationApi.mvpCalibSetConfig(newHanlde, ref newConifigParam);
-                if (!string.IsNullOrEmpty(_fileName))
+                if (status == 0 && !string.IsNullOrEmpty(_fileName))
                 {
-                    // status is overwritten by the camera-parameter read when a file name is
-                    // known, so the _IsDisposed update below reflects that read, not the create.
+                    // The camera parameters are read onto the new handle once it was created.
                     status = CalibrationApi.mvpCalibReadCamPar(newHanlde, _fileName);
                 }
 
@@ -468,9 +467,10 @@ namespace MelvaRa.Calibration.CheckerBoardCalibration
             IntPtr imgDstPtr = MarshalTool.MarshalStructureToPtr(imgDstStruct);
             int status = CalibrationApi.mvpCalibRemap(handle, ref imgSrcStruct, ref imgDstPtr);
             imgDstStruct = MarshalTool.MarshalPtrToStruct<MvpImageStruct>(imgDstPtr);
+            Marshal.FreeHGlobal(imgDstPtr);
             imgDst.Update(imgDstStruct);
-            // Marks the output image as owning memory allocated by the native remap.
-            imgDst.isDispose = true;
+            // The output image owns the memory allocated by the native remap and frees it on Dispose.
+            imgDst.isDispose = false;
             // Writes the image actually used back into imgSrc, which may be the domain image built
             // above.
             imgSrc.Update(imgSrcStruct);

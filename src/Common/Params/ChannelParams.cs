@@ -136,6 +136,16 @@ namespace MelvaRa.Common.Params
         /// Planar
         /// </summary>
         MVP_IMGPF_PLANAR,
+
+        /// <summary>
+        /// Chunky (same as Packed)
+        /// </summary>
+        MVP_IMGPF_CHUNKY = MVP_IMGPF_PACKED,
+
+        /// <summary>
+        /// Mono (one channel)
+        /// </summary>
+        MVP_IMGPF_MONO = 2,
     }
 
     /// <summary>

@@ -5,16 +5,11 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.ComponentModel;
 using MelvaRa;
-using MelvaRa.Region.Api;
 using MelvaRa.Region.Params;
-using MelvaRa.MvpContour.Api;
 using MelvaRa.MvpContour.Params;
 using MelvaRa.MvpArithmetic;
 using MelvaRa.ImageRoi.Params;
-using MelvaRa.MvpImageCore.Api;
-using MelvaRa.MvpImageCore.Enums;
 using MelvaRa.MvpHomMat2d;
-using MelvaRa.MvpCore;
 
 namespace MelvaRa.Common.Params
 {

@@ -3034,11 +3034,8 @@ namespace MelvaRa.Common.Params
         /// <param name="grayval">灰度值集合</param>
         public void MvpSetGrayval(int row, int column, int grayval)
         {
-            MvpImageStruct imageInput = GetImageStruct();
-            // A single point is passed with counts of 1.
-            Int32 result = ToolInterface.ToolInterfaceApi.mvpSetGrayval(ref imageInput,
-                row, column, 1, grayval, 1);
-            MvpAPI.ErrorMessage(result);
+            // A single point goes through the array form with counts of 1.
+            MvpSetGrayval(new int[] { row }, new int[] { column }, new int[] { grayval });
         }
         /// <summary>
         ///局部阈值
@@ -3048,7 +3045,7 @@ namespace MelvaRa.Common.Params
         /// <param name="genParamName">运行时参数描述</param>
         /// <param name="genParamValue">运行时的参数值</param>
         /// <returns>提取区域</returns>
-        public Region.Params.MvpRegions MvpLocalThreshold(Region.Params.EMvpLocalThresholdMethod method, Region.Params.EMvpSeparateLighType lightOrDark,
+        public Region.Params.MvpRegions MvpLocalThreshold(Region.Params.EMvpLocalThresholdMethod method, Region.Params.ESeparateLighType lightOrDark,
             Region.Params.EMvpGenParamName genParamName,
            double genParamValue)
         {
@@ -3074,7 +3071,7 @@ namespace MelvaRa.Common.Params
         /// <remarks>
         /// 局部阈值。运行时参数描述和运行时参数值长度一致。
         /// </remarks>
-        public Region.Params.MvpRegions MvpLocalThreshold(Region.Params.EMvpLocalThresholdMethod method, Region.Params.EMvpSeparateLighType lightOrDark,
+        public Region.Params.MvpRegions MvpLocalThreshold(Region.Params.EMvpLocalThresholdMethod method, Region.Params.ESeparateLighType lightOrDark,
                     Region.Params.EMvpGenParamName[] genParamName,
            double[] genParamValue)
         {
@@ -3236,7 +3233,7 @@ namespace MelvaRa.Common.Params
         /// <summary>
         /// 清除图像
         /// </summary>
-        public void Dispose()
+        public override void Dispose()
         {
             // Releases the domain image, then the main image, only once and only when metadata is
             // present.

@@ -146,14 +146,14 @@ namespace MelvaRa.Location.AutoFindRectangle
                 {
                     MvpAPI.ErrorMessage(-2901);
                 }
-                // Each value is parsed as an integer, then stored in the float ROI fields. For
-                // example, "ra =12" becomes 12.0f.
-                int[] readRioInfo = new int[strTemp.Length];
+                // Each value is parsed as a float, in the culture ToString used when the file was
+                // written. For example, "ra =12.5" becomes 12.5f.
+                float[] readRioInfo = new float[strTemp.Length];
                 for (int i = 0; i < strTemp.Length; i++)
                 {
                     int index = strTemp[i].LastIndexOf('=');
                     string strTemp2 = strTemp[i].Substring(index + 1);
-                    readRioInfo[i] = Convert.ToInt32(strTemp2);
+                    readRioInfo[i] = Convert.ToSingle(strTemp2);
                 }
                 Common.Params.MvpRectangle imageRoi = new MvpRectangle();
                 imageRoi.cx = readRioInfo[0];
@@ -186,6 +186,7 @@ namespace MelvaRa.Location.AutoFindRectangle
            
             MvpAutoFRectProcessResult autoFindRectangleProcessResult = new MvpAutoFRectProcessResult();
             int iRet = AutoFindRectangleApi.mvpAutoFRectProcess(this.processHandle, ref autoFindRectangleProcessParam, ref autoFindRectangleProcessResult);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(autoFindRectangleProcessParam.image);
             MvpAPI.ErrorMessage(iRet);
             
             cMvpAutoFindCircleProcessResults = new CMvpAutoFindRectangleProcessResult();

@@ -1,4 +1,5 @@
 using MelvaRa.Common;
+using System;
 using MelvaRa.MeasureTool.MvpXldContour.Params;
 
 namespace MelvaRa.MeasureTool.MvpXldContour
@@ -35,12 +36,15 @@ namespace MelvaRa.MeasureTool.MvpXldContour
         }
 
         /// <summary>
-        /// Passes the first element by ref so the native side reads the managed array in place. An
-        /// empty array throws IndexOutOfRangeException before the call is made.
+        /// Packs the managed vertex array into unmanaged memory for the native call, as the Ex
+        /// version does; a ref to the first element would marshal only that one vertex. An empty
+        /// array throws IndexOutOfRangeException before the call is made.
         /// </summary>
         public ErrorInfoEnum mvpGenPloyLineXldContour(ref MvpXldTotalContour xldContour, ref MvpXldContourVertex[] vertex, bool closed = false)
         {
-            int nRet = MvpXldContourApi.mvpGenPloyLineXldContour(ref xldContour, ref vertex[0], vertex.Length, closed);
+            IntPtr vertexPtr = MarshalTool.MarshalStructArrayToPtr<MvpXldContourVertex>(vertex, vertex.Length);
+            int nRet = MvpXldContourApi.mvpGenPloyLineXldContour(ref xldContour, vertexPtr, vertex.Length, closed);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(vertexPtr);
             return (ErrorInfoEnum)nRet;
 
         }

@@ -2,12 +2,14 @@ using MelvaRa.Common;
 using MelvaRa.MeasureTool.MvpXldContour.Params;
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 
 namespace MelvaRa.MeasureTool.MvpXldContour
 {
     /// <summary>
     /// Wraps the native contour calls and copies each native result into managed lists, so callers
-    /// get a MvpXldTotalContourEx and never handle the native pointers themselves.
+    /// get a MvpXldTotalContourEx and never handle the native pointers themselves. The native
+    /// result is released as soon as it is copied.
     /// </summary>
     public class MvpXldContourToolEx
     {
@@ -40,6 +42,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
 
             // The native int is cast straight to ErrorInfoEnum. A code with no matching member
@@ -49,15 +52,32 @@ namespace MelvaRa.MeasureTool.MvpXldContour
         }
 
         /// <summary>
-        /// Passes a freshly created, empty native struct to the writer. Nothing from xldContourEx
-        /// is copied into it before the call.
+        /// Copies the managed contours into unmanaged memory for the writer: nContour contiguous
+        /// records, each pointing to its vertices. The memory is freed once the call returns.
         /// </summary>
         public ErrorInfoEnum mvpWriteXldContour(string filename, ref MvpXldTotalContourEx xldContourEx)
         {
             MvpXldTotalContour xldContour = new MvpXldTotalContour();
-            int nRet = MvpXldContourApi.mvpWriteXldContour(filename, ref xldContour);
             #region TuBao
+            xldContour.nContour = xldContourEx.contour.Count;
+            xldContour.xldAttrib = xldContourEx.xldAttrib;
+            int recordSize = Marshal.SizeOf(typeof(XldContourEx));
+            xldContour.contour = Marshal.AllocHGlobal(recordSize * xldContour.nContour);
+            XldContourEx[] records = new XldContourEx[xldContour.nContour];
+            for (int i = 0; i < records.Length; i++)
+            {
+                MvpXldContourVertex[] pts = xldContourEx.contour[i].pts;
+                records[i].nVertex = pts.Length;
+                records[i].pts = pts.Length > 0 ? MarshalTool.MarshalStructArrayToPtr<MvpXldContourVertex>(pts, pts.Length) : IntPtr.Zero;
+                Marshal.StructureToPtr(records[i], xldContour.contour + recordSize * i, false);
+            }
             #endregion
+            int nRet = MvpXldContourApi.mvpWriteXldContour(filename, ref xldContour);
+            foreach (XldContourEx record in records)
+            {
+                Marshal.FreeHGlobal(record.pts);
+            }
+            Marshal.FreeHGlobal(xldContour.contour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -87,6 +107,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -124,6 +145,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -157,6 +179,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -185,6 +208,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -214,6 +238,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -240,6 +265,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -265,6 +291,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -290,6 +317,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -316,6 +344,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -343,12 +372,14 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet;
         }
 
         /// <summary>
-        /// Calls the native release on a new, empty struct. The caller's xldContourEx and its
+        /// The native memory of each result was already released when it was copied, so this
+        /// calls the native release on a new, empty struct. The caller's xldContourEx and its
         /// managed lists are left untouched.
         /// </summary>
         public ErrorInfoEnum mvpReleaseXldContour(ref MvpXldTotalContourEx xldContourEx)

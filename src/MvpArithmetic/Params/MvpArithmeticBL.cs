@@ -1,5 +1,4 @@
 using MelvaRa.Common;
-using System.Windows;
 
 namespace MelvaRa.MvpArithmetic.Params
 {

@@ -174,7 +174,7 @@ namespace MelvaRa.MvpContour.Params
         }
 
         /// <summary>
-        /// String form of the point order: a native value of 1 gives "negative" and any other value
+        /// String form of the point order: a native value of 0 gives "negative" and any other value
         /// gives "positive".
         /// </summary>
         public double[] MvpAreaCenterContourXld(out double[] row, out double[] column, out string[] pointOrder)
@@ -194,7 +194,7 @@ namespace MelvaRa.MvpContour.Params
                 area[i] = largeArea[i];
                 row[i] = largeRow[i];
                 column[i] = largeColumn[i];
-                if (largePointOrder[i] == 1)
+                if (largePointOrder[i] == 0)
                 {
                     pointOrder[i] = "negative";
                 }
@@ -1317,7 +1317,7 @@ namespace MelvaRa.MvpContour.Params
         /// native code returns MVP_OK, so a failed clear leaves it set. The finalizer is suppressed
         /// in every case, so after a failed clear the memory is not freed later either.
         /// </summary>
-        public void Dispose()
+        public override void Dispose()
         {
             if (this.RawDataPtr != IntPtr.Zero)
             {

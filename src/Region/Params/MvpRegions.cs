@@ -459,7 +459,7 @@ namespace MelvaRa.Region.Params
         ///<para>自定义区域Dispose函数 调用MvpClear函数再将此区域定义的IntPtr指向IntPtr.Zero标志位 可直接执行nRegions属性的赋值</para>
         ///<para>若使用Dispose方法 实质在调用GC.SuppressFinalize函数 禁止GC启动清理线程进行析构 调用了也不会执行任何代码</para>
         /// </summary>
-        public void Dispose()
+        public override void Dispose()
         {
             // GC.SuppressFinalize is called only inside this branch. Disposing an already empty
             // wrapper leaves the finalizer registered, but the finalizer then finds IntPtr.Zero

@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using MelvaRa.Common;
-using MelvaRa.Common.Param;
 using MelvaRa.Common.Params;
-using MelvaRa.MvpBlobAnalysis.Params;
 using MelvaRa.MvpContour.Params;
 using MelvaRa.WindowsControls.WindowsClasss;
 using MelvaRa.Region.Params;
 using System.Windows;
-using MvpGraphic.Graphic.Shapes;
 using MelvaRa.ToolInterface;
 using System.Windows.Forms;
-using MelvaRa.Common.Params.IO;
-using MelvaRa.Common.Params.Imaging;
 
 namespace MelvaRa.WindowsControls.WindowsClasss
 {
@@ -57,7 +52,9 @@ namespace MelvaRa.WindowsControls.WindowsClasss
         private bool MouseEvent = false;
         bool bFill = false;
         MvpWindowControl mvpControl = null;
+        #if WPF
         MvpWindowControlWPF mvpControlWPF = null;
+        #endif
         internal ToolInterfaceTool internalTool = new ToolInterfaceTool();
         bool isLoad = false;
         private IntPtr _fatherWindow = IntPtr.Zero;
@@ -86,6 +83,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -97,6 +95,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
         }
 
         public void SetWheelDisable(bool isWheel)
@@ -109,6 +108,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpWindowsApi.mvpSetWheelDisable(windowHandle, isWheel);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -117,6 +117,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpWindowsApi.mvpSetWheelDisable(windowHandle, isWheel);
                 }));
             }
+            #endif
         }
 
         public void SetFontBold(bool isBold)
@@ -129,6 +130,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpWindowsApi.mvpSetFontBold(windowHandle, isBold);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -137,6 +139,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpWindowsApi.mvpSetFontBold(windowHandle, isBold);
                 }));
             }
+            #endif
         }
 
         /// <summary>
@@ -165,6 +168,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpClearWindowEx(windowHandle);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -174,6 +178,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpClearWindowEx(windowHandle);
                 }));
             }
+            #endif
         }
 
         public void StopPaint()
@@ -207,6 +212,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpClearContent(windowHandle, (int)type);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -214,6 +220,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpClearContent(windowHandle, (int)type);
                 }));
             }
+            #endif
         }
 
         public void DispCircle(double row, double colum, double radius)
@@ -230,6 +237,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -239,6 +247,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
 
         }
 
@@ -254,6 +263,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -263,6 +273,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
 
         }
 
@@ -280,6 +291,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                         MvpAPI.ErrorMessage(r);
                     }));
                 }
+                #if WPF
                 else if (mvpControlWPF != null)
                 {
                     mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -289,6 +301,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                         MvpAPI.ErrorMessage(r);
                     }));
                 }
+                #endif
 
             }
         }
@@ -305,6 +318,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -314,6 +328,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
 
         }
 
@@ -327,6 +342,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -335,6 +351,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
         }
 
         public void DispCross(double row, double column, double size, double angle)
@@ -347,6 +364,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -355,6 +373,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
         }
 
         /// <summary>
@@ -399,6 +418,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpWindowsApi.mvpSetTposition(windowHandle, _Trow, _Tcolumn);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -420,6 +440,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpWindowsApi.mvpSetTposition(windowHandle, _Trow, _Tcolumn);
                 }));
             }
+            #endif
         }
 
         public void DispLine(double row1, double column1, double row2, double column2)
@@ -433,6 +454,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpDispLine(windowHandle, row1, column1, row2, column2);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -441,6 +463,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpDispLine(windowHandle, row1, column1, row2, column2);
                 }));
             }
+            #endif
         }
         public void DispLine(MvpLineSegTwoPt64f lineSeg)
         {
@@ -453,6 +476,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpDispLine(windowHandle, lineSeg.pt1.y, lineSeg.pt1.x, lineSeg.pt2.y, lineSeg.pt2.x);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -461,6 +485,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpDispLine(windowHandle, lineSeg.pt1.y, lineSeg.pt1.x, lineSeg.pt2.y, lineSeg.pt2.x);
                 }));
             }
+            #endif
         }
 
         public void DispPolygon(double[] row, double[] col)
@@ -484,6 +509,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     FreeInptr(ptrcol);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -500,6 +526,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     FreeInptr(ptrcol);
                 }));
             }
+            #endif
         }
 
         public void DispRectangle(MvpRectangle rectangle)
@@ -516,6 +543,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -525,6 +553,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
         }
 
         public void DispRectangle(double row1, double column1, double row2, double column2)
@@ -539,6 +568,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -548,6 +578,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
         }
 
         public void DispRegion(MvpRegions dispRegions)
@@ -565,6 +596,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
 
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -575,6 +607,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     Marshal.FreeHGlobal(dispptr);
                 }));
             }
+            #endif
         }
 
         public void DispXld(MvpContours XLDObject)
@@ -596,6 +629,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
 
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -611,6 +645,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     FreeInptr(ptr);
                 }));
             }
+            #endif
         }
 
         /// <summary>
@@ -654,6 +689,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                 width = mvpControl.Width;
                 height = mvpControl.Height;
             }
+            #if WPF
             if (mvpControlWPF != null)
             {
                 var point = mvpControlWPF.PointToScreen(new System.Windows.Point(0, 0));
@@ -664,6 +700,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                 width = windowWidth;
                 height = windowHeight;
             }
+            #endif
         }
 
         /// <summary>
@@ -682,6 +719,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     screenShootImage.Update(imageStruct);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -691,6 +729,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     screenShootImage.Update(imageStruct);
                 }));
             }
+            #endif
             return screenShootImage;
         }
 
@@ -707,10 +746,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 screenShootImage = (MvpImage)mvpControl.Invoke(callBack);
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 screenShootImage = (MvpImage)mvpControlWPF.Dispatcher.Invoke(callBack);
             }
+            #endif
         }
         public MvpImage DumpWindowImage()
         {
@@ -720,10 +761,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 image = (MvpImage)mvpControl.Invoke(callBack);
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 image = (MvpImage)mvpControlWPF.Dispatcher.Invoke(callBack);
             }
+            #endif
             return image;
         }
 
@@ -813,6 +856,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     }
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -827,6 +871,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     }
                 }));
             }
+            #endif
         }
 
         public void DrawCircle(out MvpCircle64f circle)
@@ -836,10 +881,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             circle = new MvpCircle64f();
             // The flag is raised only around the blocking native draw call. DispCircle checks it
             // so that it does not draw into the window during user interaction. The flag is
@@ -858,10 +905,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             row = 1;
             column = 1;
             radius = 1;
@@ -877,10 +926,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             circle = new MvpCircle64f();
             drawCircleFlag = true;
             int r = MvpWindowsApi.mvpDrawCircleMod(windowHandle, row, column, radius, ref circle.cy, ref circle.cx, ref circle.radius);
@@ -895,10 +946,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             // The out values are seeded with the inputs before the call, so the caller keeps the
             // start shape even if native code leaves them unchanged.
             column = columnIn;
@@ -916,10 +969,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             ellipse = new MvpEllipse();
             double row = 0;
@@ -951,10 +1006,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             column = 1;
             row = 1;
@@ -972,10 +1029,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             double rrow = 0;
             double rcolumn = 0;
@@ -1009,10 +1068,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             column = columnIn;
             row = rowIn;
@@ -1033,10 +1094,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             row1 = 1;
             column1 = 1;
@@ -1055,10 +1118,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             row1 = rowstartpose;
             column1 = columnstartpose;
@@ -1078,10 +1143,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             row1 = row1In;
             column1 = column1In;
@@ -1102,10 +1169,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             row = 1;
             column = 1;
@@ -1119,10 +1188,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             row = rowIn;
             column = columnIn;
@@ -1137,10 +1208,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             // The output point starts at the given position; the native call then updates it from
             // user interaction.
@@ -1157,10 +1230,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             rect = new MvpRectangle();
             // Converts the two corner points into a center and full side lengths. For example,
@@ -1197,10 +1272,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             MvpRectangle rectin = new MvpRectangle();
             rect = new MvpRectangle();
@@ -1232,10 +1309,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
              mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             MvpRectangle rectin = new MvpRectangle();
             rect = new CMvpRectangle();
@@ -1267,10 +1346,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
             mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             row = 1;
             column = 1;
@@ -1288,10 +1369,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                mvpControlWPF.Focus();
             }
+            #endif
             MvpRegions mvpRegions = new MvpRegions();
             var regionStruct = mvpRegions.GetRegionStruct();
 
@@ -1310,10 +1393,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
               mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             row1 = 1;
             column1 = 1;
@@ -1333,10 +1418,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
              mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             row1 = row1In;
             column1 = column1In;
@@ -1356,10 +1443,12 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             {
                 mvpControl.Focus();
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                mvpControlWPF.Focus();
             }
+            #endif
             IsEnbleControl(true);
             row = rowIn;
             column = columnIn;
@@ -1385,6 +1474,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -1394,12 +1484,13 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
 
         }
 
         public void DispRectangle2(double centerRow, double centerCol, double phi, double length1, double length2)
         {
-            if (drawLineFlag) return;
+            if (drawRectangleFlag) return;
             else if (mvpControl != null)
             {
                 mvpControl.Invoke(new Action(() =>
@@ -1409,6 +1500,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -1418,6 +1510,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(r);
                 }));
             }
+            #endif
         }
 
         public void SetColor(string color)
@@ -1429,6 +1522,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpSetColor(windowHandle, color);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -1436,6 +1530,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpSetColor(windowHandle, color);
                 }));
             }
+            #endif
         }
 
         public void SetFont(string str)
@@ -1452,6 +1547,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     }
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -1463,6 +1559,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     }
                 }));
             }
+            #endif
         }
 
         public void WriteString(string stringVal, int fontSize, MvpPoint2D64f point2d)
@@ -1480,6 +1577,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpWindowsApi.mvpWriteString(windowHandle, stringVal);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -1490,6 +1588,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                    MvpWindowsApi.mvpWriteString(windowHandle, stringVal);
                }));
             }
+            #endif
         }
 
         public void WriteString(string stringVal)
@@ -1501,6 +1600,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpWindowsApi.mvpWriteString(windowHandle, stringVal);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -1509,6 +1609,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                 }));
 
             }
+            #endif
         }
 
         public void GetmpositionSubPix(out double row, out double column, out int button)
@@ -1646,6 +1747,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
         private int MouseBackWPF(ref MvpMouseEventArgsInfoWPF backInfo)
         {
             //是mvpcontrol的
+            #if WPF
             if (mvpControlWPF != null)
             {
                 switch (backInfo.state)
@@ -1695,6 +1797,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                         break;
                 }
             }
+            #endif
             return 0;
         }
 
@@ -1712,6 +1815,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(e);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -1720,6 +1824,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(e);
                 }));
             }
+            #endif
         }
 
         public void SetSetDrawPolygonFillRgba(int r, int g, int b, int a)
@@ -1732,6 +1837,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(i);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -1740,6 +1846,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     MvpAPI.ErrorMessage(i);
                 }));
             }
+            #endif
         }
         /// <summary>
         /// Call this only after a control is attached and the window is open. It attaches the
@@ -1757,6 +1864,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                 mouseCallBack = new MvpWindowsApi.MouseCALLBACK(MouseBack);
                 MvpWindowsApi.mvpAttachMouseCallback(windowHandle, mouseCallBack);
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 // Same rule as the Windows Forms branch: the field keeps the WPF callback delegate
@@ -1764,6 +1872,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                 mouseCallBackWPF = new MvpWindowsApi.MouseCALLBACKWPF(MouseBackWPF);
                 MvpWindowsApi.mvpAttachMouseCallbackWPF(windowHandle, mouseCallBackWPF);
             }
+            #endif
         }
 
         /// <summary>
@@ -1778,6 +1887,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpSetOriginalPose(windowHandle);
                 }));
             }
+            #if WPF
             else if (mvpControlWPF != null)
             {
                 mvpControlWPF.Dispatcher.Invoke(new Action(() =>
@@ -1785,6 +1895,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                     int r = MvpWindowsApi.mvpSetOriginalPose(windowHandle);
                 }));
             }
+            #endif
         }
 
         /// <summary>
@@ -1824,6 +1935,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
             this.mvpControl = control;
         }
 
+        #if WPF
         /// <summary>
         /// Attaching a WPF control selects Dispatcher.Invoke and the WPF mouse callback path.
         /// </summary>
@@ -1831,6 +1943,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
         {
             this.mvpControlWPF = control;
         }
+        #endif
 
         internal void regionToBgrImage(MvpRegions dispRegions, MvpImage image, byte r, byte g, byte b)
         {

@@ -1,11 +1,8 @@
 using System;
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
-using MelvaRa.Exceptions;
 using Newtonsoft.Json;
-using MelvaRa.ImageProcess;
 using Newtonsoft.Json.Linq;
-using System.Windows.Controls;
 using MelvaRa.WindowsControls.WindowsClasss;
 using MelvaRa;
 

@@ -1,4 +1,5 @@
 using MelvaRa.Common;
+using MelvaRa.Common.Params;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

@@ -1,0 +1,18 @@
+using MelvaRa.Common;
+using MelvaRa.Common.Params;
+using Xunit;
+
+namespace MelvaRa.Tests
+{
+    public class ErrorTests
+    {
+        [Fact]
+        public void NativeErrorCodeBecomesMvpExceptionWithCodeAndText()
+        {
+            // The native reader answers a missing file with a non-zero status.
+            var ex = Assert.Throws<MvpException>(() => new MvpImage("no_such_image.png"));
+            Assert.Equal((int)ErrorInfoEnum.MVP_ERR_READ_IMAGE_FAILED, ex.GetErrorCode());
+            Assert.False(string.IsNullOrEmpty(ex.GetErrorMessage()));
+        }
+    }
+}
