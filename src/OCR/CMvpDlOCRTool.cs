@@ -124,13 +124,13 @@ namespace MelvaRa.OCR
                 // exactly that image.
                 if (!(processImage.width <= internalProcessModel.processHandleWidth && processImage.height <= internalProcessModel.processHandleHeight) || processImage.channel > internalProcessModel.processHandleChannel)
                 {
-                    MvpOCRChannelParam param = new MvpOCRChannelParam
+                    MvpOCRChannelParam channelParam = new MvpOCRChannelParam
                     {
                         imgWidth = processImage.width,
                         imgHeight = processImage.height,
                         imgChannel = processImage.channel
                     };
-                    int ret2 = OCRApi.mvpOCRResetHandle(internalProcessModel.processHandle, ref param);
+                    int ret2 = OCRApi.mvpOCRResetHandle(internalProcessModel.processHandle, ref channelParam);
                     MvpAPI.ErrorMessage(ret2);
                     internalProcessModel.processHandleWidth = processImage.width;
                     internalProcessModel.processHandleHeight = processImage.height;

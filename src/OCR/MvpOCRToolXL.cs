@@ -212,8 +212,9 @@ namespace MelvaRa.OCR
             IntPtr maskRoi = IntPtr.Zero;
             if (paramEx.maskRoi.maskRoi.num != 0)
             {
-                maskRoi = Marshal.AllocCoTaskMem(Marshal.SizeOf(paramEx.maskRoi.maskRoi));
-                Marshal.StructureToPtr(paramEx.maskRoi.maskRoi, maskRoi, false);
+                MvpMaskRoi maskRoiStruct = new MvpMaskRoi { maskRoi = paramEx.maskRoi.maskRoi };
+                maskRoi = Marshal.AllocCoTaskMem(Marshal.SizeOf(maskRoiStruct));
+                Marshal.StructureToPtr(maskRoiStruct, maskRoi, false);
             }
             param1.maskRoi = maskRoi;
             
@@ -286,16 +287,16 @@ namespace MelvaRa.OCR
         }
         /// <summary>
         /// Copies the native text lines and their characters into managed objects. When the line
-        /// count is zero, pTextInfo is left as it was before the call.
+        /// count is zero, pTextInfo is an empty list.
         /// </summary>
         private static void OutResultEx(ref MvpOCRProcessResultEx resultEx, ref MvpOCRProcessResult result)
         {
             resultEx.nObject = result.nObject;
+            resultEx.pTextInfo = new List<MvpOCRTextInfoEx>();
             if (result.nObject == 0)
             {
                 return;
             }
-            resultEx.pTextInfo = new List<MvpOCRTextInfoEx>();
             for (int i = 0; i < result.nObject; i++)
             {
                 MvpOCRTextInfoEx pTextInfoEx = new MvpOCRTextInfoEx();
@@ -447,10 +448,8 @@ namespace MelvaRa.OCR
         public ErrorInfoEnum mvpOCRResetGraphROI(MvpOCRGraphBaseEx[] mvpGraphROI, int width, int height, ref MvpOCRGraphBaseEx[] mvpRestRect)
         {
             List<IntPtr> cacheIntPtrs = new List<IntPtr>();
-            // At most two regions are handled here, so three or more inputs throw
-            // IndexOutOfRangeException. A region with zero lx or ly leaves a default entry in the
-            // array.
-            MvpOCRGraphBase[] mvpGraphROI1 = new MvpOCRGraphBase[2];
+            // A region with zero lx or ly is skipped; the valid ones are packed in order.
+            MvpOCRGraphBase[] mvpGraphROI1 = new MvpOCRGraphBase[mvpGraphROI.Length];
             int count = 0;
             for (int i = 0; i < mvpGraphROI.Length; ++i)
             {
@@ -459,17 +458,15 @@ namespace MelvaRa.OCR
                 mvpGraphROI2.graph = MarshalTool.MarshalStructureToPtr(mvpGraphROI[i].graph); ;
                 if (mvpGraphROI[i].graph.lx != 0 && mvpGraphROI[i].graph.ly != 0)
                 {
-                    mvpGraphROI1[i] = mvpGraphROI2;
+                    mvpGraphROI1[count] = mvpGraphROI2;
                     cacheIntPtrs.Add(mvpGraphROI2.graph);
                     count++;
                 }
             }
 
-            // The output array is sized by the count of valid regions, but the loop below always
-            // runs twice.
             mvpRestRect = new MvpOCRGraphBaseEx[count];
             int mvp_ret = 0;
-            for (int i = 0; i < mvpGraphROI1.Length; ++i)
+            for (int i = 0; i < count; ++i)
             {
                 IntPtr mvpGraphROIPtr = MarshalTool.MarshalStructureToPtr(mvpGraphROI1[i]);
                 MvpOCRGraphBase mvpRestRectOut = new MvpOCRGraphBase();

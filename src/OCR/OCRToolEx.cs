@@ -613,11 +613,10 @@ namespace MelvaRa.OCR
         public ErrorInfoEnum mvpOCRResetGraphROI(MvpOCRGraphBaseEx[] mvpGraphROI, int width, int height, ref MvpOCRGraphBaseEx[] mvpRestRect)
         {
             List<IntPtr> cacheIntPtrs = new List<IntPtr>();
-            MvpOCRGraphBase[] tempBig = new MvpOCRGraphBase[2];
+            MvpOCRGraphBase[] tempBig = new MvpOCRGraphBase[mvpGraphROI.Length];
             int fullCount = 0;
 
-            // Only two slots exist, so more than two regions overflow tempBig; regions with zero
-            // width or height leave their slot at default.
+            // Regions with zero width or height are skipped; the valid ones are packed in order.
             for (int i = 0; i < mvpGraphROI.Length; i++)
             {
                 MvpOCRGraphBase tempOne = new MvpOCRGraphBase();
@@ -625,14 +624,14 @@ namespace MelvaRa.OCR
                 tempOne.graph = MarshalTool.MarshalStructureToPtr(mvpGraphROI[i].graph);
                 if (mvpGraphROI[i].graph.lx != 0 && mvpGraphROI[i].graph.ly != 0)
                 {
-                    tempBig[i] = tempOne;
+                    tempBig[fullCount] = tempOne;
                     cacheIntPtrs.Add(tempOne.graph);
                     fullCount++;
                 }
             }
             mvpRestRect = new MvpOCRGraphBaseEx[fullCount];
             int nRect = 0;
-            for (int i = 0; i < tempBig.Length; i++)
+            for (int i = 0; i < fullCount; i++)
             {
                 IntPtr pTempOneGraph = MarshalTool.MarshalStructureToPtr(tempBig[i]);
 

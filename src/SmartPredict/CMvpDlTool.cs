@@ -111,7 +111,7 @@ namespace MelvaRa.SmartPredict
                     }
                     MvpImageStruct mvpIn = processImage.GetImageStruct();
 
-                    var check = ToolInterfaceApi.mvpConvertImagePixelFormat(ref mvpIn, ref processImage.domainImg, EMvpImgPixelFormat.MVP_IMGPF_MONO);
+                    var check = ToolInterfaceApi.mvpConvertImagePixelFormat(ref mvpIn, ref processImage.domainImg, (int)EMvpImgPixelFormat.MVP_IMGPF_MONO);
                     MvpAPI.ErrorMessage(check);
 
                     tempImage = processImage.domainImg;
@@ -262,8 +262,7 @@ namespace MelvaRa.SmartPredict
         public void MvpDlReadFeatureModel(string featureModelPath)
         {
             var check = SmartPredictApi.mvpSmartPredictReadFeatureModel(internalProcessModel.processHandle, featureModelPath);
-            // The native return code is not passed on. This line always reports -1107 instead.
-            MvpAPI.ErrorMessage(-1107);
+            MvpAPI.ErrorMessage(check);
         }
 
         public void MvpDlDeployModel(string srcModelPath,string dstModelPath)

@@ -205,6 +205,7 @@ namespace MelvaRa.SmartPredict
                         return (ErrorInfoEnum)ret;
                     }
                     //布控模型
+                    IntPtr oldModel = modelHandle;
                     ret = SmartPredictApi.mvpSmartPredictReadModel(ref modelHandle, tempModelPath);
                     if (ret <= 0)
                     {
@@ -233,7 +234,7 @@ namespace MelvaRa.SmartPredict
                     // The old handle is released only now that the new handle holds a model and a
                     // configuration.
                     SmartPredictApi.mvpSmartPredictRelease(ref oldPtr);
-                    mvpSmartPredictFreeModel();
+                    SmartPredictApi.mvpSmartPredictFreeModel(ref oldModel);
                     // Record the new capacity so later images of this size or smaller skip the
                     // rebuild.
                     _Width = paramEx.img.Width;
@@ -402,6 +403,7 @@ namespace MelvaRa.SmartPredict
                     return (ErrorInfoEnum)ret;
                 }
                 //布控模型
+                IntPtr oldModel = modelHandle;
                 ret = SmartPredictApi.mvpSmartPredictReadModel(ref modelHandle, tempModelPath);
                 if (ret <= 0)
                 {
@@ -427,7 +429,7 @@ namespace MelvaRa.SmartPredict
                 }
 
                 SmartPredictApi.mvpSmartPredictRelease(ref oldPtr);
-                mvpSmartPredictFreeModel();
+                SmartPredictApi.mvpSmartPredictFreeModel(ref oldModel);
                 _Width = param.img.Width;
                 _Height = param.img.Height;
                 _Channel = param.img.Channel;

@@ -1,6 +1,6 @@
 /* Plain stand-in of the native engine (ZalveviaAlgorithm64): the template search shared by NCC and shape
    matching (see ncc_match.h). Brute force, no pyramid: for each angle of the range (a step that moves the
-   template's farthest pixel by one pixel) the rotated template (nearest pixel) is correlated at every
+   template's farthest pixel by half a pixel) the rotated template (nearest pixel) is correlated at every
    place where it lies inside the search area; each place keeps its best angle. Matches are the local
    maxima at or above the minimum score, best first, dropping any that overlaps a better one by more than
    maxOverlap of the template box, up to maxMatching. */
@@ -208,7 +208,7 @@ int tpl_search(const NccTpl *t, const ImgMeta *img, const MvpMaskRoi *roi, const
             S[(size_t)i * W + j] = -2;     /* place not searched */
         }
     rmax = sqrt(cx * cx + cy * cy);
-    step = atan(1.0 / (rmax > 1 ? rmax : 1)) / DEG;
+    step = atan(0.5 / (rmax > 1 ? rmax : 1)) / DEG;
     na = a1 > a0 ? (int)ceil((a1 - a0) / step) + 1 : 1;
     off = malloc(K * sizeof(long));
     ox = malloc(K * sizeof(int));

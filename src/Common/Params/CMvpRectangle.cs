@@ -6,7 +6,7 @@ namespace MelvaRa.Common.Params
     public class CMvpRectangle
     {
         /// <summary>
-        /// Center, half lengths, rotation angle and skew angle, as in MvpRectangle.
+        /// Center, full side lengths, rotation angle and skew angle, as in MvpRectangle.
         /// </summary>
         public double cx;
         public double cy;
