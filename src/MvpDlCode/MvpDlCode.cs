@@ -1,8 +1,5 @@
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
-using MelvaRa.Common.Utils;
-using MelvaRa.MvpDlCode.Params;
-using MelvaRa.MvpMeasure.Mfm;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

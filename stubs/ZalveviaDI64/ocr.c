@@ -58,6 +58,9 @@ typedef struct { int cudaVersion, driverVersion; MvpOCRNvidiaMessages deviceNvid
 _Static_assert(sizeof(MvpOCRConfigParam) == 280, "MvpOCRConfigParam");
 _Static_assert(sizeof(MvpOCRChannelParam) == 128, "MvpOCRChannelParam");
 _Static_assert(sizeof(MvpOCRDebugParam) == 136, "MvpOCRDebugParam");
+_Static_assert(sizeof(MvpOCRCharInfo) == 1296 && sizeof(MvpOCRTextInfo) == 1184, "MvpOCRCharInfo, MvpOCRTextInfo");
+_Static_assert(sizeof(MvpOCRProcessParam) == 200 && sizeof(MvpMaskRoi) == 1040, "MvpOCRProcessParam, MvpMaskRoi");
+_Static_assert(sizeof(MvpOCRDeviceInfo) == 4688, "MvpOCRDeviceInfo");
 
 enum { STATUS_OK, STATUS_NG };   /* MvpOCRTextStatus */
 

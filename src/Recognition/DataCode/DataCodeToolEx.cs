@@ -213,7 +213,7 @@ namespace MelvaRa.Recognition.DataCode
                 MvpRect2D32s[] array = new MvpRect2D32s[64];
                 for (int i = 0; i < roi.maskRoi.num; i++)
                 {
-                    if (i < 65)
+                    if (i < 64)
                     {
                         array[i] = roi.maskRoi.rect[i];
                     }
