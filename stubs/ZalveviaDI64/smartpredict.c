@@ -257,7 +257,8 @@ int mvpSmartPredictFreeModel(void **modelHandle)
     return MVP_OK;
 }
 
-/* The four corners of the rotated rectangle (centre, half lengths lx along ra and ly across it), in turn. */
+/* The four corners of the rotated rectangle (centre, full side lengths lx along ra and ly across it, as
+   MvpWindow reads MvpRectangle), in turn. */
 int mvpSmartPredictGetRectangleVertex(const MvpRectangle *rect, MvpPoint *pts)
 {
     static const int sx[4] = { -1, 1, 1, -1 }, sy[4] = { -1, -1, 1, 1 };
@@ -266,7 +267,7 @@ int mvpSmartPredictGetRectangleVertex(const MvpRectangle *rect, MvpPoint *pts)
     if (!rect || !pts) return ERR_NULL;
     lm_dir(rect->ra, &ux, &uy);
     for (i = 0; i < 4; i++) {
-        double ax = sx[i] * rect->lx, ay = sy[i] * rect->ly;
+        double ax = sx[i] * rect->lx / 2, ay = sy[i] * rect->ly / 2;
         pts[i].x = (int)lround(rect->cx + ax * ux - ay * uy);
         pts[i].y = (int)lround(rect->cy + ax * uy + ay * ux);
     }
