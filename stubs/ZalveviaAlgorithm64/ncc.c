@@ -202,22 +202,12 @@ int mvpWriteNccPatternParam(void *handle, const char *fileName)
 
 int mvpNccGetModelWidth(const char *fileName)
 {
-    NccTpl *t;
-    int err = tpl_read(fileName, FILE_MAGIC, &t), w;
-    if (err) return err;
-    w = t->w;
-    tpl_free(t);
-    return w;
+    return tpl_file_size(fileName, FILE_MAGIC, 0);
 }
 
 int mvpNccGetModelHeight(const char *fileName)
 {
-    NccTpl *t;
-    int err = tpl_read(fileName, FILE_MAGIC, &t), h;
-    if (err) return err;
-    h = t->h;
-    tpl_free(t);
-    return h;
+    return tpl_file_size(fileName, FILE_MAGIC, 1);
 }
 
 int mvpNccCreateModel(void **model)

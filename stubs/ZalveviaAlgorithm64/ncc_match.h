@@ -45,6 +45,8 @@ NccTpl *tpl_copy(const NccTpl *t);
 void    tpl_free(NccTpl *t);
 int     tpl_write(const char *path, const char magic[8], const NccTpl *t);
 int     tpl_read(const char *path, const char magic[8], NccTpl **out);
+/* width (height = 0) or height (height = 1) of the template in a model file, or the read error */
+int     tpl_file_size(const char *path, const char magic[8], int height);
 /* Search t in img (inside its domain's bounding box, or inside the roi rects when given); *hits is malloc'd. */
 int     tpl_search(const NccTpl *t, const ImgMeta *img, const MvpMaskRoi *roi, const NccSearch *s, NccHit **hits, int *n);
 

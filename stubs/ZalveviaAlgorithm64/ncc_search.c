@@ -119,6 +119,16 @@ int tpl_write(const char *path, const char magic[8], const NccTpl *t)
     return ok ? MVP_OK : ERR_WRITE_FILE;
 }
 
+int tpl_file_size(const char *path, const char magic[8], int height)
+{
+    NccTpl *t;
+    int err = tpl_read(path, magic, &t), v;
+    if (err) return err;
+    v = height ? t->h : t->w;
+    tpl_free(t);
+    return v;
+}
+
 int tpl_read(const char *path, const char magic[8], NccTpl **out)
 {
     FILE *f;

@@ -201,22 +201,12 @@ int mvpDrawShapeModel(void *handle, MvpImageStruct *drawImage)
 
 int mvpAlignGetModelWidth(const char *fileName)
 {
-    NccTpl *t;
-    int err = tpl_read(fileName, FILE_MAGIC, &t), w;
-    if (err) return err;
-    w = t->w;
-    tpl_free(t);
-    return w;
+    return tpl_file_size(fileName, FILE_MAGIC, 0);
 }
 
 int mvpAlignGetModelHeight(const char *fileName)
 {
-    NccTpl *t;
-    int err = tpl_read(fileName, FILE_MAGIC, &t), h;
-    if (err) return err;
-    h = t->h;
-    tpl_free(t);
-    return h;
+    return tpl_file_size(fileName, FILE_MAGIC, 1);
 }
 
 int mvpAlignCreateModel(void **model)
