@@ -493,6 +493,14 @@ namespace MelvaRa.ToolInterface
         [DllImport(dllName, EntryPoint = "mvpSetGrayval")]
         public static extern int mvpSetGrayval(ref Common.Params.MvpImageStruct imgSrc, IntPtr row, IntPtr column, int intnPts, IntPtr grayval, int grayvalNum);
 
+        /// <summary>
+        /// This overload and the one above share the native entry point mvpSetGrayval. The IntPtr
+        /// form passes arrays of rows, columns and values. This form passes plain ints in the same
+        /// argument slots, which the native side receives as values rather than addresses.
+        /// </summary>
+        [DllImport(dllName, EntryPoint = "mvpSetGrayval")]
+        public static extern int mvpSetGrayval(ref Common.Params.MvpImageStruct imgSrc, int row, int column, int intnPts, int grayval, int grayvalNum);
+
         [DllImport(dllName, EntryPoint = "mvpReadImageArrPlanar")]
         static internal extern int mvpReadImageArrPlanar(string fileName, ref Common.Params.MvpImagesStruct img);
 

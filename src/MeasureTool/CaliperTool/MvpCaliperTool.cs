@@ -156,8 +156,8 @@ namespace MelvaRa.MeasureTool.CaliperTool
             return result;
         }
         /// <summary>
-        /// Unmanaged image structs that mvpCpRelease frees. Each process call frees its own struct
-        /// right after the native call, so nothing is added here.
+        /// Holds unmanaged image structs created by each process call. They are freed only in
+        /// mvpCpRelease, so this list grows by one per call until dispose.
         /// </summary>
         List<IntPtr> cashIntptrs = new List<IntPtr>();
         /// <summary>
@@ -207,6 +207,7 @@ namespace MelvaRa.MeasureTool.CaliperTool
             MvpImageStruct newImage = paramEx.image.GetImageStruct();
             //将结构体转换成IntPtr
             IntPtr structIntptr = MarshalTool.MarshalStructureToPtr(newImage);
+            cashIntptrs.Add(structIntptr);
             param1.image = structIntptr;
             // A fresh reserved block of 32 ints is sent on every call, and it overwrites whatever
             // the caller put in paramEx.reserved.
@@ -218,7 +219,6 @@ namespace MelvaRa.MeasureTool.CaliperTool
             // This call runs outside the lock, so concurrent calls may use a handle that another
             // thread is replacing at that moment.
             int hr1 = CaliperToolApi.mvpCpProcess(handle, ref param1, ref result);
-            Marshal.FreeHGlobal(structIntptr);
             resultEx.nEdge = result.nEdge;
             if(MarshalTool.MarshalPtrToStructArray<MvpCpEdgeInfo>(result.edgeInfo,(int)result.nEdge)!=null)
             {

@@ -1,4 +1,5 @@
 using MelvaRa.Common;
+using System.Windows;
 
 namespace MelvaRa.MvpArithmetic.Params
 {
