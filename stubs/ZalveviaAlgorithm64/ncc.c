@@ -28,10 +28,10 @@ typedef struct {
 } NccConfigParam;
 typedef struct { int mode; MvpImageStruct *imgSrc; MvpMaskRoi *roi; int reserved[32]; } NccProcessParam;
 typedef struct { float score; MvpPoint2D32f pt[4]; MvpPoint2D32f pos; float angle; int reserved[4]; } NccMatchingInfo;
-typedef struct { int nMatching; NccMatchingInfo *pMatching; } NccProcessResult;
+typedef NccResult NccProcessResult;       /* pMatching: NccMatchingInfo */
 _Static_assert(sizeof(NccChannelParam) == 136 && sizeof(NccConfigParam) == 172 && sizeof(NccProcessParam) == 152
-               && sizeof(NccMatchingInfo) == 64 && sizeof(NccProcessResult) == 16 && sizeof(MvpMaskRoi) == 1040,
-               "layouts of the C# structs");
+               && sizeof(NccMatchingInfo) == 64 && sizeof(NccProcessResult) == 16 && sizeof(MvpMaskRoi) == 1040
+               && offsetof(NccMatchingInfo, reserved) == sizeof(NccHit), "layouts of the C# structs");
 
 typedef struct {
     unsigned magic;
@@ -41,32 +41,21 @@ typedef struct {
     NccMatchingInfo *hits;       /* matches of the last mvpNccProcess, owned here */
 } Ncc;
 
-typedef struct { unsigned magic; NccTpl *tpl; } NccModel;
-
 static Ncc *ncc_get(void *h)
 {
-    Ncc *n = h;
-    return h && handle_live(h) && n->magic == MAGIC_NCC ? n : NULL;
-}
-
-static NccModel *model_get(void *h)
-{
-    NccModel *m = h;
-    return h && handle_live(h) && m->magic == MAGIC_NCCM ? m : NULL;
+    return magic_get(h, MAGIC_NCC);
 }
 
 int mvpNccCreate(void **handle, NccChannelParam *param)
 {
     Ncc *n;
     if (!handle || !param) return ERR_INPUT_NULL_POINTER;
-    n = calloc(1, sizeof(Ncc));
-    n->magic = MAGIC_NCC;
+    n = magic_new(sizeof(Ncc), MAGIC_NCC);
     n->width = param->width;
     n->height = param->height;
     n->cfg.maxMatching = 1;
     n->cfg.minScore = 700;
     n->cfg.maxOverlap = 0.5f;
-    handle_add(n);
     *handle = n;
     return MVP_OK;
 }
@@ -112,28 +101,12 @@ int mvpNccGetVersion(void *handle, char **version)
 /* search with the handle's config; hits converted to the 0..1000 score scale, malloc'd */
 static int ncc_search(Ncc *n, const NccTpl *t, MvpImageStruct *image, MvpMaskRoi *roi, NccMatchingInfo **out, int *count)
 {
-    ImgMeta *img = img_get(image);
-    NccSearch s;
+    NccSearch s = { n->cfg.minAngle, n->cfg.maxAngle, n->cfg.minScore / 1000.0f, n->cfg.maxMatching,
+                    n->cfg.ignorePolarity, n->cfg.subpixel, n->cfg.maxOverlap };
     NccHit *hits;
-    int i, err;
-    if (!img) return ERR_INPUT_NULL_POINTER;
-    if (!t) return ERR_FILTER_SIZE;
-    s.minAngle = n->cfg.minAngle;
-    s.maxAngle = n->cfg.maxAngle;
-    s.minScore = n->cfg.minScore / 1000.0f;
-    s.maxMatching = n->cfg.maxMatching;
-    s.ignorePolarity = n->cfg.ignorePolarity;
-    s.subpixel = n->cfg.subpixel;
-    s.maxOverlap = n->cfg.maxOverlap;
-    err = tpl_search(t, img, roi, &s, &hits, count);
+    int err = tpl_match(t, image, roi, &s, &hits, count);
     if (err) return err;
-    *out = calloc(*count ? *count : 1, sizeof(NccMatchingInfo));
-    for (i = 0; i < *count; i++) {
-        (*out)[i].score = hits[i].score * 1000.0f;
-        memcpy((*out)[i].pt, hits[i].pt, sizeof(hits[i].pt));
-        (*out)[i].pos = hits[i].pos;
-        (*out)[i].angle = hits[i].angle;
-    }
+    *out = hits_export(hits, *count, sizeof(NccMatchingInfo), 1000.0f);
     free(hits);
     return MVP_OK;
 }
@@ -144,10 +117,8 @@ int mvpNccProcess(void *handle, NccProcessParam *param, NccProcessResult *result
     ImgMeta *img;
     if (!n || !param || !result || !(img = img_get(param->imgSrc))) return ERR_INPUT_NULL_POINTER;
     if (param->mode == 0) {
-        NccTpl *t = tpl_cut(img, param->roi, n->cfg.minAngle, n->cfg.maxAngle, n->cfg.originX, n->cfg.originY);
-        if (!t) return ERR_FILTER_SIZE;
-        tpl_free(n->tpl);
-        n->tpl = t;
+        int err = tpl_train(&n->tpl, img, param->roi, n->cfg.minAngle, n->cfg.maxAngle, n->cfg.originX, n->cfg.originY);
+        if (err) return err;
         result->nMatching = 0;
         result->pMatching = NULL;
         return MVP_OK;
@@ -171,11 +142,9 @@ int mvpNccRelease(void **handle)
     if (!handle) return MVP_OK;
     n = ncc_get(*handle);
     if (n) {
-        handle_remove(n);
         tpl_free(n->tpl);
         free(n->hits);
-        n->magic = 0;
-        free(n);
+        magic_free(n);
     }
     *handle = NULL;
     return MVP_OK;
@@ -184,13 +153,8 @@ int mvpNccRelease(void **handle)
 int mvpReadNccPatternParam(void *handle, const char *fileName)
 {
     Ncc *n = ncc_get(handle);
-    NccTpl *t;
-    int err;
     if (!n) return ERR_INPUT_NULL_POINTER;
-    if ((err = tpl_read(fileName, FILE_MAGIC, &t))) return err;
-    tpl_free(n->tpl);
-    n->tpl = t;
-    return MVP_OK;
+    return tpl_load(&n->tpl, fileName, FILE_MAGIC);
 }
 
 int mvpWriteNccPatternParam(void *handle, const char *fileName)
@@ -212,48 +176,25 @@ int mvpNccGetModelHeight(const char *fileName)
 
 int mvpNccCreateModel(void **model)
 {
-    NccModel *m;
-    if (!model) return ERR_INPUT_NULL_POINTER;
-    m = calloc(1, sizeof(NccModel));
-    m->magic = MAGIC_NCCM;
-    handle_add(m);
-    *model = m;
-    return MVP_OK;
+    return model_create(model, MAGIC_NCCM);
 }
 
 int mvpNccReleaseModel(void **model)
 {
-    NccModel *m;
-    if (!model) return MVP_OK;
-    m = model_get(*model);
-    if (m) {
-        handle_remove(m);
-        tpl_free(m->tpl);
-        m->magic = 0;
-        free(m);
-    }
-    *model = NULL;
-    return MVP_OK;
+    return model_release(model, MAGIC_NCCM);
 }
 
 int mvpNccTraining(void *handle, MvpImageStruct *image, MvpMaskRoi *maskRoi, void *model)
 {
     Ncc *n = ncc_get(handle);
-    NccModel *m = model_get(model);
-    ImgMeta *img = img_get(image);
-    NccTpl *t;
-    if (!n || !m || !img) return ERR_INPUT_NULL_POINTER;
-    t = tpl_cut(img, maskRoi, n->cfg.minAngle, n->cfg.maxAngle, n->cfg.originX, n->cfg.originY);
-    if (!t) return ERR_FILTER_SIZE;
-    tpl_free(m->tpl);
-    m->tpl = t;
-    return MVP_OK;
+    if (!n) return ERR_INPUT_NULL_POINTER;
+    return model_train(model, MAGIC_NCCM, image, maskRoi, n->cfg.minAngle, n->cfg.maxAngle, n->cfg.originX, n->cfg.originY);
 }
 
 int mvpNccMatching(void *handle, MvpImageStruct *image, MvpMaskRoi *roi, void *model, NccProcessResult *result)
 {
     Ncc *n = ncc_get(handle);
-    NccModel *m = model_get(model);
+    NccModel *m = magic_get(model, MAGIC_NCCM);
     NccMatchingInfo *hits;
     int count, err;
     if (!n || !m || !result) return ERR_INPUT_NULL_POINTER;
@@ -265,36 +206,20 @@ int mvpNccMatching(void *handle, MvpImageStruct *image, MvpMaskRoi *roi, void *m
 
 int mvpNccReadModel(void *model, const char *modelpath)
 {
-    NccModel *m = model_get(model);
-    NccTpl *t;
-    int err;
-    if (!m) return ERR_INPUT_NULL_POINTER;
-    if ((err = tpl_read(modelpath, FILE_MAGIC, &t))) return err;
-    tpl_free(m->tpl);
-    m->tpl = t;
-    return MVP_OK;
+    return model_read(model, MAGIC_NCCM, FILE_MAGIC, modelpath);
 }
 
 int mvpNccWriteModel(void *model, const char *modelpath)
 {
-    NccModel *m = model_get(model);
-    if (!m) return ERR_INPUT_NULL_POINTER;
-    return tpl_write(modelpath, FILE_MAGIC, m->tpl);
+    return model_write(model, MAGIC_NCCM, FILE_MAGIC, modelpath);
 }
 
 int mvpNccCreateResult(NccProcessResult *result)
 {
-    if (!result) return ERR_INPUT_NULL_POINTER;
-    result->nMatching = 0;
-    result->pMatching = NULL;
-    return MVP_OK;
+    return result_create(result);
 }
 
 int mvpNccReleaseResult(NccProcessResult *result)
 {
-    if (!result) return ERR_INPUT_NULL_POINTER;
-    free(result->pMatching);
-    result->nMatching = 0;
-    result->pMatching = NULL;
-    return MVP_OK;
+    return result_release(result);
 }

@@ -3,7 +3,8 @@
    template's farthest pixel by half a pixel) the rotated template (nearest pixel) is correlated at every
    place where it lies inside the search area; each place keeps its best angle. Matches are the local
    maxima at or above the minimum score, best first, dropping any that overlaps a better one by more than
-   maxOverlap of the template box, up to maxMatching. */
+   maxOverlap of the template box, up to maxMatching. Below the search: the handles, model and result
+   helpers that ncc.c and shape.c share. */
 #include "ncc_match.h"
 #include <stdlib.h>
 #include <string.h>
@@ -336,5 +337,124 @@ int tpl_search(const NccTpl *t, const ImgMeta *img, const MvpMaskRoi *roi, const
     free(S);
     free(A);
     free(tz);
+    return MVP_OK;
+}
+
+int tpl_match(const NccTpl *t, MvpImageStruct *image, const MvpMaskRoi *roi, const NccSearch *s, NccHit **hits, int *n)
+{
+    ImgMeta *img = img_get(image);
+    if (!img) return ERR_INPUT_NULL_POINTER;
+    if (!t) return ERR_FILTER_SIZE;
+    return tpl_search(t, img, roi, s, hits, n);
+}
+
+void *hits_export(const NccHit *hits, int n, size_t size, float scale)
+{
+    char *out = calloc(n ? n : 1, size);
+    int i;
+    for (i = 0; i < n; i++) {
+        NccHit *o = (NccHit *)(out + i * size);
+        *o = hits[i];
+        o->score = hits[i].score * scale;
+    }
+    return out;
+}
+
+int tpl_train(NccTpl **slot, const ImgMeta *img, const MvpMaskRoi *roi, float minAngle, float maxAngle, float originX, float originY)
+{
+    NccTpl *t = tpl_cut(img, roi, minAngle, maxAngle, originX, originY);
+    if (!t) return ERR_FILTER_SIZE;
+    tpl_free(*slot);
+    *slot = t;
+    return MVP_OK;
+}
+
+int tpl_load(NccTpl **slot, const char *path, const char magic[8])
+{
+    NccTpl *t;
+    int err;
+    if ((err = tpl_read(path, magic, &t))) return err;
+    tpl_free(*slot);
+    *slot = t;
+    return MVP_OK;
+}
+
+void *magic_new(size_t size, unsigned magic)
+{
+    unsigned *h = calloc(1, size);
+    *h = magic;
+    handle_add(h);
+    return h;
+}
+
+void *magic_get(void *h, unsigned magic)
+{
+    return h && handle_live(h) && *(unsigned *)h == magic ? h : NULL;
+}
+
+void magic_free(void *h)
+{
+    handle_remove(h);
+    *(unsigned *)h = 0;
+    free(h);
+}
+
+int model_create(void **model, unsigned magic)
+{
+    if (!model) return ERR_INPUT_NULL_POINTER;
+    *model = magic_new(sizeof(NccModel), magic);
+    return MVP_OK;
+}
+
+int model_release(void **model, unsigned magic)
+{
+    NccModel *m;
+    if (!model) return MVP_OK;
+    m = magic_get(*model, magic);
+    if (m) {
+        tpl_free(m->tpl);
+        magic_free(m);
+    }
+    *model = NULL;
+    return MVP_OK;
+}
+
+int model_train(void *model, unsigned magic, MvpImageStruct *image, const MvpMaskRoi *roi,
+                float minAngle, float maxAngle, float originX, float originY)
+{
+    NccModel *m = magic_get(model, magic);
+    ImgMeta *img = img_get(image);
+    if (!m || !img) return ERR_INPUT_NULL_POINTER;
+    return tpl_train(&m->tpl, img, roi, minAngle, maxAngle, originX, originY);
+}
+
+int model_read(void *model, unsigned magic, const char file[8], const char *path)
+{
+    NccModel *m = magic_get(model, magic);
+    if (!m) return ERR_INPUT_NULL_POINTER;
+    return tpl_load(&m->tpl, path, file);
+}
+
+int model_write(void *model, unsigned magic, const char file[8], const char *path)
+{
+    NccModel *m = magic_get(model, magic);
+    if (!m) return ERR_INPUT_NULL_POINTER;
+    return tpl_write(path, file, m->tpl);
+}
+
+int result_create(NccResult *result)
+{
+    if (!result) return ERR_INPUT_NULL_POINTER;
+    result->nMatching = 0;
+    result->pMatching = NULL;
+    return MVP_OK;
+}
+
+int result_release(NccResult *result)
+{
+    if (!result) return ERR_INPUT_NULL_POINTER;
+    free(result->pMatching);
+    result->nMatching = 0;
+    result->pMatching = NULL;
     return MVP_OK;
 }

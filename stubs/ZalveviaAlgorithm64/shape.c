@@ -27,10 +27,11 @@ typedef struct {
 } AlignConfigParam;
 typedef struct { int mode; MvpImageStruct *imgSrc; MvpMaskRoi *roi; int reserved[32]; } AlignProcessParam;
 typedef struct { float score; MvpPoint2D32f pt[4]; MvpPoint2D32f pos; float angle; float scale; } EdgeMatchingInfo;
-typedef struct { int nMatching; EdgeMatchingInfo *pMatching; } AlignProcessResult;
+typedef NccResult AlignProcessResult;     /* pMatching: EdgeMatchingInfo */
 typedef struct { int nPixel; void *pixels; } AlignPatternEdge;
 _Static_assert(sizeof(AlignConfigParam) == 180 && sizeof(AlignProcessParam) == 152 && sizeof(EdgeMatchingInfo) == 52
-               && sizeof(AlignProcessResult) == 16 && sizeof(AlignPatternEdge) == 16, "layouts of the C# structs");
+               && sizeof(AlignProcessResult) == 16 && sizeof(AlignPatternEdge) == 16
+               && offsetof(EdgeMatchingInfo, scale) == sizeof(NccHit), "layouts of the C# structs");
 
 typedef struct {
     unsigned magic;
@@ -41,26 +42,16 @@ typedef struct {
     float *drawX, *drawY;
 } Align;
 
-typedef struct { unsigned magic; NccTpl *tpl; } AlignModel;
-
 static Align *align_get(void *h)
 {
-    Align *a = h;
-    return h && handle_live(h) && a->magic == MAGIC_ALIGN ? a : NULL;
-}
-
-static AlignModel *model_get(void *h)
-{
-    AlignModel *m = h;
-    return h && handle_live(h) && m->magic == MAGIC_ALIGNM ? m : NULL;
+    return magic_get(h, MAGIC_ALIGN);
 }
 
 int mvpAlignCreate(void **handle, AlignChannelParam *param)
 {
     Align *a;
     if (!handle || !param) return ERR_INPUT_NULL_POINTER;
-    a = calloc(1, sizeof(Align));
-    a->magic = MAGIC_ALIGN;
+    a = magic_new(sizeof(Align), MAGIC_ALIGN);
     a->width = param->width;
     a->height = param->height;
     a->cfg.minScore = 0.5f;
@@ -68,7 +59,6 @@ int mvpAlignCreate(void **handle, AlignChannelParam *param)
     a->cfg.maxOverlap = 0.5f;
     a->cfg.edgeContrast = 30;
     a->cfg.minContrast = 10;
-    handle_add(a);
     *handle = a;
     return MVP_OK;
 }
@@ -116,12 +106,10 @@ int mvpAlignRelease(void **handle)
     if (!handle) return MVP_OK;
     a = align_get(*handle);
     if (a) {
-        handle_remove(a);
         tpl_free(a->tpl);
         free(a->drawX);
         free(a->drawY);
-        a->magic = 0;
-        free(a);
+        magic_free(a);
     }
     *handle = NULL;
     return MVP_OK;
@@ -130,13 +118,8 @@ int mvpAlignRelease(void **handle)
 int mvpReadPatternParam(void *handle, const char *fileName)
 {
     Align *a = align_get(handle);
-    NccTpl *t;
-    int err;
     if (!a) return ERR_INPUT_NULL_POINTER;
-    if ((err = tpl_read(fileName, FILE_MAGIC, &t))) return err;
-    tpl_free(a->tpl);
-    a->tpl = t;
-    return MVP_OK;
+    return tpl_load(&a->tpl, fileName, FILE_MAGIC);
 }
 
 int mvpWritePatternParam(void *handle, const char *fileName)
@@ -211,61 +194,29 @@ int mvpAlignGetModelHeight(const char *fileName)
 
 int mvpAlignCreateModel(void **model)
 {
-    AlignModel *m;
-    if (!model) return ERR_INPUT_NULL_POINTER;
-    m = calloc(1, sizeof(AlignModel));
-    m->magic = MAGIC_ALIGNM;
-    handle_add(m);
-    *model = m;
-    return MVP_OK;
+    return model_create(model, MAGIC_ALIGNM);
 }
 
 int mvpAlignReleaseModel(void **model)
 {
-    AlignModel *m;
-    if (!model) return MVP_OK;
-    m = model_get(*model);
-    if (m) {
-        handle_remove(m);
-        tpl_free(m->tpl);
-        m->magic = 0;
-        free(m);
-    }
-    *model = NULL;
-    return MVP_OK;
+    return model_release(model, MAGIC_ALIGNM);
 }
 
 int mvpAlignTraining(void *handle, MvpImageStruct *image, MvpMaskRoi *maskRoi, void *model)
 {
     Align *a = align_get(handle);
-    AlignModel *m = model_get(model);
-    ImgMeta *img = img_get(image);
-    NccTpl *t;
-    if (!a || !m || !img) return ERR_INPUT_NULL_POINTER;
-    t = tpl_cut(img, maskRoi, a->cfg.minAngle, a->cfg.maxAngle, a->cfg.originX, a->cfg.originY);
-    if (!t) return ERR_FILTER_SIZE;
-    tpl_free(m->tpl);
-    m->tpl = t;
-    return MVP_OK;
+    if (!a) return ERR_INPUT_NULL_POINTER;
+    return model_train(model, MAGIC_ALIGNM, image, maskRoi, a->cfg.minAngle, a->cfg.maxAngle, a->cfg.originX, a->cfg.originY);
 }
 
 int mvpAlignReadModel(void *model, const char *fileName)
 {
-    AlignModel *m = model_get(model);
-    NccTpl *t;
-    int err;
-    if (!m) return ERR_INPUT_NULL_POINTER;
-    if ((err = tpl_read(fileName, FILE_MAGIC, &t))) return err;
-    tpl_free(m->tpl);
-    m->tpl = t;
-    return MVP_OK;
+    return model_read(model, MAGIC_ALIGNM, FILE_MAGIC, fileName);
 }
 
 int mvpAlignWriteModel(void *model, const char *fileName)
 {
-    AlignModel *m = model_get(model);
-    if (!m) return ERR_INPUT_NULL_POINTER;
-    return tpl_write(fileName, FILE_MAGIC, m->tpl);
+    return model_write(model, MAGIC_ALIGNM, FILE_MAGIC, fileName);
 }
 
 /* sortMode 1 bottom to top, 2 top to bottom, 3 left to right, 4 right to left; ties and 0 by score */
@@ -318,49 +269,31 @@ static void keep_drawing(Align *a, const NccTpl *t, const NccHit *hits, int n)
 int mvpAlignMatching(void *handle, MvpImageStruct *image, MvpMaskRoi *roi, void *model, AlignProcessResult *result)
 {
     Align *a = align_get(handle);
-    AlignModel *m = model_get(model);
-    ImgMeta *img = img_get(image);
+    NccModel *m = magic_get(model, MAGIC_ALIGNM);
     NccSearch s;
+    EdgeMatchingInfo *out;
     NccHit *hits;
     int i, n, err;
-    if (!a || !m || !img || !result) return ERR_INPUT_NULL_POINTER;
-    if (!m->tpl) return ERR_FILTER_SIZE;
-    s.minAngle = a->cfg.minAngle;
-    s.maxAngle = a->cfg.maxAngle;
-    s.minScore = a->cfg.minScore;
-    s.maxMatching = a->cfg.maxMatching;
-    s.ignorePolarity = a->cfg.ignorePolarity;
-    s.subpixel = a->cfg.subpixel;
-    s.maxOverlap = a->cfg.maxOverlap;
-    if ((err = tpl_search(m->tpl, img, roi, &s, &hits, &n))) return err;
+    if (!a || !m || !result) return ERR_INPUT_NULL_POINTER;
+    s = (NccSearch){ a->cfg.minAngle, a->cfg.maxAngle, a->cfg.minScore, a->cfg.maxMatching,
+                     a->cfg.ignorePolarity, a->cfg.subpixel, a->cfg.maxOverlap };
+    if ((err = tpl_match(m->tpl, image, roi, &s, &hits, &n))) return err;
     qsort_r(hits, n, sizeof(NccHit), hit_cmp, &a->cfg.sortMode);
     keep_drawing(a, m->tpl, hits, n);
+    out = hits_export(hits, n, sizeof(EdgeMatchingInfo), 1);
+    for (i = 0; i < n; i++) out[i].scale = 1;
     result->nMatching = n;
-    result->pMatching = calloc(n ? n : 1, sizeof(EdgeMatchingInfo));
-    for (i = 0; i < n; i++) {
-        result->pMatching[i].score = hits[i].score;
-        memcpy(result->pMatching[i].pt, hits[i].pt, sizeof(hits[i].pt));
-        result->pMatching[i].pos = hits[i].pos;
-        result->pMatching[i].angle = hits[i].angle;
-        result->pMatching[i].scale = 1;
-    }
+    result->pMatching = out;
     free(hits);
     return MVP_OK;
 }
 
 int mvpAlignCreateResult(AlignProcessResult *result)
 {
-    if (!result) return ERR_INPUT_NULL_POINTER;
-    result->nMatching = 0;
-    result->pMatching = NULL;
-    return MVP_OK;
+    return result_create(result);
 }
 
 int mvpAlignReleaseResult(AlignProcessResult *result)
 {
-    if (!result) return ERR_INPUT_NULL_POINTER;
-    free(result->pMatching);
-    result->nMatching = 0;
-    result->pMatching = NULL;
-    return MVP_OK;
+    return result_release(result);
 }
