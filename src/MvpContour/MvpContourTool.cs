@@ -24,6 +24,25 @@ namespace MelvaRa.MvpContour
         }
 
         /// <summary>
+        /// 每个轮廓一个浮点特征：调用本地函数，成功时读出结果并释放
+        /// </summary>
+        private delegate int FeatureApi(ref MvpContourStruct contours, ref IntPtr feature, ref int num);
+
+        private static int GetFeature(MvpContours contours, FeatureApi api, ref float[] feature)
+        {
+            IntPtr pFeature = IntPtr.Zero;
+            int num = 0;
+            MvpContourStruct srcTmp = contours.GetMvpContourStruct();
+            int ret = api(ref srcTmp, ref pFeature, ref num);
+            if (ret == (int)ErrorInfoEnum.MVP_SYS_OK && num > 0)
+            {
+                feature = GetFloatTuple(pFeature, num);
+            }
+            GC.KeepAlive(contours);
+            return ret;
+        }
+
+        /// <summary>
         /// 读出本地返回的整数数组并释放
         /// </summary>
         private static int[] GetIntTuple(IntPtr tuple, int num)
@@ -111,16 +130,7 @@ namespace MelvaRa.MvpContour
         /// </summary>
         public int mvpCircularityContourXld(MvpContours contours, ref float[] circularity)
         {
-            IntPtr pCircularity = IntPtr.Zero;
-            int num = 0;
-            MvpContourStruct srcTmp = contours.GetMvpContourStruct();
-            int ret = MvpContourApi.mvpCircularityContourXld(ref srcTmp, ref pCircularity, ref num);
-            if (ret == (int)ErrorInfoEnum.MVP_SYS_OK && num > 0)
-            {
-                circularity = GetFloatTuple(pCircularity, num);
-            }
-            GC.KeepAlive(contours);
-            return ret;
+            return GetFeature(contours, MvpContourApi.mvpCircularityContourXld, ref circularity);
         }
 
         /// <summary>
@@ -128,16 +138,7 @@ namespace MelvaRa.MvpContour
         /// </summary>
         public int mvpCompactnessContourXld(MvpContours contours, ref float[] compactness)
         {
-            IntPtr pCompactness = IntPtr.Zero;
-            int num = 0;
-            MvpContourStruct srcTmp = contours.GetMvpContourStruct();
-            int ret = MvpContourApi.mvpCompactnessContourXld(ref srcTmp, ref pCompactness, ref num);
-            if (ret == (int)ErrorInfoEnum.MVP_SYS_OK && num > 0)
-            {
-                compactness = GetFloatTuple(pCompactness, num);
-            }
-            GC.KeepAlive(contours);
-            return ret;
+            return GetFeature(contours, MvpContourApi.mvpCompactnessContourXld, ref compactness);
         }
 
         /// <summary>
@@ -162,16 +163,7 @@ namespace MelvaRa.MvpContour
         /// </summary>
         public int mvpConvexityContourXld(MvpContours contours, ref float[] convexity)
         {
-            IntPtr pConvexity = IntPtr.Zero;
-            int num = 0;
-            MvpContourStruct srcTmp = contours.GetMvpContourStruct();
-            int ret = MvpContourApi.mvpConvexityContourXld(ref srcTmp, ref pConvexity, ref num);
-            if (ret == (int)ErrorInfoEnum.MVP_SYS_OK && num > 0)
-            {
-                convexity = GetFloatTuple(pConvexity, num);
-            }
-            GC.KeepAlive(contours);
-            return ret;
+            return GetFeature(contours, MvpContourApi.mvpConvexityContourXld, ref convexity);
         }
 
         /// <summary>
@@ -225,16 +217,7 @@ namespace MelvaRa.MvpContour
         /// </summary>
         public int mvpEccentricityPointsContourXld(MvpContours contours, ref float[] eccentricity)
         {
-            IntPtr pEccentricity = IntPtr.Zero;
-            int num = 0;
-            MvpContourStruct srcTmp = contours.GetMvpContourStruct();
-            int ret = MvpContourApi.mvpEccentricityPointsContourXld(ref srcTmp, ref pEccentricity, ref num);
-            if (ret == (int)ErrorInfoEnum.MVP_SYS_OK && num > 0)
-            {
-                eccentricity = GetFloatTuple(pEccentricity, num);
-            }
-            GC.KeepAlive(contours);
-            return ret;
+            return GetFeature(contours, MvpContourApi.mvpEccentricityPointsContourXld, ref eccentricity);
         }
 
         /// <summary>
@@ -305,16 +288,7 @@ namespace MelvaRa.MvpContour
         /// </summary>
         public int mvpLengthContourXld(MvpContours contours, ref float[] length)
         {
-            IntPtr pLength = IntPtr.Zero;
-            int num = 0;
-            MvpContourStruct srcTmp = contours.GetMvpContourStruct();
-            int ret = MvpContourApi.mvpLengthContourXld(ref srcTmp, ref pLength, ref num);
-            if (ret == (int)ErrorInfoEnum.MVP_SYS_OK && num > 0)
-            {
-                length = GetFloatTuple(pLength, num);
-            }
-            GC.KeepAlive(contours);
-            return ret;
+            return GetFeature(contours, MvpContourApi.mvpLengthContourXld, ref length);
         }
 
         /// <summary>
@@ -364,16 +338,7 @@ namespace MelvaRa.MvpContour
         /// </summary>
         public int mvpOrientationContourXld(MvpContours contours, ref float[] phi)
         {
-            IntPtr pPhi = IntPtr.Zero;
-            int num = 0;
-            MvpContourStruct srcTmp = contours.GetMvpContourStruct();
-            int ret = MvpContourApi.mvpOrientationContourXld(ref srcTmp, ref pPhi, ref num);
-            if (ret == (int)ErrorInfoEnum.MVP_SYS_OK && num > 0)
-            {
-                phi = GetFloatTuple(pPhi, num);
-            }
-            GC.KeepAlive(contours);
-            return ret;
+            return GetFeature(contours, MvpContourApi.mvpOrientationContourXld, ref phi);
         }
 
         /// <summary>
@@ -381,16 +346,7 @@ namespace MelvaRa.MvpContour
         /// </summary>
         public int mvpOrientationPointsContourXld(MvpContours contours, ref float[] phi)
         {
-            IntPtr pPhi = IntPtr.Zero;
-            int num = 0;
-            MvpContourStruct srcTmp = contours.GetMvpContourStruct();
-            int ret = MvpContourApi.mvpOrientationPointsContourXld(ref srcTmp, ref pPhi, ref num);
-            if (ret == (int)ErrorInfoEnum.MVP_SYS_OK && num > 0)
-            {
-                phi = GetFloatTuple(pPhi, num);
-            }
-            GC.KeepAlive(contours);
-            return ret;
+            return GetFeature(contours, MvpContourApi.mvpOrientationPointsContourXld, ref phi);
         }
 
         /// <summary>
@@ -398,16 +354,7 @@ namespace MelvaRa.MvpContour
         /// </summary>
         public int mvpRectangularityContourXld(MvpContours contours, ref float[] rectangularity)
         {
-            IntPtr pRectangularity = IntPtr.Zero;
-            int num = 0;
-            MvpContourStruct srcTmp = contours.GetMvpContourStruct();
-            int ret = MvpContourApi.mvpRectangularityContourXld(ref srcTmp, ref pRectangularity, ref num);
-            if (ret == (int)ErrorInfoEnum.MVP_SYS_OK && num > 0)
-            {
-                rectangularity = GetFloatTuple(pRectangularity, num);
-            }
-            GC.KeepAlive(contours);
-            return ret;
+            return GetFeature(contours, MvpContourApi.mvpRectangularityContourXld, ref rectangularity);
         }
 
         /// <summary>
