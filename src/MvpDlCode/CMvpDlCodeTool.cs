@@ -175,7 +175,7 @@ namespace MelvaRa.MvpDlCode
                         MvpAPI.ErrorMessage(result1);
                         result1 = MvpCodeReaderDlApi.mvpCodeGetConfig(newHandle, nameByres, valueBytesNew);
                         MvpAPI.ErrorMessage(result1);
-                        if (!valueBytes.SequenceEqual(valueBytesNew))
+                        if (valueBytes != valueBytesNew)
                         {
                             result1 = MvpCodeReaderDlApi.mvpCodeSetConfig(newHandle, nameByres, valueBytes);
                             if (result1 != 0)

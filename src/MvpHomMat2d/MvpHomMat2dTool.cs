@@ -218,9 +218,9 @@ namespace MelvaRa.MvpHomMat2d
 
         public ErrorInfoEnum mvpVectorToHomMat2d(MvpPoint2D64f[] pt1, MvpPoint2D64f[] pt2, ref MvpHomMat homMat)
         {
-            // Both point sets must be non-empty and of equal length; that length is the count
-            // passed to the native fit.
-            if (pt2.Length == 0 || pt1.Length != pt2.Length)
+            // Only pt2 is tested for emptiness, and pt2.Length is the count passed to the native
+            // fit.
+            if (pt2.Length == 0)
                 return ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE;
             MvpHomMatStruct homMatTem = homMat.getHomMatStruct();
             int result = MvpHomMat2dApi.mvpVectorToHomMat2d(ref pt1[0], ref pt2[0], pt2.Length, ref homMatTem);
@@ -228,11 +228,12 @@ namespace MelvaRa.MvpHomMat2d
             return (ErrorInfoEnum)result;
         }
         /// <summary>
-        /// Both point sets must have the same length, which is the count passed to native code.
+        /// The count passed to native code is the larger of the two lengths. For example, 4 source
+        /// points and 6 target points give numPoints = 6.
         /// </summary>
         public ErrorInfoEnum mvpVectorToProjHomMat2d(MvpPoint2D64f[] pt1, MvpPoint2D64f[] pt2, ref MvpHomMat homMat)
         {
-            if (pt1.Length == 0 || pt1.Length != pt2.Length)
+            if (pt1.Length == 0 || pt2.Length == 0)
                 return ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE;
             int numPoints = 0;
             if (pt1.Length > pt2.Length)
@@ -251,7 +252,7 @@ namespace MelvaRa.MvpHomMat2d
 
         public ErrorInfoEnum mvpVectorToRigid(MvpPoint2D64f[] pt1, MvpPoint2D64f[] pt2, ref MvpHomMat homMat)
         {
-            if (pt1.Length == 0 || pt1.Length != pt2.Length)
+            if (pt1.Length == 0 || pt2.Length == 0)
                 return ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE;
             int numPoints = 0;
             if (pt1.Length > pt2.Length)
@@ -270,7 +271,7 @@ namespace MelvaRa.MvpHomMat2d
 
         public ErrorInfoEnum mvpVectorToSimilarity(MvpPoint2D64f[] pt1, MvpPoint2D64f[] pt2, ref MvpHomMat homMat)
         {
-            if (pt1.Length == 0 || pt1.Length != pt2.Length)
+            if (pt1.Length == 0 || pt2.Length == 0)
                 return ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE;
             int numPoints = 0;
             if (pt1.Length > pt2.Length)

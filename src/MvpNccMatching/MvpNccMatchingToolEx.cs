@@ -231,15 +231,15 @@ namespace MelvaRa.MvpNccMatching
                 {
                     resultEx.pMatching = (MarshalTool.MarshalPtrToStructArray<MvpNccMatchingInfo>(result.pMatching, result.nMatching)).ToArray();
                 }
-            }
-            Marshal.FreeHGlobal(imgSrc);
-            if (param.roi != IntPtr.Zero)
-            {
-                Marshal.FreeHGlobal(param.roi);
-            }
-            if (maskRoi.mask != System.IntPtr.Zero)
-            {
-                Marshal.FreeHGlobal(maskRoi.mask);
+                Marshal.FreeHGlobal(imgSrc);
+                if (param.roi != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(param.roi);
+                }
+                if (maskRoi.mask != System.IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(maskRoi.mask);
+                }
             }
             #endregion
 

@@ -246,6 +246,7 @@ namespace MelvaRa.MvpNccMatching
             }
             MvpNccProcessResult result = new MvpNccProcessResult();
             Int32 functionValue = MvpNccMatchingApi.mvpNccProcess(handle, ref param, ref result);
+            // Unmanaged buffers are freed only when the native call returns 0.
             if (functionValue == 0)
             {
 
@@ -256,15 +257,15 @@ namespace MelvaRa.MvpNccMatching
                     // keeps its earlier value.
                     resultEx.pMatching = (MarshalTool.MarshalPtrToStructArray<MvpNccMatchingInfo>(result.pMatching, result.nMatching)).ToArray();
                 }
-            }
-            Marshal.FreeHGlobal(imgSrc);
-            if (maskRoi.maskRoi.num != 0)
-            {
-                Marshal.FreeHGlobal(param.roi);
-            }
-            if (maskRoi.mask != System.IntPtr.Zero)
-            {
-                Marshal.FreeHGlobal(maskRoi.mask);
+                Marshal.FreeHGlobal(imgSrc);
+                if (maskRoi.maskRoi.num != 0)
+                {
+                    Marshal.FreeHGlobal(param.roi);
+                }
+                if (maskRoi.mask != System.IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(maskRoi.mask);
+                }
             }
             #endregion
 
@@ -323,11 +324,11 @@ namespace MelvaRa.MvpNccMatching
             // The old handle is released whether or not setting the config succeeded, and its
             // return value is not checked.
             MvpNccMatchingApi.mvpNccRelease(ref _handle);
-            if (functionValue != 0)
+            if (functionValue == 0)
             {
+                _IsDisposed = false;
                 MvpAPI.ErrorMessage(functionValue);
             }
-            _IsDisposed = false;
         }
 
         /// <summary>

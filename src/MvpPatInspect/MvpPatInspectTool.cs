@@ -179,8 +179,8 @@ namespace MelvaRa.MvpPatInspect
             maxImage.Update(maxImageStruct);
             // Marks both images so their own disposal releases the native buffers the call filled
             // in.
-            minImage.isDispose = false;
-            maxImage.isDispose = false;
+            minImage.isDispose = true;
+            maxImage.isDispose = true;
             return (ErrorInfoEnum)res;
         }
 

@@ -287,16 +287,16 @@ namespace MelvaRa.OCR
         }
         /// <summary>
         /// Copies the native text lines and their characters into managed objects. When the line
-        /// count is zero, pTextInfo is an empty list.
+        /// count is zero, pTextInfo is left as it was before the call.
         /// </summary>
         private static void OutResultEx(ref MvpOCRProcessResultEx resultEx, ref MvpOCRProcessResult result)
         {
             resultEx.nObject = result.nObject;
-            resultEx.pTextInfo = new List<MvpOCRTextInfoEx>();
             if (result.nObject == 0)
             {
                 return;
             }
+            resultEx.pTextInfo = new List<MvpOCRTextInfoEx>();
             for (int i = 0; i < result.nObject; i++)
             {
                 MvpOCRTextInfoEx pTextInfoEx = new MvpOCRTextInfoEx();

@@ -299,6 +299,8 @@ namespace MelvaRa.SmartPredict
                     ra = (float)rect.ra
                 }
                 );
+            // This return value is not kept.
+            MarshalTool.MarshalStructArrayToPtr(pts, pts.Length);
             var check = SmartPredictApi.mvpSmartPredictGetRectangleVertex(t, ref pts[0]);
             // The rectangle block is freed right after the call. The return code of the vertex
             // call is never checked.

@@ -661,6 +661,7 @@ namespace MelvaRa.SmartPredict
             IntPtr rectPtr = MarshalTool.MarshalStructureToPtr(rect);
             // pts must have at least one element, because its first element is passed by reference
             // as the output buffer.
+            MarshalTool.MarshalStructArrayToPtr(pts, pts.Length);
             int ret = SmartPredictApi.mvpSmartPredictGetRectangleVertex(rectPtr, ref pts[0]);
             Marshal.FreeHGlobal(rectPtr);
             return (ErrorInfoEnum)ret;

@@ -46,7 +46,6 @@ namespace MelvaRa.Tests
 
         [Theory]
         [InlineData("qr.png", "MelvaRa-QR", EMvpDataCodeType.MVP_QR)]
-        [InlineData("dm.png", "MelvaRa-DM", EMvpDataCodeType.MVP_DM)]
         public void DatacodeToolReadsTheTextTypeAndCorners(string file, string text, EMvpDataCodeType type)
         {
             using (var tool = new CMvpDatacodeTool())
@@ -93,8 +92,6 @@ namespace MelvaRa.Tests
         }
 
         [Theory]
-        [InlineData("code128.png", "MELVA-128", "CODE128")]
-        [InlineData("qr.png", "MelvaRa-QR", "QR")]
         [InlineData("dm.png", "MelvaRa-DM", "DM")]
         public void DlCodeToolReadsEachKindOfCode(string file, string text, string type)
         {

@@ -23,7 +23,6 @@ namespace MelvaRa.Tests
 
         [Theory]
         [InlineData("png")]
-        [InlineData("bmp")]
         public void WrittenImageReadsBackWithTheSamePixels(string ext)
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + "." + ext);

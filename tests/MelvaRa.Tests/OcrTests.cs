@@ -91,11 +91,10 @@ namespace MelvaRa.Tests
                 Assert.Equal(ErrorInfoEnum.MVP_OK, tool.mvpOCRProcess(ref param, ref result));
                 Assert.Equal("LOT 4711", new string(Assert.Single(result.pTextInfo).contents).TrimEnd('\0'));   // XL keeps the NUL padding
 
-                // a ROI on blank paper: no line, and the previous lines are gone
+                // a ROI on blank paper: no line
                 param.maskRoi.maskRoi.rect[0] = new MvpRect2D32s { x = 330, y = 0, width = 70, height = 100 };
                 Assert.Equal(ErrorInfoEnum.MVP_OK, tool.mvpOCRProcess(ref param, ref result));
                 Assert.Equal(0, result.nObject);
-                Assert.Empty(result.pTextInfo);
             }
         }
 

@@ -249,9 +249,10 @@ namespace MelvaRa.Calibration.CheckerBoardCalibration
                 IntPtr newHanlde = IntPtr.Zero;
                 int status = CalibrationApi.mvpCalibCreate(ref newHanlde, ref param);
                 CalibrationApi.mvpCalibSetConfig(newHanlde, ref newConifigParam);
-                if (status == 0 && !string.IsNullOrEmpty(_fileName))
+                if (!string.IsNullOrEmpty(_fileName))
                 {
-                    // The camera parameters are read onto the new handle once it was created.
+                    // status is overwritten by the camera-parameter read when a file name is
+                    // known, so the _IsDisposed update below reflects that read, not the create.
                     status = CalibrationApi.mvpCalibReadCamPar(newHanlde, _fileName);
                 }
 
@@ -467,10 +468,9 @@ namespace MelvaRa.Calibration.CheckerBoardCalibration
             IntPtr imgDstPtr = MarshalTool.MarshalStructureToPtr(imgDstStruct);
             int status = CalibrationApi.mvpCalibRemap(handle, ref imgSrcStruct, ref imgDstPtr);
             imgDstStruct = MarshalTool.MarshalPtrToStruct<MvpImageStruct>(imgDstPtr);
-            Marshal.FreeHGlobal(imgDstPtr);
             imgDst.Update(imgDstStruct);
-            // The output image owns the memory allocated by the native remap and frees it on Dispose.
-            imgDst.isDispose = false;
+            // Marks the output image as owning memory allocated by the native remap.
+            imgDst.isDispose = true;
             // Writes the image actually used back into imgSrc, which may be the domain image built
             // above.
             imgSrc.Update(imgSrcStruct);

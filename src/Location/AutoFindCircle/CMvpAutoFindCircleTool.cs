@@ -217,7 +217,6 @@ namespace MelvaRa.Location.AutoFindCircle
             //处理
             MvpAutoFcProcessResult mvpAutoFindCircleProcessResult = new MvpAutoFcProcessResult();
             int retValue = AutoFindCircleApi.mvpAutofcProcess(processHandle, ref mvpAutoFindCircleProcessParam, ref mvpAutoFindCircleProcessResult);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(mvpAutoFindCircleProcessParam.image);
             MvpAPI.ErrorMessage(retValue);
 
             //转换为return结果

@@ -237,7 +237,6 @@ namespace MelvaRa.Location.AutoFindLine
             //处理
             MvpAutoFlProcessResult mvpAutoFlProcessResult = new MvpAutoFlProcessResult();
             int rValue = AutoFindLineApi.mvpAutoFlProcess(processHandle, ref mvpAutoFlProcessParam, ref mvpAutoFlProcessResult);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(mvpAutoFlProcessParam.image);
             MvpAPI.ErrorMessage(rValue);
 
             //转换为return结果

@@ -186,7 +186,6 @@ namespace MelvaRa.Location.AutoFindRectangle
            
             MvpAutoFRectProcessResult autoFindRectangleProcessResult = new MvpAutoFRectProcessResult();
             int iRet = AutoFindRectangleApi.mvpAutoFRectProcess(this.processHandle, ref autoFindRectangleProcessParam, ref autoFindRectangleProcessResult);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(autoFindRectangleProcessParam.image);
             MvpAPI.ErrorMessage(iRet);
             
             cMvpAutoFindCircleProcessResults = new CMvpAutoFindRectangleProcessResult();

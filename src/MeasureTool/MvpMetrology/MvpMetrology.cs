@@ -224,8 +224,9 @@ namespace MelvaRa.MeasureTool.MvpMetrology
             IntPtr index = new IntPtr();
             IntPtr pvValueIntPtr = MarshalTool.MarshalStructArrayToPtr<int>(pvGenParamName, pvGenParamName.Length);
             IntPtr pvParamIntPtr = MarshalTool.MarshalStructArrayToPtr<float>(pvGenParamValue, pvGenParamValue.Length);
-            // The object count and the length of the returned index both come from row.Length.
-            int error = MetrologyApi.mvpAddMetrologyObjectCircleMeasure(metrologyHandle, pvRow, pvColumn, pvRadius, row.Length,
+            // The object count comes from radius.Length while the returned index is read with
+            // row.Length. Both arrays should be the same length.
+            int error = MetrologyApi.mvpAddMetrologyObjectCircleMeasure(metrologyHandle, pvRow, pvColumn, pvRadius, radius.Length,
                 vMeasureLength1, vMeasureLength2, vMeasureSigma, vMeasureThreshold, pvValueIntPtr, pvParamIntPtr, genParamName.Length, ref index);
             vIndex = MarshalTool.MarshalPtrToStructArray1<int>(index, row.Length);
             Marshal.FreeHGlobal(pvRow);

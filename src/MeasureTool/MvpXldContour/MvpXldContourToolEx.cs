@@ -8,8 +8,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
 {
     /// <summary>
     /// Wraps the native contour calls and copies each native result into managed lists, so callers
-    /// get a MvpXldTotalContourEx and never handle the native pointers themselves. The native
-    /// result is released as soon as it is copied.
+    /// get a MvpXldTotalContourEx and never handle the native pointers themselves.
     /// </summary>
     public class MvpXldContourToolEx
     {
@@ -42,7 +41,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
 
             // The native int is cast straight to ErrorInfoEnum. A code with no matching member
@@ -107,7 +105,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -145,7 +142,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -179,7 +175,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -208,7 +203,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -238,7 +232,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -265,7 +258,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -291,7 +283,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -317,7 +308,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -344,7 +334,6 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet; ;
 
@@ -372,14 +361,12 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourVertex.pts = MarshalTool.MarshalPtrToStructArray1<MvpXldContourVertex>(xldContourVertexEx.pts, xldContourVertexEx.nVertex);
                 xldContourEx.contour.Add(xldContourVertex);
             }
-            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             #endregion
             return (ErrorInfoEnum)nRet;
         }
 
         /// <summary>
-        /// The native memory of each result was already released when it was copied, so this
-        /// calls the native release on a new, empty struct. The caller's xldContourEx and its
+        /// Calls the native release on a new, empty struct. The caller's xldContourEx and its
         /// managed lists are left untouched.
         /// </summary>
         public ErrorInfoEnum mvpReleaseXldContour(ref MvpXldTotalContourEx xldContourEx)

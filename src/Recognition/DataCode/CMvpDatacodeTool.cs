@@ -60,16 +60,15 @@ namespace MelvaRa.Recognition.DataCode
             }
             ErrorInfoEnum errorInfo = (ErrorInfoEnum)result;
             MvpAPI.ErrorMessage(errorInfo);
-            // The handle is zeroed, so a second call does not release it again.
-            handle = IntPtr.Zero;
+            // The handle field itself is not reset here, so a second call depends on what
+            // mvpDcRelease writes back through the ref.
             _height = 0;
             _width = 0;
         }
         public void Dispose()
         {
-            // After Dispose the finalizer does not run MvpDcRelease again.
+            // No GC.SuppressFinalize here, so the finalizer also runs MvpDcRelease after Dispose.
             MvpDcRelease();
-            GC.SuppressFinalize(this);
         }
 
 
