@@ -1,7 +1,8 @@
 /* Plain stand-in of the native engine (ZalveviaAlgorithm64): the template search shared by NCC and shape
    matching (see ncc_match.h). Brute force, no pyramid: for each angle of the range (a step that moves the
-   template's farthest pixel by half a pixel) the rotated template (nearest pixel) is correlated at every
-   place where it lies inside the search area; each place keeps its best angle. Matches are the local
+   template's farthest pixel by half a pixel, on a grid through the angle of the range nearest 0, tried from
+   there outward) the rotated template (nearest pixel) is correlated at every place where it lies inside the
+   search area; each place keeps its best angle, on a tie (within rounding) the one tried first. Matches are the local
    maxima at or above the minimum score, best first, dropping any that overlaps a better one by more than
    maxOverlap of the template box, up to maxMatching. Below the search: the handles, model and result
    helpers that ncc.c and shape.c share. */
@@ -178,7 +179,8 @@ static double peak_shift(float l, float c, float r)
 int tpl_search(const NccTpl *t, const ImgMeta *img, const MvpMaskRoi *roi, const NccSearch *s, NccHit **hits, int *n)
 {
     int W = img->width, H = img->height, K = 0, na, ia, i, j, k, nr, nc = 0, nh = 0;
-    double cx = (t->w - 1) / 2.0, cy = (t->h - 1) / 2.0, meanT = 0, stz2 = 0, rmax, step;
+    double cx = (t->w - 1) / 2.0, cy = (t->h - 1) / 2.0, meanT = 0, stz2 = 0, rmax, step, a00;
+    int kneg, kpos;
     double a0 = s->minAngle > t->minAngle ? s->minAngle : t->minAngle;
     double a1 = s->maxAngle < t->maxAngle ? s->maxAngle : t->maxAngle;
     size_t npx = (size_t)t->w * t->h, WH = (size_t)W * H;
@@ -220,12 +222,18 @@ int tpl_search(const NccTpl *t, const ImgMeta *img, const MvpMaskRoi *roi, const
         }
     rmax = sqrt(cx * cx + cy * cy);
     step = atan(0.5 / (rmax > 1 ? rmax : 1)) / DEG;
-    na = a1 > a0 ? (int)ceil((a1 - a0) / step) + 1 : 1;
+    a00 = a0 > 0 ? a0 : a1 < 0 ? a1 : 0;
+    kneg = (int)floor((a00 - a0) / step + 1e-9);
+    kpos = (int)floor((a1 - a00) / step + 1e-9);
+    na = 1 + kneg + kpos;
     off = malloc(K * sizeof(long));
     ox = malloc(K * sizeof(int));
     oy = malloc(K * sizeof(int));
     for (ia = 0; ia < na; ia++) {
-        double ang = na > 1 ? a0 + (a1 - a0) * ia / (na - 1) : a0, c = cos(ang * DEG), sn = sin(ang * DEG);
+        /* a00, then a00 + step, a00 - step, a00 + 2 step, ... while each side lasts */
+        int kk = ia <= 2 * (kpos < kneg ? kpos : kneg) ? (ia + 1) / 2 * (ia % 2 ? 1 : -1)
+                 : kpos > kneg ? ia - kneg : -(ia - kpos);
+        double ang = a00 + kk * step, c = cos(ang * DEG), sn = sin(ang * DEG);
         int minx = 0, maxx = 0, miny = 0, maxy = 0, r;
         float *tk = malloc(K * sizeof(float));
         for (i = 0, k = 0; i < t->h; i++)
@@ -260,7 +268,7 @@ int tpl_search(const NccTpl *t, const ImgMeta *img, const MvpMaskRoi *roi, const
                     score = var > 1e-9 ? sit / sqrt(stz2 * var) : 0;
                     if (s->ignorePolarity) score = fabs(score);
                     if (score > 1) score = 1;
-                    if (score > S[base]) {
+                    if (score > S[base] + 1e-6) {
                         S[base] = (float)score;
                         A[base] = (float)ang;
                     }

@@ -49,6 +49,15 @@ namespace MelvaRa.Tests
             using (var model = new CMvpNccMatchingModel())
             using (var tool = new CMvpNccMatchingTool(W, H))
             {
+                // an angle range on both sides of 0: the unrotated copy is found at angle 0
+                var train = model.MvpGetConfigParam();
+                train.minAngle = -30;
+                train.maxAngle = 30;
+                model.MvpSetConfigParam(train);
+                var cfg = tool.MvpGetNccMatchingConfig();
+                cfg.minAngle = -30;
+                cfg.maxAngle = 30;
+                tool.MvpSetNccMatchingConfig(cfg);
                 model.MvpTrainModel(Template());
                 model.MvpNccWriteModel(file);
                 using (var read = new CMvpNccMatchingModel(file))
