@@ -287,11 +287,11 @@ int mvpDistanceSegmentCircle(MvpLineSeg lineSeg, MvpCircle64f circle, double *di
 }
 
 /* shortest distance between segment ab and the line q + t*(vx, vy) */
-static void seg_line(MvpPoint2D64f a, MvpPoint2D64f b, MvpPoint2D64f q, double vx, double vy, int extendSeg,
+static void seg_line(MvpPoint2D64f a, MvpPoint2D64f b, MvpPoint2D64f q, double vx, double vy,
                      double *d, MvpPoint2D64f *sp, MvpPoint2D64f *lp)
 {
     double l = dist(a, b), ux = l > 0 ? (b.x - a.x) / l : 1, uy = l > 0 ? (b.y - a.y) / l : 0, s, t;
-    if (lines_meet(a, ux, uy, q, vx, vy, &s, &t) && (extendSeg || (s >= 0 && s <= l))) {
+    if (lines_meet(a, ux, uy, q, vx, vy, &s, &t) && s >= 0 && s <= l) {
         *d = 0;
         *sp = *lp = P(a.x + s * ux, a.y + s * uy);
         return;
@@ -303,6 +303,7 @@ static void seg_line(MvpPoint2D64f a, MvpPoint2D64f b, MvpPoint2D64f q, double v
     }
 }
 
+/* the flag (1: segment to line, 2: line to segment) only names the side measured from */
 int mvpDistanceSegmentLine(MvpLineSeg segA, MvpLinePA64f lineB, double *distance,
                            MvpPoint2D64f *segPointA, MvpPoint2D64f *linePointB, int flag)
 {
@@ -310,7 +311,7 @@ int mvpDistanceSegmentLine(MvpLineSeg segA, MvpLinePA64f lineB, double *distance
     double vx, vy;
     seg_points(&segA, &a, &b);
     line_dir(lineB, &vx, &vy);
-    seg_line(a, b, lineB.point, vx, vy, flag == 1 || flag == 2, distance, segPointA, linePointB);
+    seg_line(a, b, lineB.point, vx, vy, distance, segPointA, linePointB);
     return MVP_OK;
 }
 
@@ -333,25 +334,14 @@ static void seg_seg(MvpPoint2D64f a, MvpPoint2D64f b, MvpPoint2D64f c, MvpPoint2
     *dd = best;
 }
 
+/* the flag (1: segment A to segment B) only names the side measured from */
 int mvpDistanceSegmentSegment(MvpLineSeg segA, MvpLineSeg segB, double *distance,
                               MvpPoint2D64f *segPointA, MvpPoint2D64f *segPointB, int flag)
 {
     MvpPoint2D64f a, b, c, d;
-    double l;
     seg_points(&segA, &a, &b);
     seg_points(&segB, &c, &d);
-    if (flag == 1) {                                        /* both as lines */
-        l = dist(c, d);
-        seg_line(a, b, c, l > 0 ? (d.x - c.x) / l : 1, l > 0 ? (d.y - c.y) / l : 0, 1, distance, segPointA, segPointB);
-    } else if (flag == 2) {                                 /* segment A as a line */
-        l = dist(a, b);
-        seg_line(c, d, a, l > 0 ? (b.x - a.x) / l : 1, l > 0 ? (b.y - a.y) / l : 0, 0, distance, segPointB, segPointA);
-    } else if (flag == 3) {                                 /* segment B as a line */
-        l = dist(c, d);
-        seg_line(a, b, c, l > 0 ? (d.x - c.x) / l : 1, l > 0 ? (d.y - c.y) / l : 0, 0, distance, segPointA, segPointB);
-    } else {
-        seg_seg(a, b, c, d, distance, segPointA, segPointB);
-    }
+    seg_seg(a, b, c, d, distance, segPointA, segPointB);
     return MVP_OK;
 }
 

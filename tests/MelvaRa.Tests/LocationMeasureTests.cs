@@ -116,6 +116,15 @@ namespace MelvaRa.Tests
             Assert.Equal(0, pt.y, 9);
             Assert.Equal(ErrorInfoEnum.MVP_SYS_OK, tool.mvpIntersectSegmentSegment(Seg(0, 0, 10, 0), Seg(5, 1, 5, 7), ref npt, ref pt));
             Assert.Equal(0, npt);
+            // distances between the finite segments, from the end (10, 0)
+            var pa = new MvpPoint2D64f();
+            var pb = new MvpPoint2D64f();
+            Assert.Equal(ErrorInfoEnum.MVP_SYS_OK, tool.mvpDistanceSegmentSegment(Seg(0, 0, 10, 0), Seg(20, 5, 20, 15), ref d, ref pa, ref pb));
+            Assert.Equal(Math.Sqrt(125), d, 9);
+            var vertical = new MvpLinePA64f { point = new MvpPoint2D64f { x = 20, y = 0 }, angle = 90 };
+            Assert.Equal(ErrorInfoEnum.MVP_SYS_OK, tool.mvpDistanceSegmentLine(Seg(0, 0, 10, 0), vertical, ref d, ref pa, ref pb, 2));
+            Assert.Equal(10, d, 9);
+            Assert.Equal(new[] { 10.0, 0, 20, 0 }, new[] { pa.x, pa.y, Math.Round(pb.x, 9), Math.Round(pb.y, 9) });
 
             var pts = new MvpPoint2D64f[0];
             var circle = new MvpCircle64f { cx = 0, cy = 0, radius = 5 };
