@@ -181,13 +181,30 @@ static void scan_pass(const unsigned char *gray, int w, int h, unsigned kinds, i
     free(g);
 }
 
+/* the same code: kind and text equal, centres closer than half the first one's diagonal */
+static int same_hit(const ScanHit *a, const ScanHit *b)
+{
+    double dx = (a->pt[0].x + a->pt[2].x - b->pt[0].x - b->pt[2].x) / 2;
+    double dy = (a->pt[0].y + a->pt[2].y - b->pt[0].y - b->pt[2].y) / 2;
+    double diag = hypot(a->pt[2].x - a->pt[0].x, a->pt[2].y - a->pt[0].y);
+    return a->kind == b->kind && a->len == b->len && !memcmp(a->text, b->text, a->len) && hypot(dx, dy) <= diag / 2;
+}
+
 void scan_codes(const unsigned char *gray, int w, int h, unsigned kinds, int max, int polarity, int timeoutMs,
                 ScanHit **hits, int *n)
 {
-    int before = *n;
+    int before = *n, first, i, j, k;
     if (!gray || w <= 0 || h <= 0 || !kinds) return;
     if (polarity != 2) scan_pass(gray, w, h, kinds, max, 1, polarity, timeoutMs, hits, n);
-    if (polarity == 2 || (polarity == 0 && *n == before)) scan_pass(gray, w, h, kinds, max, 0, polarity, timeoutMs, hits, n);
+    first = *n;
+    if (polarity != 1 && (max <= 0 || first - before < max))
+        scan_pass(gray, w, h, kinds, max, 0, polarity, timeoutMs, hits, n);
+    /* with polarity 0 both passes ran: a code found in both is kept once, up to max codes in all */
+    for (i = k = first; i < *n; i++) {
+        for (j = before; j < first && !same_hit(&(*hits)[j], &(*hits)[i]); j++) ;
+        if (j < first || (max > 0 && k - before >= max)) free((*hits)[i].text); else (*hits)[k++] = (*hits)[i];
+    }
+    *n = k;
 }
 
 void scan_free(ScanHit *hits, int n)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
 using MelvaRa.MvpDlCode;
@@ -88,6 +89,40 @@ namespace MelvaRa.Tests
                 Assert.Equal(ErrorInfoEnum.MVP_SYS_OK, tool.mvpDcProcess(ref param, ref result));
                 Assert.Equal(0, result.nDataCode);
                 Assert.Null(result.pDataCode);
+            }
+        }
+
+        [Fact]
+        public void DataCodeToolExWithAnyPolarityReadsDarkAndLightCodesOnce()
+        {
+            // dm.png as it is (dark on light) beside qr.png inverted (light on dark)
+            byte[] Pixels(MvpImage img)
+            {
+                var px = new byte[img.width * img.height];
+                Marshal.Copy(img.imageData, px, 0, px.Length);
+                return px;
+            }
+            byte[] dm = Pixels(Load("dm.png")), qr = Pixels(Load("qr.png"));
+            var canvas = Enumerable.Repeat((byte)255, 159 * 87).ToArray();
+            for (int y = 0; y < 87; y++)
+                for (int x = 0; x < 87; x++)
+                {
+                    if (y < 72 && x < 72) canvas[y * 159 + x] = dm[y * 72 + x];
+                    canvas[y * 159 + 72 + x] = (byte)(255 - qr[y * 87 + x]);
+                }
+            using (var tool = new DataCodeToolEx())
+            {
+                var cfg = new MvpDcConfigParam();
+                tool.mvpDcGetConfig(ref cfg);
+                cfg.codeType = CMvpDatacodeType.MVP_DM | CMvpDatacodeType.MVP_QR;
+                cfg.decodeNum = 3;
+                cfg.signPolarity = 0;
+                Assert.Equal(ErrorInfoEnum.MVP_SYS_OK, tool.mvpDcSetConfig(ref cfg));
+                var param = new MvpDcProcessParamEx { image = new MvpImage(159, 87, canvas) };
+                var result = new MvpDcProcessResultEx();
+                Assert.Equal(ErrorInfoEnum.MVP_SYS_OK, tool.mvpDcProcess(ref param, ref result));
+                Assert.Equal(new[] { "MelvaRa-DM 1", "MelvaRa-QR 2" },
+                    result.pDataCode.Select(c => c.pData + " " + c.signPolarity).OrderBy(t => t));
             }
         }
 
