@@ -150,9 +150,9 @@ static const struct err_text err_texts[] = {
     { -3322, "region invalid , train failed" },   /* MVP_SMARTDLXTRAIN_ERR_CROP */
     { -9901, "Insufficient fitting data (less than half of all data)" },   /* MVP_MEASURE_FITTING_DATA_NOT_ENOUGH */
     { 1100, "Warning:underdetermined" },   /* MVP_WARNING_UNDERDETERMINED */
-    { -15, "No error (same as MVP_SYS_OK) </summary> MVP_OK = MVP_SYS_OK,  <summary> No error (same as MVP_SYS_OK) </summary> OK = MVP_SYS_OK,  <summary> The requested object does not exist" },   /* MVP_SYS_NOT_EXIST */
+    { -15, "The requested object does not exist" },   /* MVP_SYS_NOT_EXIST */
     { -1118, "Invalid parameter" },   /* MVP_ERR_INVALID_PARAMETER */
-    { -1119, "Unsupported image format (same as MVP_ERR_IMAGE_FORMAT) </summary> MVP_ERR_UNSUPPORTED_IMAGE_FMT = MVP_ERR_IMAGE_FORMAT,  <summary> Invalid image" },   /* MVP_ERR_IMG_INVALID_IMG */
+    { -1119, "Invalid image" },   /* MVP_ERR_IMG_INVALID_IMG */
     { -1120, "The number of image channels is not supported" },   /* MVP_ERR_IMG_NOT_SUPPORT_CHANNEL */
     { -1501, "Region input is null or empty" },   /* MVP_REG_INPOINTER */
     { -1502, "Region input has a wrong length" },   /* MVP_REG_INLENTHERR */
