@@ -1,7 +1,8 @@
 /* Plain stand-in of the native engine (ZalveviaAlgorithm64): images. Create, release, copy, read and
-   write files (through stb), generate from caller memory, size/type/pointer getters, gray values,
+   write files (through stb; gray BMPs here), generate from caller memory, size/type/pointer getters, gray values,
    error texts, the millisecond counter and the system settings. */
 #include "image_int.h"
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
@@ -105,6 +106,48 @@ int mvpCopyImage(MvpImageStruct *src, MvpImageStruct *dst)
 }
 
 /* ---- files ---- */
+/* stb writes a one-channel BMP as 24-bit and reads an 8-bit one as colour: a gray image is written as an
+   8-bit BMP with a gray palette, and such a file is read back with one channel */
+static int bmp_write_gray(const char *fileName, int w, int h, const unsigned char *px)
+{
+    int stride = (w + 3) & ~3, y, i, ok;
+    unsigned char hd[54] = { 'B', 'M' }, pal[1024], *row = calloc(stride, 1);
+    unsigned int fields[] = { 2, 54 + 1024 + (unsigned)stride * h, 10, 54 + 1024, 14, 40, 18, (unsigned)w,
+                              22, (unsigned)h, 34, (unsigned)stride * h, 46, 256 };
+    FILE *f = fopen(fileName, "wb");
+    if (!f) { free(row); return 0; }
+    for (i = 0; i < 14; i += 2)
+        for (y = 0; y < 4; y++) hd[fields[i] + y] = (unsigned char)(fields[i + 1] >> (8 * y));
+    hd[26] = 1;        /* planes */
+    hd[28] = 8;        /* bits per pixel */
+    for (i = 0; i < 256; i++) { pal[4 * i] = pal[4 * i + 1] = pal[4 * i + 2] = (unsigned char)i; pal[4 * i + 3] = 0; }
+    ok = fwrite(hd, 1, 54, f) == 54 && fwrite(pal, 1, 1024, f) == 1024;
+    for (y = h - 1; y >= 0 && ok; y--) {            /* rows bottom up */
+        memcpy(row, px + (size_t)y * w, w);
+        ok = fwrite(row, 1, stride, f) == (size_t)stride;
+    }
+    free(row);
+    return fclose(f) == 0 && ok;
+}
+
+static int bmp_is_gray8(const char *fileName)
+{
+    unsigned char hd[54], e[4];
+    unsigned int hsize, n, i, gray = 0;
+    FILE *f = fopen(fileName, "rb");
+    if (!f) return 0;
+    if (fread(hd, 1, 54, f) == 54 && hd[0] == 'B' && hd[1] == 'M' && hd[28] == 8 && hd[29] == 0) {
+        hsize = hd[14] | hd[15] << 8 | hd[16] << 16 | (unsigned)hd[17] << 24;
+        n = hd[46] | hd[47] << 8 | hd[48] << 16 | (unsigned)hd[49] << 24;
+        if (!n || n > 256) n = 256;
+        gray = hsize >= 40 && fseek(f, 14 + hsize, SEEK_SET) == 0;
+        for (i = 0; i < n && gray; i++)
+            gray = fread(e, 1, 4, f) == 4 && e[0] == e[1] && e[1] == e[2];
+    }
+    fclose(f);
+    return gray;
+}
+
 static int read_file(const char *fileName, MvpImageStruct *img, int pf)
 {
     int w, h, n, c, comp, y, x, dt;
@@ -112,7 +155,7 @@ static int read_file(const char *fileName, MvpImageStruct *img, int pf)
     ImgMeta *m;
     if (!fileName || !img) return ERR_NULL_POINTER;
     if (!stbi_info(fileName, &w, &h, &n)) return ERR_READ_IMAGE;
-    comp = (n == 1 || n == 2) ? 1 : 3;
+    comp = (n == 1 || n == 2 || bmp_is_gray8(fileName)) ? 1 : 3;
     if (stbi_is_16_bit(fileName)) {
         px = stbi_load_16(fileName, &w, &h, &n, comp);
         dt = DT_U16;
@@ -170,7 +213,8 @@ int mvpWriteImage(const char *fileName, MvpImageStruct *img)
     if (!strcasecmp(ext, ".png"))
         ok = stbi_write_png(fileName, m->width, m->height, comp, buf, m->width * comp);
     else if (!strcasecmp(ext, ".bmp"))
-        ok = stbi_write_bmp(fileName, m->width, m->height, comp, buf);
+        ok = comp == 1 ? bmp_write_gray(fileName, m->width, m->height, buf)
+                       : stbi_write_bmp(fileName, m->width, m->height, comp, buf);
     else if (!strcasecmp(ext, ".jpg") || !strcasecmp(ext, ".jpeg"))
         ok = stbi_write_jpg(fileName, m->width, m->height, comp, buf, 95);
     else if (!strcasecmp(ext, ".tga"))

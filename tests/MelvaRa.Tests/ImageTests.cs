@@ -41,6 +41,22 @@ namespace MelvaRa.Tests
         }
 
         [Fact]
+        public void GrayImageSavedAsBmpReadsBackWithOneChannel()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bmp");
+            using (var img = Ramp(30, 19, 1, 3))
+            {
+                img.Save(file);
+                using (var back = new MvpImage(file))
+                {
+                    Assert.Equal(new[] { 30, 19, 1 }, new[] { back.width, back.height, back.channel });
+                    Assert.Equal(0, img.MvpTestEqualImage(back));
+                }
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
         public void WritingAnUnknownFormatRaisesTheFormatError()
         {
             var ex = Assert.Throws<MvpException>(() => Ramp(2, 2, 1).Save(Path.Combine(Path.GetTempPath(), "image.xyz")));
