@@ -222,12 +222,20 @@ unsigned char *reg_to_mask(const Region *r, int w, int h)
     return m;
 }
 
+static int rs_alive;   /* region sets created and not yet destroyed */
+
 RegionSet *rs_new(void)
 {
     RegionSet *s = calloc(1, sizeof(RegionSet));
     s->magic = MAGIC_RS;
     handle_add(s);
+    __atomic_add_fetch(&rs_alive, 1, __ATOMIC_RELAXED);
     return s;
+}
+
+int rs_count(void)
+{
+    return __atomic_load_n(&rs_alive, __ATOMIC_RELAXED);
 }
 
 static void rs_destroy(RegionSet *s)
@@ -236,6 +244,7 @@ static void rs_destroy(RegionSet *s)
     for (i = 0; i < s->n; i++) reg_clear(&s->r[i]);
     free(s->r);
     s->magic = 0;
+    __atomic_sub_fetch(&rs_alive, 1, __ATOMIC_RELAXED);
     shell_free(s);
 }
 

@@ -44,6 +44,7 @@ Region    *rs_add(RegionSet *s);                         /* appends an empty reg
 RegionSet *rs_get(const MvpRegionStruct *rs);            /* NULL when not a live handle */
 void       rs_set(MvpRegionStruct *rs, RegionSet *s);    /* frees the old live set (unless it is s), stores s */
 RegionSet *rs_copy(const RegionSet *s);
+int        rs_count(void);                               /* region sets alive (created, not yet freed) */
 void       reg_add_run(Region *r, int row, int c1, int c2);
 void       reg_normalize(Region *r);                     /* sort and merge runs */
 void       reg_copy(Region *dst, const Region *src);

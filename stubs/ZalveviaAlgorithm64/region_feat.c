@@ -1,5 +1,5 @@
 /* Plain stand-in of the native engine (ZalveviaAlgorithm64): shape features of regions (one value
-   per region), shape selection, contours, hulls and distances. */
+   per region), shape selection, contours, polygons, hulls, shape transformations and distances. */
 #include "region.h"
 #include <stdarg.h>
 #include <stdlib.h>
@@ -602,6 +602,104 @@ static int pts_out(MvpRegionStruct *src, short **rows, short **columns, int *n, 
 
 int mvpGetRegionContour(MvpRegionStruct *src, short **rows, short **columns, int *nPoints) { return pts_out(src, rows, columns, nPoints, 0); }
 int mvpGetRegionConvex(MvpRegionStruct *src, short **rows, short **columns, int *nConvex) { return pts_out(src, rows, columns, nConvex, 1); }
+
+/* Ramer-Douglas-Peucker on p[a..b] (indices mod n): marks in keep the points farther than tol from the chords */
+static void rdp(const Pt *p, int n, int a, int b, double tol, unsigned char *keep, int *st)
+{
+    int sp = 0;
+    st[sp++] = a;
+    st[sp++] = b;
+    while (sp) {
+        int j = st[--sp], i = st[--sp], k, far = -1;
+        Pt u = p[i % n], v = p[j % n];
+        double len = hypot(v.r - u.r, v.c - u.c), dmax = tol;
+        for (k = i + 1; k < j; k++) {
+            Pt w = p[k % n];
+            double d = len > 0 ? fabs((v.r - u.r) * (w.c - u.c) - (v.c - u.c) * (w.r - u.r)) / len : hypot(w.r - u.r, w.c - u.c);
+            if (d > dmax) { dmax = d; far = k; }
+        }
+        if (far < 0) continue;
+        keep[far % n] = 1;
+        st[sp++] = i; st[sp++] = far;
+        st[sp++] = far; st[sp++] = j;
+    }
+}
+
+/* the outer boundary of the union (as mvpGetRegionContour) cut at its first point and the point farthest
+   from it, each half simplified within tolerance (int32) */
+int mvpGetRegionPolygon(MvpRegionStruct *src, double tolerance, int **rows, int **columns, int *nPts)
+{
+    Region u = {0};
+    Pt *p;
+    unsigned char *keep;
+    int *st, n, i, k = 0, far = 0;
+    RSRC(s, src);
+    if (!rows || !columns || !nPts) return RERR_NULL;
+    if (tolerance < 0) return RERR_VALUE;
+    reg_union_set(s, &u);
+    n = reg_contour(&u, &p);
+    keep = calloc((size_t)n + 1, 1);
+    st = malloc(sizeof(int) * (2 * (size_t)n + 4));
+    for (i = 1; i < n; i++)
+        if (hypot(p[i].r - p[0].r, p[i].c - p[0].c) > hypot(p[far].r - p[0].r, p[far].c - p[0].c)) far = i;
+    keep[0] = keep[far] = n > 0;
+    if (far > 0) {
+        rdp(p, n, 0, far, tolerance, keep, st);
+        rdp(p, n, far, n, tolerance, keep, st);
+    }
+    for (i = 0; i < n; i++) k += keep[i];
+    *nPts = k;
+    if (k > 0) {
+        *rows = arr_new(k, sizeof(int));
+        *columns = arr_new(k, sizeof(int));
+        for (i = 0, k = 0; i < n; i++)
+            if (keep[i]) {
+                (*rows)[k] = (int)p[i].r;
+                (*columns)[k++] = (int)p[i].c;
+            }
+    }
+    free(p);
+    free(keep);
+    free(st);
+    reg_clear(&u);
+    return 0;
+}
+
+/* ---- shape transformation, one region per region (ERegionShapeType): 0 convex hull, 1 ellipse of the same
+   second moments, 2 smallest circle, 3 largest inner circle, 4 smallest axis-parallel rectangle, 5 smallest
+   rotated rectangle, 6 largest axis-parallel inner rectangle, 7 inner centre: the one pixel farthest from
+   the border (the inner circle's centre, the first in row order on a tie). An empty region stays empty. ---- */
+int mvpShapeTrans(MvpRegionStruct *src, MvpRegionStruct *dst, int type)
+{
+    RegionSet *d;
+    int i, n;
+    RSRC(s, src);
+    if (type < 0 || type > 7) return RERR_VALUE;
+    d = rs_new();
+    for (i = 0; i < s->n; i++) {
+        Region *r = rs_add(d);
+        Feat f;
+        double e[3];
+        Pt *h;
+        if (s->r[i].n < 1) continue;
+        feat_init(&f, &s->r[i]);
+        need_basic(&f);
+        if (type == 2 || type == 5) need_hull(&f);
+        if (type == 3 || type >= 6) need_inner(&f);
+        switch (type) {
+        case 0: n = reg_hull(f.r, &h); reg_convex_fill(h, n, r); free(h); break;
+        case 1: feat_elliptic(&f, &e[0], &e[1], &e[2]); reg_rotated(r, f.row, f.col, e[2], e[0], e[1], 1); break;
+        case 2: reg_rotated(r, f.circle[0], f.circle[1], 0, f.circle[2], f.circle[2], 1); break;
+        case 3: reg_rotated(r, f.inner[0], f.inner[1], 0, f.inner[2], f.inner[2], 1); break;
+        case 4: reg_rect(r, f.r1, f.c1, f.r2, f.c2); break;
+        case 5: reg_rotated(r, f.rect2[0], f.rect2[1], f.rect2[2], f.rect2[3], f.rect2[4], 0); break;
+        case 6: reg_rect(r, f.inner_rect[0], f.inner_rect[1], f.inner_rect[2], f.inner_rect[3]); break;
+        default: reg_add_run(r, (int)f.inner[0], (int)f.inner[1], (int)f.inner[1]); break;
+        }
+        feat_free(&f);
+    }
+    return rs_out(dst, d);
+}
 
 /* ---- distances of the union's pixels from points and from lines ---- */
 int mvpDistancePr(MvpRegionStruct *src, const double *row, const double *column, int nPts, double **distanceMin, double **distanceMax)

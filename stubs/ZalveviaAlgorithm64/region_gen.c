@@ -37,6 +37,13 @@ int mvpCountRegion(MvpRegionStruct *reg, int *number)
     return 0;
 }
 
+int mvpGetHandleRegionsNumber(int *number)
+{
+    if (!number) return RERR_NULL;
+    *number = rs_count();
+    return 0;
+}
+
 int mvpCopyRegion(MvpRegionStruct *src, MvpRegionStruct *dst, int index, int numObj)
 {
     RegionSet *d;

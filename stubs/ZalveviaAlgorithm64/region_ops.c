@@ -228,6 +228,37 @@ int mvpFillUp(MvpRegionStruct *src, MvpRegionStruct *dst)
     return rs_out(dst, d);
 }
 
+/* fills the holes (4-connected) of each region whose shape feature (ERegionType) lies in [min, max] */
+int mvpFillUpShape(MvpRegionStruct *src, MvpRegionStruct *dst, int feature, double min, double max)
+{
+    RegionSet *d, *holes;
+    Region fill = {0}, diff = {0};
+    int i, j;
+    RSRC(s, src);
+    if (feature < 0 || feature >= F_COUNT) return RERR_VALUE;
+    d = rs_new();
+    for (i = 0; i < s->n; i++) {
+        Region *r = rs_add(d);
+        reg_copy(r, &s->r[i]);
+        reg_fill_up(r, &fill);
+        reg_diff(&fill, r, &diff);
+        holes = rs_new();
+        reg_components(&diff, 0, holes);
+        for (j = 0; j < holes->n; j++) {
+            Feat f;
+            double v;
+            feat_init(&f, &holes->r[j]);
+            v = feat_value(&f, feature);
+            feat_free(&f);
+            if (v >= min && v <= max) reg_union2(r, &holes->r[j], r);
+        }
+        rs_free(holes);
+    }
+    reg_clear(&fill);
+    reg_clear(&diff);
+    return rs_out(dst, d);
+}
+
 /* each region cut by a grid of width x height cells starting at its upper left corner */
 int mvpPartitionRectangle(MvpRegionStruct *src, MvpRegionStruct *dst, double width, double height)
 {

@@ -108,8 +108,8 @@ static void cmp_run(const Cmp *k, const Region *dom, Region *out)
                 } else {
                     double mean, dev, v;
                     window_stats(k, y, c, &mean, &dev);
-                    if (k->local) {   /* Sauvola: mean (1 + scale (dev / 128 - 1)) */
-                        lo = hi = mean * (1 + k->a * (dev / 128.0 - 1));
+                    if (k->local) {   /* Sauvola: mean (1 + scale (dev / range - 1)) */
+                        lo = hi = mean * (1 + k->a * (dev / k->b - 1));
                     } else {          /* variable: mean -/+ max(scale dev, abs) */
                         v = k->a >= 0 ? fmax(k->a * dev, k->b) : fmin(k->a * dev, k->b);
                         lo = mean - v; hi = mean + v;
@@ -138,20 +138,21 @@ static void integrals(Cmp *k)
         }
 }
 
-/* variable (local = 0: stdDevScale in tenths of sigma) or local (1: Sauvola with k = stdDevScale) threshold */
+/* variable (local = 0: stdDevScale in tenths of sigma, absOrRange the absolute threshold) or local
+   (1: Sauvola with k = stdDevScale and the deviation range absOrRange) threshold */
 static int var_thr(MvpImageStruct *image, const MvpRegionStruct *domain, int ex, MvpRegionStruct *dst, int maskWidth, int maskHeight,
-                   double stdDevScale, int absThreshold, int lightOrDark, int local)
+                   double stdDevScale, double absOrRange, int lightOrDark, int local)
 {
     Cmp k;
     Region dom = {0};
     RegionSet *d;
     memset(&k, 0, sizeof(k));
     if (!(k.m = img_get(image))) return RERR_NULL;
-    if (maskWidth < 1 || maskHeight < 1 || lightOrDark < THR_LIGHT || lightOrDark > THR_EQUAL) return RERR_VALUE;
+    if (maskWidth < 1 || maskHeight < 1 || lightOrDark < THR_LIGHT || lightOrDark > THR_EQUAL || (local && absOrRange <= 0)) return RERR_VALUE;
     k.w = maskWidth;
     k.h = maskHeight;
     k.a = local ? stdDevScale : stdDevScale / 10.0;
-    k.b = absThreshold;
+    k.b = absOrRange;
     k.mode = lightOrDark;
     k.local = local;
     integrals(&k);
@@ -169,9 +170,26 @@ int mvpVarThresholdDomainEx(MvpImageStruct *image, MvpRegionStruct *regDst, int 
 int mvpVarThresholdDomain(MvpImageStruct *image, const MvpRegionStruct *domain, MvpRegionStruct *regDst, int maskWidth, int maskHeight, double stdDevScale, int absThreshold, int lightOrDark)
 { return var_thr(image, domain, 0, regDst, maskWidth, maskHeight, stdDevScale, absThreshold, lightOrDark, 0); }
 int mvpLocalThresholdDomainEx(MvpImageStruct *image, MvpRegionStruct *regDst, int maskWidth, int maskHeight, double stdDevScale, int lightOrDark)
-{ return var_thr(image, NULL, 1, regDst, maskWidth, maskHeight, stdDevScale, 0, lightOrDark, 1); }
+{ return var_thr(image, NULL, 1, regDst, maskWidth, maskHeight, stdDevScale, 128, lightOrDark, 1); }
 int mvpLocalThresholdDomain(MvpImageStruct *image, const MvpRegionStruct *domain, MvpRegionStruct *regDst, int maskWidth, int maskHeight, double stdDevScale, int lightOrDark)
-{ return var_thr(image, domain, 0, regDst, maskWidth, maskHeight, stdDevScale, 0, lightOrDark, 1); }
+{ return var_thr(image, domain, 0, regDst, maskWidth, maskHeight, stdDevScale, 128, lightOrDark, 1); }
+
+/* EMvpLocalThresholdMethod 0 (adapted standard deviation) is the Sauvola threshold above, in the image's
+   domain, with the EMvpGenParamName values: 0 mask size (square, default 15), 1 scale (default 0.2),
+   2 range of the deviation (default 128) */
+int mvpLocalThreshold(MvpImageStruct *imgSrc, MvpRegionStruct *regDst, int method, int lightOrDark,
+                      const int *genParamName, const double *genParamValue, int genParamLength)
+{
+    double v[3] = {15, 0.2, 128};
+    int i;
+    if (method != 0 || genParamLength < 0) return RERR_VALUE;
+    if (genParamLength > 0 && (!genParamName || !genParamValue)) return RERR_NULL;
+    for (i = 0; i < genParamLength; i++) {
+        if (genParamName[i] < 0 || genParamName[i] > 2) return RERR_VALUE;
+        v[genParamName[i]] = genParamValue[i];
+    }
+    return var_thr(imgSrc, NULL, 1, regDst, (int)floor(v[0] + 0.5), (int)floor(v[0] + 0.5), v[1], v[2], lightOrDark, 1);
+}
 
 static int dyn_thr(MvpImageStruct *imgOrig, MvpImageStruct *imgThreshold, const MvpRegionStruct *domain, int ex, MvpRegionStruct *dst, int offset, int lightOrDark)
 {

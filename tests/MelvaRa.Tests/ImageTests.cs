@@ -115,6 +115,22 @@ namespace MelvaRa.Tests
         }
 
         [Fact]
+        public void LocalThresholdMarksTheDarkSpotOnAGradient()
+        {
+            // a ramp 60 + 2 x with a 4 x 4 spot at 20: only the spot is darker than its neighbourhood
+            var px = new byte[60 * 40];
+            for (int i = 0; i < px.Length; i++) px[i] = (byte)(60 + 2 * (i % 60));
+            for (int y = 18; y <= 21; y++)
+                for (int x = 30; x <= 33; x++) px[y * 60 + x] = 20;
+            var img = new MvpImage(60, 40, px);
+            var spot = new MvpRegions(18, 30, 21, 33);
+            var method = EMvpLocalThresholdMethod.MVP_LOCAL_THR_ADAPTED_STD_DEVIATION;
+            Assert.Equal(1, img.MvpLocalThreshold(method, ESeparateLighType.MVP_THR_DARK, EMvpGenParamName.MVP_GEN_PARAM_MASK_SIZE, 15).MvpTestEqualRegion(spot));
+            var names = new[] { EMvpGenParamName.MVP_GEN_PARAM_MASK_SIZE, EMvpGenParamName.MVP_GEN_PARAM_SCALE, EMvpGenParamName.MVP_GEN_PARAM_RANGE };
+            Assert.Equal(1, img.MvpLocalThreshold(method, ESeparateLighType.MVP_THR_DARK, names, new[] { 9, 0.5, 64 }).MvpTestEqualRegion(spot));
+        }
+
+        [Fact]
         public void SystemSettingIsReadBackAndSecondsCount()
         {
             MvpOperatorSet.MvpSetSystem(EMvpSysParamType.MVP_SYS_TYPE_LOGS, EMvpSysValueType.MVP_SYS_FALSE);

@@ -2,12 +2,18 @@ using System;
 using System.IO;
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
+using MelvaRa.Region;
 using MelvaRa.Region.Params;
 using MvpCore;
 using Xunit;
 
 namespace MelvaRa.Tests
 {
+    // Not run beside other tests: one test counts the region sets alive in the library.
+    [CollectionDefinition(nameof(RegionTests), DisableParallelization = true)]
+    public class RegionTestsCollection { }
+
+    [Collection(nameof(RegionTests))]
     public class RegionTests
     {
         // w x h gray image, 0 everywhere but the given inclusive rectangles (r1, c1, r2, c2) at value v
@@ -150,6 +156,62 @@ namespace MelvaRa.Tests
             Assert.Equal(new[] { 0 }, img.MvpGetGrayVal(3, 3));
             MvpImage bin = new MvpRegions(2, 2, 4, 4).MvpRegionToBin(255, 0, 10, 10);
             Assert.Equal(new[] { 9 }, bin.MvpThreshold(255, 255).Area);
+        }
+
+        [Fact]
+        public void ShapeTransGivesOneShapePerRegion()
+        {
+            // an L (a 20 x 5 bar on a 5 x 20 foot) and a 10 x 30 rectangle
+            var L = new MvpRegions(0, 0, 19, 4).MvpUnion2(new MvpRegions(15, 0, 19, 19));
+            var rect = new MvpRegions(30, 30, 39, 59);
+            var both = L.MvpConcatRegion(rect);
+            // the hull adds the triangle between bar and foot: rows 0..14 hold 5 + row pixels
+            Assert.Equal(new[] { 280, 300 }, both.MvpShapeTrans(ERegionShapeType.MVP_REG_SHAPE_CONVEX).Area);
+            var boxes = new MvpRegions(0, 0, 19, 19).MvpConcatRegion(rect);
+            Assert.Equal(1, both.MvpShapeTrans(ERegionShapeType.MVP_REG_SHAPE_RECTANGLE_1).MvpTestEqualRegion(boxes));
+            Assert.Equal(1, both.MvpShapeTrans(ERegionShapeType.MVP_REG_SHAPE_RECTANGLE_2).MvpTestEqualRegion(boxes));
+            Assert.Equal(new[] { 100, 300 }, both.MvpShapeTrans(ERegionShapeType.MVP_REG_SHAPE_INNER_RECTANGLE_1).Area);
+            // the first largest circle (in row order) in the 5 pixel wide bar: the 5 x 5 pixels within 2.83 of (2, 2)
+            Assert.Equal(1, L.MvpShapeTrans(ERegionShapeType.MVP_REG_SHAPE_INNER_CIRCLE).MvpTestEqualRegion(new MvpRegions(0, 0, 4, 4)));
+            // a circle is its own ellipse, outer and inner circle; its inner centre is its centre
+            var circle = new MvpRegions(50, 60, 20);
+            foreach (var type in new[] { ERegionShapeType.MVP_REG_SHAPE_ELLIPSE, ERegionShapeType.MVP_REG_SHAPE_OUT_CIRCLE, ERegionShapeType.MVP_REG_SHAPE_INNER_CIRCLE })
+                Assert.Equal(1, circle.MvpShapeTrans(type).MvpTestEqualRegion(circle));
+            Assert.Equal(1, circle.MvpShapeTrans(ERegionShapeType.MVP_REG_SHAPE_INNER_CENTER).MvpTestEqualRegion(new MvpRegions(50, 60, 50, 60)));
+        }
+
+        [Fact]
+        public void FillUpShapeFillsOnlyTheHolesInTheAreaRange()
+        {
+            // a 30 x 30 square with a 10 x 10 and a 2 x 2 hole
+            var ring = new MvpRegions(0, 0, 29, 29).MvpDifference(new MvpRegions(5, 5, 14, 14)).MvpDifference(new MvpRegions(20, 20, 21, 21));
+            Assert.Equal(new[] { 900 - 100 - 4 }, ring.Area);
+            Assert.Equal(new[] { 900 - 100 }, ring.MvpFillUpShape(ERegionType.MVP_REG_FEA_AREA, 1, 10).Area);
+            Assert.Equal(new[] { 900 - 4 }, ring.MvpFillUpShape(ERegionType.MVP_REG_FEA_AREA, 50, 1000).Area);
+        }
+
+        [Fact]
+        public void PolygonOfARectangleIsItsFourCorners()
+        {
+            new MvpRegions(2, 3, 5, 10).MvpGetRegionPolygon(1, out int[] rows, out int[] columns);
+            Assert.Equal(new[] { 2, 2, 5, 5 }, rows);
+            Assert.Equal(new[] { 3, 10, 10, 3 }, columns);
+        }
+
+        [Fact]
+        public void HandleRegionsNumberCountsTheLiveRegionSets()
+        {
+            // finalizers of earlier tests' regions run now, not between the counts
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            var tool = new RegionTool();
+            int before = 0, created = 0, disposed = 0;
+            tool.mvpGetHandleRegionsNumber(ref before);
+            var region = new MvpRegions(0, 0, 9, 9);
+            tool.mvpGetHandleRegionsNumber(ref created);
+            region.Dispose();
+            tool.mvpGetHandleRegionsNumber(ref disposed);
+            Assert.Equal(new[] { before + 1, before }, new[] { created, disposed });
         }
 
         [Fact]
