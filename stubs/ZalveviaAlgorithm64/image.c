@@ -108,18 +108,24 @@ int mvpCopyImage(MvpImageStruct *src, MvpImageStruct *dst)
 /* ---- files ---- */
 /* stb writes a one-channel BMP as 24-bit and reads an 8-bit one as colour: a gray image is written as an
    8-bit BMP with a gray palette, and such a file is read back with one channel */
+static void put32(unsigned char *p, unsigned v) { p[0] = v; p[1] = v >> 8; p[2] = v >> 16; p[3] = v >> 24; }
+static unsigned get32(const unsigned char *p) { return p[0] | p[1] << 8 | p[2] << 16 | (unsigned)p[3] << 24; }
+
 static int bmp_write_gray(const char *fileName, int w, int h, const unsigned char *px)
 {
     int stride = (w + 3) & ~3, y, i, ok;
     unsigned char hd[54] = { 'B', 'M' }, pal[1024], *row = calloc(stride, 1);
-    unsigned int fields[] = { 2, 54 + 1024 + (unsigned)stride * h, 10, 54 + 1024, 14, 40, 18, (unsigned)w,
-                              22, (unsigned)h, 34, (unsigned)stride * h, 46, 256 };
     FILE *f = fopen(fileName, "wb");
     if (!f) { free(row); return 0; }
-    for (i = 0; i < 14; i += 2)
-        for (y = 0; y < 4; y++) hd[fields[i] + y] = (unsigned char)(fields[i + 1] >> (8 * y));
-    hd[26] = 1;        /* planes */
-    hd[28] = 8;        /* bits per pixel */
+    put32(hd + 2, 54 + 1024 + stride * h);   /* file size */
+    put32(hd + 10, 54 + 1024);               /* offset of the pixels */
+    put32(hd + 14, 40);                      /* info header size */
+    put32(hd + 18, w);
+    put32(hd + 22, h);
+    hd[26] = 1;                              /* planes */
+    hd[28] = 8;                              /* bits per pixel */
+    put32(hd + 34, stride * h);              /* pixel bytes */
+    put32(hd + 46, 256);                     /* palette entries */
     for (i = 0; i < 256; i++) { pal[4 * i] = pal[4 * i + 1] = pal[4 * i + 2] = (unsigned char)i; pal[4 * i + 3] = 0; }
     ok = fwrite(hd, 1, 54, f) == 54 && fwrite(pal, 1, 1024, f) == 1024;
     for (y = h - 1; y >= 0 && ok; y--) {            /* rows bottom up */
@@ -137,8 +143,8 @@ static int bmp_is_gray8(const char *fileName)
     FILE *f = fopen(fileName, "rb");
     if (!f) return 0;
     if (fread(hd, 1, 54, f) == 54 && hd[0] == 'B' && hd[1] == 'M' && hd[28] == 8 && hd[29] == 0) {
-        hsize = hd[14] | hd[15] << 8 | hd[16] << 16 | (unsigned)hd[17] << 24;
-        n = hd[46] | hd[47] << 8 | hd[48] << 16 | (unsigned)hd[49] << 24;
+        hsize = get32(hd + 14);
+        n = get32(hd + 46);
         if (!n || n > 256) n = 256;
         gray = hsize >= 40 && fseek(f, 14 + hsize, SEEK_SET) == 0;
         for (i = 0; i < n && gray; i++)
