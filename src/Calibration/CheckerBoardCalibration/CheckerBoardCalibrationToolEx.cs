@@ -466,8 +466,10 @@ namespace MelvaRa.Calibration.CheckerBoardCalibration
 
             MvpImageStruct imgDstStruct = imgDst.GetImageStruct();
             IntPtr imgDstPtr = MarshalTool.MarshalStructureToPtr(imgDstStruct);
+            IntPtr imgDstAlloc = imgDstPtr;
             int status = CalibrationApi.mvpCalibRemap(handle, ref imgSrcStruct, ref imgDstPtr);
             imgDstStruct = MarshalTool.MarshalPtrToStruct<MvpImageStruct>(imgDstPtr);
+            Marshal.FreeHGlobal(imgDstAlloc);
             imgDst.Update(imgDstStruct);
             // Marks the output image as owning memory allocated by the native remap.
             imgDst.isDispose = true;
