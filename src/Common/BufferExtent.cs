@@ -23,7 +23,7 @@ namespace MelvaRa.Common
 
 
 
-        [DllImport("QCall", EntryPoint = "__Memmove", CharSet = CharSet.Unicode)]
+        [DllImport(MemcopyDll, EntryPoint = "RtlMoveMemory", SetLastError = false)]
         [SuppressUnmanagedCodeSecurity]
         [System.Security.SecurityCritical]  // auto-generated
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
