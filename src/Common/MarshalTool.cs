@@ -219,7 +219,7 @@ namespace MelvaRa.Common
 
         public static IntPtr MarshalStructArrayToPtr(char[] _struct, int count)
         {
-            IntPtr ptr = Marshal.AllocHGlobal(Marshal.SizeOf(_struct[0]) * count);
+            IntPtr ptr = Marshal.AllocHGlobal(sizeof(char) * count);
 
             Marshal.Copy(_struct, 0, ptr, count);
 
