@@ -161,9 +161,9 @@ namespace MelvaRa.Common
             image = imageReadFomDisk;
         }
         /// <summary>
-        /// Splits a three-channel image into single-channel images. The planes come back in reverse
-        /// order: the first plane from the underlying call goes to image3 and the third to image1,
-        /// while image2 keeps the middle plane.
+        /// Splits a three-channel image into single-channel images. When the internal type query
+        /// reports 4, the planes come back in reverse order: the first plane from the underlying
+        /// call goes to image3 and the third to image1, while image2 keeps the middle plane.
         /// </summary>
         public static void MvpDecompose3(MvpObject multiChannelImage, out MvpObject image1, out MvpObject image2, out MvpObject image3)
         {
@@ -179,11 +179,11 @@ namespace MelvaRa.Common
             image2 = new MvpImage();
             image3 = new MvpImage();
             
-            // These three assignments set the reversed order. Swapping any of them changes which
-            // plane each output holds.
-            image3 = tempImage1 ;
+            // For internal type 4 these three assignments set the reversed order. Swapping any of
+            // them changes which plane each output holds.
+            image3 = channels == 4 ? tempImage1 : tempImage3;
             image2 = tempImage2;
-            image1 = tempImage3;
+            image1 = channels == 4 ? tempImage3 : tempImage1;
 
         }
         /// <summary>
