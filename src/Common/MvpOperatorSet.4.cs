@@ -528,7 +528,7 @@ namespace MelvaRa.Common
 
         public static void MvpOpeningRectangle1(MvpObject region, out MvpObject regionOpening, MvpTuple width, MvpTuple height)
         {
-            regionOpening = (region as MvpRegions).MvpDilationRectangle1(width, height);
+            regionOpening = (region as MvpRegions).MvpOpeningRectangle1(width, height);
         }
 
         public static void MvpClosingRectangle1(MvpObject region, out MvpObject regionClosing, MvpTuple width, MvpTuple height)
