@@ -79,7 +79,7 @@ namespace MelvaRa.Common
                 case "dark": subBegin = ESeparateLighType.MVP_THR_DARK; break;
                 case "equal": subBegin = ESeparateLighType.MVP_THR_EQUAL; break;
                 case "light": subBegin = ESeparateLighType.MVP_THR_LIGHT; break;
-                case "not_equal": subBegin = ESeparateLighType.MVP_THR_LIGHT; break;
+                case "not_equal": subBegin = ESeparateLighType.MVP_THR_NOT_EQUAL; break;
                 default: MvpAPI.ErrorMessage(ZalveviaMessageType.ERR_INVALID_ENUM_NAME); break;
             }
             region = (image as MvpImage).MvpVarThreshold(maskWidth, maskMvpeight, stdDevScale, absThreshold, subBegin);
@@ -98,7 +98,7 @@ namespace MelvaRa.Common
                 case "dark": intValue = ESeparateLighType.MVP_THR_DARK; break;
                 case "equal": intValue = ESeparateLighType.MVP_THR_EQUAL; break;
                 case "light": intValue = ESeparateLighType.MVP_THR_LIGHT; break;
-                case "not_equal": intValue = ESeparateLighType.MVP_THR_LIGHT; break;
+                case "not_equal": intValue = ESeparateLighType.MVP_THR_NOT_EQUAL; break;
                 default: MvpAPI.ErrorMessage(ZalveviaMessageType.ERR_INVALID_ENUM_NAME); break;
             }
             regionDynThresh = (origImage as MvpImage).MvpDynThreshold(thresholdImage as MvpImage, offset, 

@@ -89,6 +89,7 @@ static int cmp_mode(double g, double lo, double hi, int mode)
 {
     if (mode == THR_LIGHT) return g >= hi;
     if (mode == THR_DARK) return g <= lo;
+    if (mode == THR_NOT_EQUAL) return g < lo || g > hi;
     return g >= lo && g <= hi;
 }
 
@@ -148,7 +149,7 @@ static int var_thr(MvpImageStruct *image, const MvpRegionStruct *domain, int ex,
     RegionSet *d;
     memset(&k, 0, sizeof(k));
     if (!(k.m = img_get(image))) return RERR_NULL;
-    if (maskWidth < 1 || maskHeight < 1 || lightOrDark < THR_LIGHT || lightOrDark > THR_EQUAL || (local && absOrRange <= 0)) return RERR_VALUE;
+    if (maskWidth < 1 || maskHeight < 1 || lightOrDark < THR_LIGHT || lightOrDark > THR_NOT_EQUAL || (local && absOrRange <= 0)) return RERR_VALUE;
     k.w = maskWidth;
     k.h = maskHeight;
     k.a = local ? stdDevScale : stdDevScale / 10.0;
@@ -198,7 +199,7 @@ static int dyn_thr(MvpImageStruct *imgOrig, MvpImageStruct *imgThreshold, const 
     RegionSet *d;
     memset(&k, 0, sizeof(k));
     if (!(k.m = img_get(imgOrig)) || !(k.ref = img_get(imgThreshold))) return RERR_NULL;
-    if (lightOrDark < THR_LIGHT || lightOrDark > THR_EQUAL) return RERR_VALUE;
+    if (lightOrDark < THR_LIGHT || lightOrDark > THR_NOT_EQUAL) return RERR_VALUE;
     k.a = offset;
     k.mode = lightOrDark;
     if (ex) img_dom(k.m, &dom); else dom_of(k.m, domain, &dom);
