@@ -814,13 +814,12 @@ namespace MelvaRa.Common.Params
 
             MvpPoint2D64f[] aftpoint = new MvpPoint2D64f[1];
 
-            // This single-point overload passes px as x and py as y without the row and column
-            // swap used by the array overload, so the two overloads read their arguments in
-            // opposite orders.
-            point[0].x = px;
-            point[0].y = py;
-            aftpoint[0].x = qx;
-            aftpoint[0].y = qy;
+            // This single-point overload passes rows as y and columns as x, the same row and
+            // column swap used by the array overload.
+            point[0].x = py;
+            point[0].y = px;
+            aftpoint[0].x = qy;
+            aftpoint[0].y = qx;
 
             MvpHomMat homMat2dTAffine = new MvpHomMat();
             ErrorInfoEnum errorCode = internalMvpHomMat2dTool.mvpVectorToHomMat2d(point, aftpoint, ref homMat2dTAffine);
@@ -845,7 +844,7 @@ namespace MelvaRa.Common.Params
 
             for (int i = 0; i < px.Length; i++)
             {
-                // Here rows go to y and columns to x, unlike the single-point overload.
+                // Here rows go to y and columns to x, as in the single-point overload.
                 point[i].x = py[i];
                 point[i].y = px[i];
                 aftpoint[i].x = qy[i];
@@ -873,12 +872,11 @@ namespace MelvaRa.Common.Params
 
             MvpPoint2D64f[] aftpoint = new MvpPoint2D64f[1];
 
-            // Coordinates are passed unswapped (px as x), as in the other single-point
-            // constructors.
-            point[0].x = px;
-            point[0].y = py;
-            aftpoint[0].x = qx;
-            aftpoint[0].y = qy;
+            // Rows go to y and columns to x, as in the affine overloads.
+            point[0].x = py;
+            point[0].y = px;
+            aftpoint[0].x = qy;
+            aftpoint[0].y = qx;
 
             MvpHomMat homMat2dRigid = new MvpHomMat();
 
@@ -904,12 +902,11 @@ namespace MelvaRa.Common.Params
 
             for (int i = 0; i < px.Length; i++)
             {
-                // The rigid and similarity array overloads pass px as x without swapping, unlike
-                // MvpVectorToHomMat2d(double[]...).
-                point[i].x = px[i];
-                point[i].y = py[i];
-                aftpoint[i].x = qx[i];
-                aftpoint[i].y = qy[i];
+                // Rows go to y and columns to x, as in MvpVectorToHomMat2d(double[]...).
+                point[i].x = py[i];
+                point[i].y = px[i];
+                aftpoint[i].x = qy[i];
+                aftpoint[i].y = qx[i];
             }
 
             MvpHomMat homMat2dRigid = new MvpHomMat();
@@ -934,10 +931,10 @@ namespace MelvaRa.Common.Params
 
             MvpPoint2D64f[] aftpoint = new MvpPoint2D64f[1];
 
-            point[0].x = px;
-            point[0].y = py;
-            aftpoint[0].x = qx;
-            aftpoint[0].y = qy;
+            point[0].x = py;
+            point[0].y = px;
+            aftpoint[0].x = qy;
+            aftpoint[0].y = qx;
 
             MvpHomMat homMat2dSim = new MvpHomMat();
             ErrorInfoEnum errorCode = internalMvpHomMat2dTool.mvpVectorToSimilarity(point, aftpoint, ref homMat2dSim);
@@ -962,10 +959,10 @@ namespace MelvaRa.Common.Params
 
             for (int i = 0; i < px.Length; i++)
             {
-                point[i].x = px[i];
-                point[i].y = py[i];
-                aftpoint[i].x = qx[i];
-                aftpoint[i].y = qy[i];
+                point[i].x = py[i];
+                point[i].y = px[i];
+                aftpoint[i].x = qy[i];
+                aftpoint[i].y = qx[i];
             }
 
             MvpHomMat homMat2dSim = new MvpHomMat();
