@@ -45,11 +45,12 @@ namespace MelvaRa.Common.Params
                     if (isOk == 0)
                     {
                         // The domain image is written into the helper's own domainImg struct. The
-                        // next line then points the helper's current image at that native buffer.
+                        // next line then releases the helper's current image and adopts that
+                        // native buffer in its place.
                         ToolInterface.ToolInterfaceApi.mvpGetDomainImage(ref tempMvpImage,
                             ref SharedMemoryHelper.currentMvpImage.domainImg, 4, 0);
 
-                        SharedMemoryHelper.currentMvpImage.Update(SharedMemoryHelper.currentMvpImage.domainImg);
+                        SharedMemoryHelper.currentMvpImage.UsingDomainImage();
                         // The viewer always receives three bytes per pixel. So a single-channel
                         // source is expanded to BGR, and a three-channel source is passed on as it
                         // is.
