@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
 using MelvaRa.Location.AutoFindCircle.param;
@@ -216,7 +217,15 @@ namespace MelvaRa.Location.AutoFindCircle
 
             //处理
             MvpAutoFcProcessResult mvpAutoFindCircleProcessResult = new MvpAutoFcProcessResult();
-            int retValue = AutoFindCircleApi.mvpAutofcProcess(processHandle, ref mvpAutoFindCircleProcessParam, ref mvpAutoFindCircleProcessResult);
+            int retValue;
+            try
+            {
+                retValue = AutoFindCircleApi.mvpAutofcProcess(processHandle, ref mvpAutoFindCircleProcessParam, ref mvpAutoFindCircleProcessResult);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(mvpAutoFindCircleProcessParam.image);
+            }
             MvpAPI.ErrorMessage(retValue);
 
             //转换为return结果
