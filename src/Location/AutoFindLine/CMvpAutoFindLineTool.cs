@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
 using MelvaRa.Location.AutoFindLine.param;
@@ -237,6 +238,8 @@ namespace MelvaRa.Location.AutoFindLine
             //处理
             MvpAutoFlProcessResult mvpAutoFlProcessResult = new MvpAutoFlProcessResult();
             int rValue = AutoFindLineApi.mvpAutoFlProcess(processHandle, ref mvpAutoFlProcessParam, ref mvpAutoFlProcessResult);
+            Marshal.FreeHGlobal(mvpAutoFlProcessParam.image);
+            mvpAutoFlProcessParam.image = IntPtr.Zero;
             MvpAPI.ErrorMessage(rValue);
 
             //转换为return结果
