@@ -56,8 +56,11 @@ namespace MelvaRa.Location.ShapeMatching
         {
             MvpAlignConfigParam matchingParamStruct = new MvpAlignConfigParam();
             matchingParamStruct = matchingConfig.getConfigValue();
-            int result = ShapeMatchingApi.mvpAlignSetConfig(matchingHandle, ref matchingParamStruct);
-            MvpAPI.ErrorMessage(result);
+            lock (internalLockObject)
+            {
+                int result = ShapeMatchingApi.mvpAlignSetConfig(matchingHandle, ref matchingParamStruct);
+                MvpAPI.ErrorMessage(result);
+            }
         }
 
         /// <summary>
@@ -68,8 +71,11 @@ namespace MelvaRa.Location.ShapeMatching
         {
             CMvpShapeMatchingConfigParam matchingConfig = new CMvpShapeMatchingConfigParam();
             MvpAlignConfigParam matchingParamStruct = new MvpAlignConfigParam();
-            int result = ShapeMatchingApi.mvpAlignGetConfig(matchingHandle, ref matchingParamStruct);
-            MvpAPI.ErrorMessage(result);
+            lock (internalLockObject)
+            {
+                int result = ShapeMatchingApi.mvpAlignGetConfig(matchingHandle, ref matchingParamStruct);
+                MvpAPI.ErrorMessage(result);
+            }
             matchingConfig.setConfigValue(matchingParamStruct);
             return matchingConfig;
         }
@@ -179,8 +185,11 @@ namespace MelvaRa.Location.ShapeMatching
         public void MvpDrawShapeModel(ref MvpImage drawImage)
         {
             MvpImageStruct drawImagestruct = drawImage.GetImageStruct();
-            int retValue = ShapeMatchingApi.mvpDrawShapeModel(matchingHandle, ref drawImagestruct);
-            MvpAPI.ErrorMessage(retValue);
+            lock (internalLockObject)
+            {
+                int retValue = ShapeMatchingApi.mvpDrawShapeModel(matchingHandle, ref drawImagestruct);
+                MvpAPI.ErrorMessage(retValue);
+            }
             drawImage.Update(drawImagestruct);
         }
 
