@@ -156,8 +156,8 @@ namespace MelvaRa.MeasureTool.CaliperTool
             return result;
         }
         /// <summary>
-        /// Holds unmanaged image structs created by each process call. They are freed only in
-        /// mvpCpRelease, so this list grows by one per call until dispose.
+        /// Holds unmanaged image structs created by each process call. Each is freed once its
+        /// process call returns; any still held are freed in mvpCpRelease.
         /// </summary>
         List<IntPtr> cashIntptrs = new List<IntPtr>();
         /// <summary>
@@ -207,7 +207,7 @@ namespace MelvaRa.MeasureTool.CaliperTool
             MvpImageStruct newImage = paramEx.image.GetImageStruct();
             //将结构体转换成IntPtr
             IntPtr structIntptr = MarshalTool.MarshalStructureToPtr(newImage);
-            cashIntptrs.Add(structIntptr);
+            lock (internalLockObject) cashIntptrs.Add(structIntptr);
             param1.image = structIntptr;
             // A fresh reserved block of 32 ints is sent on every call, and it overwrites whatever
             // the caller put in paramEx.reserved.
@@ -216,9 +216,14 @@ namespace MelvaRa.MeasureTool.CaliperTool
             param1.roiRect = paramEx.roiRect;
             //结果
             MvpCpProcessResult result = new MvpCpProcessResult();
-            // This call runs outside the lock, so concurrent calls may use a handle that another
-            // thread is replacing at that moment.
-            int hr1 = CaliperToolApi.mvpCpProcess(handle, ref param1, ref result);
+            // This call runs under the lock, so the handle cannot be replaced while it is in use.
+            int hr1;
+            lock (internalLockObject)
+            {
+                hr1 = CaliperToolApi.mvpCpProcess(handle, ref param1, ref result);
+                cashIntptrs.Remove(structIntptr);
+                Marshal.FreeHGlobal(structIntptr);
+            }
             resultEx.nEdge = result.nEdge;
             if(MarshalTool.MarshalPtrToStructArray<MvpCpEdgeInfo>(result.edgeInfo,(int)result.nEdge)!=null)
             {
