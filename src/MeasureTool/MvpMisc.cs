@@ -372,13 +372,13 @@ namespace MelvaRa.MeasureTool
             int res = MvpMeasureApi.mvpAnglePointPoint(point1, point2, ref ang);
             MvpAPI.ErrorMessage(res);
             // This folds the direction away, so opposite directions give the same value. For
-            // example, 2.5 becomes π − 2.5 ≈ 0.64, and −2.5 becomes ≈ 0.64. The result always lies
+            // example, 2.5 becomes 2.5 − π ≈ −0.64, and −2.5 becomes ≈ 0.64. The result always lies
             // in [−π/2, π/2].
             if (Math.Abs(ang) > Math.PI / 2)
             {
                 if (ang > 0)
                 {
-                    angle = Math.PI - ang;
+                    angle = ang - Math.PI;
                 }
                 else
                 {
@@ -521,7 +521,7 @@ namespace MelvaRa.MeasureTool
                 {
                     if (ang > 0)
                     {
-                        angle[i] = Math.PI - ang;
+                        angle[i] = ang - Math.PI;
                     }
                     else
                     {
