@@ -42,6 +42,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
 
             // The native int is cast straight to ErrorInfoEnum. A code with no matching member
             // still casts without error.
@@ -106,6 +107,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -143,6 +145,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -176,6 +179,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -204,6 +208,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -233,6 +238,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -259,6 +265,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -284,6 +291,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -309,6 +317,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -335,6 +344,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet; ;
 
         }
@@ -362,6 +372,7 @@ namespace MelvaRa.MeasureTool.MvpXldContour
                 xldContourEx.contour.Add(xldContourVertex);
             }
             #endregion
+            MvpXldContourApi.mvpReleaseXldContour(ref xldContour);
             return (ErrorInfoEnum)nRet;
         }
 
