@@ -218,18 +218,18 @@ namespace MelvaRa.MvpHomMat2d
 
         public ErrorInfoEnum mvpVectorToHomMat2d(MvpPoint2D64f[] pt1, MvpPoint2D64f[] pt2, ref MvpHomMat homMat)
         {
-            // Only pt2 is tested for emptiness, and pt2.Length is the count passed to the native
-            // fit.
-            if (pt2.Length == 0)
+            // Both arrays are tested for emptiness, and the smaller length is the count passed to
+            // the native fit.
+            if (pt1.Length == 0 || pt2.Length == 0)
                 return ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE;
             MvpHomMatStruct homMatTem = homMat.getHomMatStruct();
-            int result = MvpHomMat2dApi.mvpVectorToHomMat2d(ref pt1[0], ref pt2[0], pt2.Length, ref homMatTem);
+            int result = MvpHomMat2dApi.mvpVectorToHomMat2d(ref pt1[0], ref pt2[0], Math.Min(pt1.Length, pt2.Length), ref homMatTem);
             homMat.update(homMatTem);
             return (ErrorInfoEnum)result;
         }
         /// <summary>
-        /// The count passed to native code is the larger of the two lengths. For example, 4 source
-        /// points and 6 target points give numPoints = 6.
+        /// The count passed to native code is the smaller of the two lengths. For example, 4 source
+        /// points and 6 target points give numPoints = 4.
         /// </summary>
         public ErrorInfoEnum mvpVectorToProjHomMat2d(MvpPoint2D64f[] pt1, MvpPoint2D64f[] pt2, ref MvpHomMat homMat)
         {
@@ -238,11 +238,11 @@ namespace MelvaRa.MvpHomMat2d
             int numPoints = 0;
             if (pt1.Length > pt2.Length)
             {
-                numPoints = pt1.Length;
+                numPoints = pt2.Length;
             }
             else
             {
-                numPoints = pt2.Length;
+                numPoints = pt1.Length;
             }
             MvpHomMatStruct homMatTem = homMat.getHomMatStruct();
             int result = MvpHomMat2dApi.mvpVectorToProjHomMat2d(ref pt1[0], ref pt2[0], numPoints, ref homMatTem);
@@ -257,11 +257,11 @@ namespace MelvaRa.MvpHomMat2d
             int numPoints = 0;
             if (pt1.Length > pt2.Length)
             {
-                numPoints = pt1.Length;
+                numPoints = pt2.Length;
             }
             else
             {
-                numPoints = pt2.Length;
+                numPoints = pt1.Length;
             }
             MvpHomMatStruct homMatTem = homMat.getHomMatStruct();
             int result = MvpHomMat2dApi.mvpVectorToRigid(ref pt1[0], ref pt2[0], numPoints, ref homMatTem);
@@ -276,11 +276,11 @@ namespace MelvaRa.MvpHomMat2d
             int numPoints = 0;
             if (pt1.Length > pt2.Length)
             {
-                numPoints = pt1.Length;
+                numPoints = pt2.Length;
             }
             else
             {
-                numPoints = pt2.Length;
+                numPoints = pt1.Length;
             }
             MvpHomMatStruct homMatTem = homMat.getHomMatStruct();
             int result = MvpHomMat2dApi.mvpVectorToSimilarity(ref pt1[0], ref pt2[0], numPoints, ref homMatTem);
