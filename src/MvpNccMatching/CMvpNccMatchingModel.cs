@@ -162,27 +162,27 @@ namespace MelvaRa.MvpNccMatching
 
             MvpImageStruct image = trainingImage.GetImageStruct();
 
-            int functionValue;
-
-            // The model handle is recreated so the new training starts from an empty model.
-            if (this.handle != IntPtr.Zero)
-            {
-                functionValue = MvpNccMatchingApi.mvpNccReleaseModel(ref handle);
-                MvpAPI.ErrorMessage(functionValue);
-                handle = IntPtr.Zero;
-                functionValue = MvpNccMatchingApi.mvpNccCreateModel(ref handle);
-                MvpAPI.ErrorMessage(functionValue);
-            }
-
-            // The lock covers only the buffer resize; training itself runs outside it.
+            // The lock covers model recreation, the buffer resize and training together.
             lock (internalLockObject)
             {
-                MvpResetHandle(trainingImage);
-            }
+                int functionValue;
 
-            // Tell system to process the paramater
-            functionValue = MvpNccMatchingApi.mvpNccTraining(trainModelHandle, ref image, IntPtr.Zero, this.handle);
-            MvpAPI.ErrorMessage(functionValue);
+                // The model handle is recreated so the new training starts from an empty model.
+                if (this.handle != IntPtr.Zero)
+                {
+                    functionValue = MvpNccMatchingApi.mvpNccReleaseModel(ref handle);
+                    MvpAPI.ErrorMessage(functionValue);
+                    handle = IntPtr.Zero;
+                    functionValue = MvpNccMatchingApi.mvpNccCreateModel(ref handle);
+                    MvpAPI.ErrorMessage(functionValue);
+                }
+
+                MvpResetHandle(trainingImage);
+
+                // Tell system to process the paramater
+                functionValue = MvpNccMatchingApi.mvpNccTraining(trainModelHandle, ref image, IntPtr.Zero, this.handle);
+                MvpAPI.ErrorMessage(functionValue);
+            }
         }
 
         /// <summary>
