@@ -39,7 +39,6 @@ namespace MelvaRa.MvpNccMatching
 
         #region 单例模式
 
-        IntPtr imgSrc = new IntPtr();
         IntPtr rois = new IntPtr();
         private string readNccPatternStr = "";
 
@@ -140,7 +139,7 @@ namespace MelvaRa.MvpNccMatching
 
             MvpOperatorSet.MvpGetImageDomainSize_old(paramEx.imgSrc, out width, out height);
             // The lock serialises the check and swap of handle and size, so two callers cannot
-            // both replace and release the same handle. The search after it runs outside the lock.
+            // both replace and release the same handle. The search after it takes the same lock.
             lock (internalLockObject)
             {
                 // The comparison is per side, e.g. a stored 640x480 with an 800x100 image becomes
@@ -150,13 +149,18 @@ namespace MelvaRa.MvpNccMatching
                     MvpNccChannelParam channel = new MvpNccChannelParam();
                     channel.height = height;
                     channel.width = width;
-                    _Width = width;
-                    _Height = height;
                     IntPtr handle_old = handle;
                     MvpNccConfigParam configParam = new MvpNccConfigParam();
                     MvpNccMatchingApi.mvpNccGetConfig(handle, ref configParam);
 
                     int createValue = MvpNccMatchingApi.mvpNccCreate(ref handle, ref channel);
+                    if (createValue != 0)
+                    {
+                        handle = handle_old;
+                        return (ErrorInfoEnum)createValue;
+                    }
+                    _Width = width;
+                    _Height = height;
                     if (paramEx.mode == MvpNccProcessMode.MVP_MATCHING_NCC)  // 这种情况下 handle 里面的数据相当多  ROI 的 size 没有保存 所以不能直接读取 
                     {
                         // Only in matching mode is the pattern reloaded into the new handle; after
@@ -186,7 +190,7 @@ namespace MelvaRa.MvpNccMatching
 
             MvpImageStruct imgData_Src = paramEx.imgSrc.GetImageStruct();
 
-            imgSrc = MarshalTool.MarshalStructureToPtr(imgData_Src);
+            IntPtr imgSrc = MarshalTool.MarshalStructureToPtr(imgData_Src);
 
             param.imgSrc = imgSrc;
             paramEx.reserved = new Int32[32];
@@ -215,30 +219,34 @@ namespace MelvaRa.MvpNccMatching
             }
 
             MvpNccProcessResult result = new MvpNccProcessResult();
-            int functionValue = MvpNccMatchingApi.mvpNccProcess(handle, ref param, ref result);
-            if (functionValue == 0)
+            int functionValue;
+            lock (internalLockObject)
             {
-                // After a successful training run, the pattern is saved to ./train.model so a
-                // later resize can reload it.
-                if (param.mode == MvpNccProcessMode.MVP_TRAINING_NCC)
+                functionValue = MvpNccMatchingApi.mvpNccProcess(handle, ref param, ref result);
+                if (functionValue == 0)
                 {
-                    readNccPatternStr = "./train.model";
-                    MvpNccMatchingApi.mvpWriteNccPatternParam(handle, readNccPatternStr);
-                }
-                resultEx.nMatching = result.nMatching;
-                // When nMatching is 0, the previous pMatching is left in resultEx.
-                if (result.nMatching != 0)
-                {
-                    resultEx.pMatching = (MarshalTool.MarshalPtrToStructArray<MvpNccMatchingInfo>(result.pMatching, result.nMatching)).ToArray();
-                }
-                Marshal.FreeHGlobal(imgSrc);
-                if (param.roi != IntPtr.Zero)
-                {
-                    Marshal.FreeHGlobal(param.roi);
-                }
-                if (maskRoi.mask != System.IntPtr.Zero)
-                {
-                    Marshal.FreeHGlobal(maskRoi.mask);
+                    // After a successful training run, the pattern is saved to ./train.model so a
+                    // later resize can reload it.
+                    if (param.mode == MvpNccProcessMode.MVP_TRAINING_NCC)
+                    {
+                        readNccPatternStr = "./train.model";
+                        MvpNccMatchingApi.mvpWriteNccPatternParam(handle, readNccPatternStr);
+                    }
+                    resultEx.nMatching = result.nMatching;
+                    // When nMatching is 0, the previous pMatching is left in resultEx.
+                    if (result.nMatching != 0)
+                    {
+                        resultEx.pMatching = (MarshalTool.MarshalPtrToStructArray<MvpNccMatchingInfo>(result.pMatching, result.nMatching)).ToArray();
+                    }
+                    Marshal.FreeHGlobal(imgSrc);
+                    if (param.roi != IntPtr.Zero)
+                    {
+                        Marshal.FreeHGlobal(param.roi);
+                    }
+                    if (maskRoi.mask != System.IntPtr.Zero)
+                    {
+                        Marshal.FreeHGlobal(maskRoi.mask);
+                    }
                 }
             }
             #endregion
@@ -304,24 +312,27 @@ namespace MelvaRa.MvpNccMatching
             int height = MvpNccMatchingApi.mvpNccGetModelHeight(fileName);
             // The new handle is set up with the old config before the old handle is released and
             // replaced. _Width and _Height then follow the pattern size, and they never shrink.
-            if (height > _Height || width > _Width)
+            lock (internalLockObject)
             {
-                MvpNccConfigParam configParam = new MvpNccConfigParam();
-                MvpNccMatchingApi.mvpNccGetConfig(handle, ref configParam);
-                IntPtr handle_new = IntPtr.Zero;
-                MvpNccChannelParam channel = new MvpNccChannelParam();
-                channel.width = width;
-                channel.height = height;
-                MvpNccMatchingApi.mvpNccCreate(ref handle_new, ref channel);
-                MvpNccMatchingApi.mvpNccSetConfig(handle_new, ref configParam);
-                MvpNccMatchingApi.mvpNccRelease(ref handle);
-                handle = handle_new;
-                _Height = height;
-                _Width = width;
-            }
+                if (height > _Height || width > _Width)
+                {
+                    MvpNccConfigParam configParam = new MvpNccConfigParam();
+                    MvpNccMatchingApi.mvpNccGetConfig(handle, ref configParam);
+                    IntPtr handle_new = IntPtr.Zero;
+                    MvpNccChannelParam channel = new MvpNccChannelParam();
+                    channel.width = width;
+                    channel.height = height;
+                    MvpNccMatchingApi.mvpNccCreate(ref handle_new, ref channel);
+                    MvpNccMatchingApi.mvpNccSetConfig(handle_new, ref configParam);
+                    MvpNccMatchingApi.mvpNccRelease(ref handle);
+                    handle = handle_new;
+                    _Height = height;
+                    _Width = width;
+                }
 
-            int functionValue = MvpNccMatchingApi.mvpReadNccPatternParam(handle, fileName);
-            return (ErrorInfoEnum)functionValue;
+                int functionValue = MvpNccMatchingApi.mvpReadNccPatternParam(handle, fileName);
+                return (ErrorInfoEnum)functionValue;
+            }
         }
 
         public ErrorInfoEnum mvpWriteNccPatternParam(string fileName)
