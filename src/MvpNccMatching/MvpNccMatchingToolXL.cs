@@ -281,6 +281,8 @@ namespace MelvaRa.MvpNccMatching
         /// <param name="channel"></param>
         private void RestHandle(MvpNccProcessMode mode,MvpNccChannelParam channel)
         {
+            int oldWidth = _roiWidth;
+            int oldHeight = _roiHeight;
             _roiWidth = channel.width;
             _roiHeight = channel.height;
             // The old pointer is kept so the old handle is released only after its config has been
@@ -294,7 +296,11 @@ namespace MelvaRa.MvpNccMatching
             // 如果大小不同 模型需要重新进行读取和存储
             if (functionValue != 0)
             {
+                handle = _handle;
+                _roiWidth = oldWidth;
+                _roiHeight = oldHeight;
                 MvpAPI.ErrorMessage(functionValue);
+                return;
             }
 
             if (mode == MvpNccProcessMode.MVP_MATCHING_NCC)  // 这种情况下 handle 里面的数据相当多  ROI 的 size 没有保存 所以不能直接读取 
@@ -372,7 +378,10 @@ namespace MelvaRa.MvpNccMatching
             Int32 functionValue = MvpNccMatchingApi.mvpReadNccPatternParam(handle, fileName);
             // The path is recorded after the read is attempted, even if the read fails, so later
             // resizes will try to reload this file.
-            readNccPatternStr = fileName;
+            if (fileName != tempModelString)
+            {
+                readNccPatternStr = fileName;
+            }
             return (ErrorInfoEnum)functionValue;
         }
 
