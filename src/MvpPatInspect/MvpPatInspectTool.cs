@@ -175,12 +175,15 @@ namespace MelvaRa.MvpPatInspect
             MvpImageStruct minImageStruct = minImage.GetImageStruct();
             MvpImageStruct maxImageStruct = maxImage.GetImageStruct();
             int res = MvpPatInspectaApi.mvpGetThreshImagesVariationModel(handle, ref minImageStruct, ref maxImageStruct);
-            minImage.Update(minImageStruct);
-            maxImage.Update(maxImageStruct);
-            // Marks both images so their own disposal releases the native buffers the call filled
-            // in.
-            minImage.isDispose = true;
-            maxImage.isDispose = true;
+            if (res == 0)
+            {
+                minImage.Update(minImageStruct);
+                maxImage.Update(maxImageStruct);
+                // Marks both images as disposed, so their own disposal does not release the native
+                // buffers the call filled in.
+                minImage.isDispose = true;
+                maxImage.isDispose = true;
+            }
             return (ErrorInfoEnum)res;
         }
 
