@@ -251,6 +251,10 @@ namespace MvpStitch
                 if (err == (int)EMvpRetCode.MVP_OK)
                 {
                     _handPtr = IntPtr.Zero;
+                    Marshal.FreeHGlobal(resBoxesPtr);
+                    resBoxesPtr = IntPtr.Zero;
+                    Marshal.FreeHGlobal(_inspectPtr);
+                    _inspectPtr = IntPtr.Zero;
                     _isPosed = true;
                 }
             }
@@ -264,6 +268,10 @@ namespace MvpStitch
                 if (err == (int)EMvpRetCode.MVP_OK)
                 {
                     _handPtr = IntPtr.Zero;
+                    Marshal.FreeHGlobal(resBoxesPtr);
+                    resBoxesPtr = IntPtr.Zero;
+                    Marshal.FreeHGlobal(_inspectPtr);
+                    _inspectPtr = IntPtr.Zero;
                     _isPosed = true;
                 }
             }
