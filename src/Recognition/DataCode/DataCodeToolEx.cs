@@ -158,8 +158,8 @@ namespace MelvaRa.Recognition.DataCode
 
             MvpOperatorSet.MvpGetImageDomainSize_old(paramEx.image, out widthImage, out heightImage);
 
-            // Only the handle swap is locked; the process call below runs outside the lock, so it
-            // can overlap a swap started by another thread.
+            // The handle swap, the process call and the result copy all run under the lock, so
+            // they cannot overlap a swap started by another thread.
             lock (internalLockObject)
             {
                 if (heightImage > _height || widthImage > _width)
@@ -171,125 +171,129 @@ namespace MelvaRa.Recognition.DataCode
                     MvpDcConfigParam config = new MvpDcConfigParam();
                     mvpDcGetConfig(ref config);
                     IntPtr oldHandle = handle;
-                    mvpDcCreate(ref param);
+                    ErrorInfoEnum createInfo = mvpDcCreate(ref param);
+                    if (0 != (int)createInfo)
+                    {
+                        handle = oldHandle;
+                        return createInfo;
+                    }
                     mvpDcSetConfig(ref config);
-                    // The old handle is released after the new one has the copied settings; none
-                    // of these status codes are checked.
+                    // The old handle is released after the new one has the copied settings; the
+                    // get and set status codes are not checked.
                     DataCodeApi.mvpDcRelease(ref oldHandle);
 
                     _height = heightImage;
                     _width = widthImage;
                 }
-            }
 
-
-            // Every unmanaged block allocated for this call is collected here and freed right
-            // after the native process call.
-            List<IntPtr> listIntPtr = new List<IntPtr>();
-            MvpDcProcessParam param1 = new MvpDcProcessParam();
-            IntPtr img1 = MarshalTool.MarshalStructureToPtr(paramEx.image.GetImageStruct());
-            param1.image = img1;
-            MvpMaskRoi roi = new MvpMaskRoi();
-            if (paramEx.roi.mask.imageData != IntPtr.Zero)
-            {
-                roi.mask = MarshalTool.MarshalStructureToPtr(paramEx.roi.mask);
-                listIntPtr.Add(roi.mask);
-            }
-            else
-            {
-                roi.mask = IntPtr.Zero;
-            }
-            roi.maskRoi = paramEx.roi.roi;
-
-            // With neither rectangles nor a mask image, no ROI pointer is passed and the whole
-            // image is processed.
-            if (roi.maskRoi.num == 0 && paramEx.roi.mask.imageData == IntPtr.Zero)
-            {
-                param1.roi = IntPtr.Zero;
-            }
-            else
-            {
-                // The marshalled ROI carries exactly 64 rectangles; unused slots stay zeroed.
-                MvpRect2D32s[] array = new MvpRect2D32s[64];
-                for (int i = 0; i < roi.maskRoi.num; i++)
+                // Every unmanaged block allocated for this call is collected here and freed right
+                // after the native process call.
+                List<IntPtr> listIntPtr = new List<IntPtr>();
+                MvpDcProcessParam param1 = new MvpDcProcessParam();
+                IntPtr img1 = MarshalTool.MarshalStructureToPtr(paramEx.image.GetImageStruct());
+                param1.image = img1;
+                MvpMaskRoi roi = new MvpMaskRoi();
+                if (paramEx.roi.mask.imageData != IntPtr.Zero)
                 {
-                    if (i < 64)
+                    roi.mask = MarshalTool.MarshalStructureToPtr(paramEx.roi.mask);
+                    listIntPtr.Add(roi.mask);
+                }
+                else
+                {
+                    roi.mask = IntPtr.Zero;
+                }
+                roi.maskRoi = paramEx.roi.roi;
+
+                // With neither rectangles nor a mask image, no ROI pointer is passed and the whole
+                // image is processed.
+                if (roi.maskRoi.num == 0 && paramEx.roi.mask.imageData == IntPtr.Zero)
+                {
+                    param1.roi = IntPtr.Zero;
+                }
+                else
+                {
+                    // The marshalled ROI carries exactly 64 rectangles; unused slots stay zeroed.
+                    MvpRect2D32s[] array = new MvpRect2D32s[64];
+                    for (int i = 0; i < roi.maskRoi.num; i++)
                     {
-                        array[i] = roi.maskRoi.rect[i];
+                        if (i < 64)
+                        {
+                            array[i] = roi.maskRoi.rect[i];
+                        }
+                    }
+                    roi.maskRoi.rect = array;
+                    param1.roi = MarshalTool.MarshalStructureToPtr(roi);
+                    listIntPtr.Add(param1.roi);
+                }
+
+                param1.reserved = paramEx.reserved;
+
+                listIntPtr.Add(img1);
+
+                MvpDcProcessResult result1 = new MvpDcProcessResult();
+                int ret1 = DataCodeApi.mvpDcProcess(handle, ref param1, ref result1);
+                // Unmanaged buffers are freed before the result is checked, so they are released on
+                // error returns too.
+                foreach (var item in listIntPtr)
+                {
+                    if (item != IntPtr.Zero)
+                    {
+                        Marshal.FreeHGlobal(item);
                     }
                 }
-                roi.maskRoi.rect = array;
-                param1.roi = MarshalTool.MarshalStructureToPtr(roi);
-                listIntPtr.Add(param1.roi);
-            }
-
-            param1.reserved = paramEx.reserved;
-
-            listIntPtr.Add(img1);
-
-            MvpDcProcessResult result1 = new MvpDcProcessResult();
-            int ret1 = DataCodeApi.mvpDcProcess(handle, ref param1, ref result1);
-            // Unmanaged buffers are freed before the result is checked, so they are released on
-            // error returns too.
-            foreach (var item in listIntPtr)
-            {
-                if (item != IntPtr.Zero)
+                if (ret1 != 0)
                 {
-                    Marshal.FreeHGlobal(item);
+                    return (ErrorInfoEnum)ret1;
                 }
-            }
-            if (ret1 != 0)
-            {
-                return (ErrorInfoEnum)ret1;
-            }
-            result1.nDataCode = result1.nDataCode;
-            // No code found returns success with resultEx left as the caller passed it.
-            if (result1.nDataCode == 0)
-            {
-                return (ErrorInfoEnum)ret1;
-            }
-            ErrorInfoEnum errorInfo = (ErrorInfoEnum)ret1;
-            if (result1.nDataCode > 0)
-            {
-                resultEx.nDataCode = result1.nDataCode;
-                // The native result array is copied into managed structs, so resultEx does not
-                // point into native memory.
-                List<MvpDcCodeInfo> listDcCodeInfo = MarshalTool.MarshalPtrToStructArray<MvpDcCodeInfo>(result1.pDataCode, resultEx.nDataCode);
-                List<MvpDcCodeInfoEx> listDcCodeInfoEx = new List<MvpDcCodeInfoEx>();
-                foreach (var item in listDcCodeInfo)
+                result1.nDataCode = result1.nDataCode;
+                // No code found returns success with resultEx left as the caller passed it.
+                if (result1.nDataCode == 0)
                 {
-                    MvpDcCodeInfoEx dcCodeInfo = new MvpDcCodeInfoEx();
-                    string str = "";
-                    // Text is read as UTF-8 when the bytes validate as such, otherwise as ANSI.
-                    if (MarshalTool.isUtf8(item.pData))
-                    {
-                        str = MarshalTool.PtrToStringUtf8(item.pData, item.dataLen);
-                    }
-                    else
-                    {
-                        str = Marshal.PtrToStringAnsi(item.pData, item.dataLen);
-                    }
-                    dcCodeInfo.pData = str;
-                    dcCodeInfo.pPointPos = item.pPointPos;
-                    dcCodeInfo.quality = item.quality;
-                    dcCodeInfo.type = item.type;
-                    dcCodeInfo.angle = item.angle;
-                    dcCodeInfo.dataLen = item.dataLen;
-                    dcCodeInfo.dpmQE = MarshalTool.MarshalPtrToStruct<MvpQeItemsDPM>(item.dpmQE);
-                    dcCodeInfo.iso15415QE = MarshalTool.MarshalPtrToStruct<MvpQeItemsISO15415>(item.iso15415QE);
-                    dcCodeInfo.semiQE = MarshalTool.MarshalPtrToStruct<MvpQeItemsSEMI>(item.semiQE);
-                    dcCodeInfo.signPolarity = item.signPolarity;
-                    dcCodeInfo.version = item.version;
-                    dcCodeInfo.signMirror = item.signMirror;
-                    dcCodeInfo.edgeContrast = item.edgeContrast;
-                    dcCodeInfo.ppm = item.ppm;
-                    dcCodeInfo.reserved = item.reserved;
-
-                    listDcCodeInfoEx.Add(dcCodeInfo);
+                    return (ErrorInfoEnum)ret1;
                 }
-                resultEx.pDataCode = listDcCodeInfoEx;
+                ErrorInfoEnum errorInfo = (ErrorInfoEnum)ret1;
+                if (result1.nDataCode > 0)
+                {
+                    resultEx.nDataCode = result1.nDataCode;
+                    // The native result array is copied into managed structs, so resultEx does not
+                    // point into native memory.
+                    List<MvpDcCodeInfo> listDcCodeInfo = MarshalTool.MarshalPtrToStructArray<MvpDcCodeInfo>(result1.pDataCode, resultEx.nDataCode);
+                    List<MvpDcCodeInfoEx> listDcCodeInfoEx = new List<MvpDcCodeInfoEx>();
+                    foreach (var item in listDcCodeInfo)
+                    {
+                        MvpDcCodeInfoEx dcCodeInfo = new MvpDcCodeInfoEx();
+                        string str = "";
+                        // Text is read as UTF-8 when the bytes validate as such, otherwise as ANSI.
+                        if (MarshalTool.isUtf8(item.pData))
+                        {
+                            str = MarshalTool.PtrToStringUtf8(item.pData, item.dataLen);
+                        }
+                        else
+                        {
+                            str = Marshal.PtrToStringAnsi(item.pData, item.dataLen);
+                        }
+                        dcCodeInfo.pData = str;
+                        dcCodeInfo.pPointPos = item.pPointPos;
+                        dcCodeInfo.quality = item.quality;
+                        dcCodeInfo.type = item.type;
+                        dcCodeInfo.angle = item.angle;
+                        dcCodeInfo.dataLen = item.dataLen;
+                        dcCodeInfo.dpmQE = MarshalTool.MarshalPtrToStruct<MvpQeItemsDPM>(item.dpmQE);
+                        dcCodeInfo.iso15415QE = MarshalTool.MarshalPtrToStruct<MvpQeItemsISO15415>(item.iso15415QE);
+                        dcCodeInfo.semiQE = MarshalTool.MarshalPtrToStruct<MvpQeItemsSEMI>(item.semiQE);
+                        dcCodeInfo.signPolarity = item.signPolarity;
+                        dcCodeInfo.version = item.version;
+                        dcCodeInfo.signMirror = item.signMirror;
+                        dcCodeInfo.edgeContrast = item.edgeContrast;
+                        dcCodeInfo.ppm = item.ppm;
+                        dcCodeInfo.reserved = item.reserved;
+
+                        listDcCodeInfoEx.Add(dcCodeInfo);
+                    }
+                    resultEx.pDataCode = listDcCodeInfoEx;
+                }
+                return errorInfo;
             }
-            return errorInfo;
         }
         /// <summary>
         /// 获取版本
