@@ -848,8 +848,10 @@ namespace MelvaRa.Region
         public static extern int mvpClearRegion(IntPtr regObj);
         // 清除区域.
         // \param[in]regObj 待清除的区域.
-        [DllImport(dllName, EntryPoint = "mvpClearRegion", CallingConvention = CallingConvention.StdCall)]
-        public static extern int mvpClearRegion(MvpRegionStruct regObj);
+        public static int mvpClearRegion(MvpRegionStruct regObj)
+        {
+            return mvpClearRegion(ref regObj);
+        }
         // 统计区域集合中区域的数量.
         // \param[in]regObj 输入区域.
         // \param[out]number 区域的数量.
