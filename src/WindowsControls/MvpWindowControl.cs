@@ -104,6 +104,10 @@ namespace MelvaRa.WindowsControls
             // Reading Handle creates the control's window handle if it does not exist yet. The
             // native window covers the whole control at 0,0; the border is not applied here.
             windowExtents = new Rectangle(0, 0, Width, Height);
+            if (window == null)
+            {
+                window = new MvpWindow();
+            }
             window.OpenWindow(0, 0, Width, Height, Handle, "", "CSharp");
             window.Fathcontrol(this);  //将控件(MvpWindowControl)的实例传给window里的值
             window.AddMouseCallBack();
