@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using MelvaRa.Common;
 using MelvaRa.Common.Params;
 using MelvaRa.Location.AutoFindRectangle.param;
@@ -186,6 +187,7 @@ namespace MelvaRa.Location.AutoFindRectangle
            
             MvpAutoFRectProcessResult autoFindRectangleProcessResult = new MvpAutoFRectProcessResult();
             int iRet = AutoFindRectangleApi.mvpAutoFRectProcess(this.processHandle, ref autoFindRectangleProcessParam, ref autoFindRectangleProcessResult);
+            Marshal.FreeHGlobal(autoFindRectangleProcessParam.image);
             MvpAPI.ErrorMessage(iRet);
             
             cMvpAutoFindCircleProcessResults = new CMvpAutoFindRectangleProcessResult();
