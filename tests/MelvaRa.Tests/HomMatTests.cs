@@ -52,6 +52,31 @@ namespace MelvaRa.Tests
         }
 
         [Fact]
+        public void PointPairsGiveMatricesThatMoveRowsAsRows()
+        {
+            // one pair five rows apart
+            var single = new[] { new MvpHomMat().MvpVectorToHomMat2d(10, 20, 15, 20), new MvpHomMat().MvpVectorToRigid(10, 20, 15, 20),
+                new MvpHomMat().MvpVectorToSimilarity(10, 20, 15, 20) };
+            foreach (MvpHomMat m in single)
+            {
+                double row = m.MvpAffineTransPoint2d(1, 2, out double col);
+                Assert.Equal(6, row, 9);
+                Assert.Equal(2, col, 9);
+            }
+            // the corners of a square and their quarter turn about the origin
+            double[] rows = { 0, 0, 10, 10 }, cols = { 0, 10, 0, 10 };
+            var turn = new MvpHomMat().MvpHomMat2dRotate(Math.PI / 2, 0, 0);
+            double[] turnedRows = turn.MvpAffineTransPoint2d(rows, cols, out double[] turnedCols);
+            foreach (MvpHomMat m in new[] { new MvpHomMat().MvpVectorToRigid(rows, cols, turnedRows, turnedCols),
+                new MvpHomMat().MvpVectorToSimilarity(rows, cols, turnedRows, turnedCols) })
+            {
+                double row = m.MvpAffineTransPoint2d(3, 4, out double col);
+                Assert.Equal(turn.MvpAffineTransPoint2d(3, 4, out double expectedCol), row, 9);
+                Assert.Equal(expectedCol, col, 9);
+            }
+        }
+
+        [Fact]
         public void SingularMatrixCannotBeInverted()
         {
             var flat = new MvpHomMat().MvpHomMat2dScale(0, 1, 0, 0);

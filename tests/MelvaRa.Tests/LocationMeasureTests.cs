@@ -135,6 +135,17 @@ namespace MelvaRa.Tests
         }
 
         [Fact]
+        public void LineOrientationIsTheSameFromEitherEnd()
+        {
+            var misc = new MvpMisc();
+            double upLeft = misc.MvpLineOrientation(10, 10, 0, 0);
+            Assert.Equal(-Math.PI / 4, upLeft, 6);
+            Assert.Equal(upLeft, misc.MvpLineOrientation(0, 0, 10, 10), 6);
+            double[] both = misc.MvpLineOrientation(new[] { 10.0, 0 }, new[] { 10.0, 0 }, new[] { 0.0, 10 }, new[] { 0.0, 10 });
+            Assert.All(both, angle => Assert.Equal(upLeft, angle, 6));
+        }
+
+        [Fact]
         public void FitLineAndCircleThroughPoints()
         {
             var tool = new MvpFitLineTool();

@@ -54,6 +54,10 @@ namespace MelvaRa.Tests
             // Inside a 5 x 5 window only the rectangle's edge pixels stand out from their neighbourhood.
             var edge = img.MvpVarThreshold(5, 5, 2, 5, ESeparateLighType.MVP_THR_LIGHT);
             Assert.Equal(new[] { 200 - 16 * 6 }, edge.Area);
+            // "not_equal" keeps the pixels farther than the offset from the reference on either side.
+            var mid = Image(40, 30, 150, new[] { 0, 0, 29, 39 });
+            MvpOperatorSet.MvpDynThreshold(img, mid, out MvpObject notEqual, 10, "not_equal");
+            Assert.Equal(new[] { 40 * 30 }, ((MvpRegions)notEqual).Area);
         }
 
         [Fact]
@@ -111,6 +115,9 @@ namespace MelvaRa.Tests
             grown.MvpSmallestRectangle1(out int[] r1, out int[] c1, out int[] r2, out int[] c2);
             Assert.Equal(new[] { 8, 8, 21, 21 }, new[] { r1[0], c1[0], r2[0], c2[0] });
             Assert.Equal(1, grown.MvpErosionRectangle1(5, 5).MvpTestEqualRegion(a));
+            // opening a square with a smaller mask gives the square back
+            MvpOperatorSet.MvpOpeningRectangle1(a, out MvpObject opened, 5, 5);
+            Assert.Equal(1, ((MvpRegions)opened).MvpTestEqualRegion(a));
             // the inner boundary of a 10 x 10 square is its 36 border pixels
             Assert.Equal(new[] { 36 }, a.MvpBoundary(EMvpRegBoundaryType.MVP_REG_BOUNDARY_INNER).Area);
         }

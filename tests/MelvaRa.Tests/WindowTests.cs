@@ -54,6 +54,26 @@ namespace MelvaRa.Tests
             Assert.Equal(0, window.windowHandle);
         }
 
+        class RecreatableControl : MvpWindowControl
+        {
+            public void Recreate() => RecreateHandle();
+        }
+
+        [Fact]
+        public void InitAfterTheHandleIsRecreatedOpensTheWindowAgain()
+        {
+            var view = new RecreatableControl { Dock = DockStyle.Fill };
+            using (var form = new Form { ClientSize = new Size(320, 240) })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Init();
+                view.Recreate();
+                view.Init();
+                Assert.NotEqual(0, view.MvpWindow.windowHandle);
+            }
+        }
+
         [Fact]
         public void ReversedPartIsRefused()
         {
