@@ -635,11 +635,11 @@ namespace MelvaRa.Common
         /// <summary>
         /// The absolute histogram is the return value and the relative one is the out parameter.
         /// </summary>
-        public static void MvpGrayHisto(MvpObject regions, MvpObject image, out MvpTuple absoluteMvpisto, out MvpTuple relativeMvpisto)
+        public static void MvpGrayHisto(MvpObject regions, MvpObject image, out MvpTuple absoluteHisto, out MvpTuple relativeHisto)
         {
             double[] tempVdata;
-            absoluteMvpisto = (MvpTuple)((MvpImage)image).MvpGrayHisto((MvpRegions)regions, out tempVdata);
-            relativeMvpisto = (MvpTuple)tempVdata;
+            absoluteHisto = (MvpTuple)((MvpImage)image).MvpGrayHisto((MvpRegions)regions, out tempVdata);
+            relativeHisto = (MvpTuple)tempVdata;
         }
         /// <summary>
         /// Reads values at paired row and column positions. For three-channel images the values

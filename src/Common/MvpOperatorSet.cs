@@ -64,7 +64,7 @@ namespace MelvaRa.Common
             region = (image as MvpImage).MvpThreshold(minGray, maxGray);
         }
 
-        public static void MvpVarThreshold(MvpObject image, out MvpObject region, MvpTuple maskWidth, MvpTuple maskMvpeight, 
+        public static void MvpVarThreshold(MvpObject image, out MvpObject region, MvpTuple maskWidth, MvpTuple maskHeight, 
             MvpTuple stdDevScale, MvpTuple absThreshold, MvpTuple lightDark)
         {
             // Starts as the light mode, which is what the call gets if an unknown option is
@@ -82,7 +82,7 @@ namespace MelvaRa.Common
                 case "not_equal": subBegin = ESeparateLighType.MVP_THR_NOT_EQUAL; break;
                 default: MvpAPI.ErrorMessage(ZalveviaMessageType.ERR_INVALID_ENUM_NAME); break;
             }
-            region = (image as MvpImage).MvpVarThreshold(maskWidth, maskMvpeight, stdDevScale, absThreshold, subBegin);
+            region = (image as MvpImage).MvpVarThreshold(maskWidth, maskHeight, stdDevScale, absThreshold, subBegin);
         }
 
         public static void MvpDynThreshold(MvpObject origImage, MvpObject thresholdImage, out MvpObject regionDynThresh, 
