@@ -85,7 +85,7 @@ namespace MelvaRa.Common
                     // Any unrecognised name reports error -1107. If that call returns, the loop
                     // goes on with the next name.
                     default:
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                         break;
                 }
             }
@@ -133,7 +133,7 @@ namespace MelvaRa.Common
                     fea_enum = ERegionShapeProto.MVP_REG_FEA_OVERLAPS_REL;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -159,7 +159,7 @@ namespace MelvaRa.Common
                     fillType = ERegionFillType.MVP_REG_MARGIN;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -353,7 +353,7 @@ namespace MelvaRa.Common
                     break;
 
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -503,7 +503,7 @@ namespace MelvaRa.Common
                         break;
 
                     default:
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                         break;
                 }
             }
@@ -523,7 +523,7 @@ namespace MelvaRa.Common
                     mvpOperation = EMvpLogicType.MVP_OPERATION_OR;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -566,7 +566,7 @@ namespace MelvaRa.Common
                     isClose = false;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
 
             }
@@ -631,7 +631,7 @@ namespace MelvaRa.Common
                     mvpMode = EContourParallelContour.MVP_REGRESSION_NORMAL;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -672,7 +672,7 @@ namespace MelvaRa.Common
                     mvpAlgorithm = EFitLineType.MVP_FIT_LINE_GAUSS;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -693,7 +693,7 @@ namespace MelvaRa.Common
             // col with one size and one angle pass this check.
             if(row.Length < 1 && col.Length < 1 && size.Length < 1 && angle.Length < 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             // This rejects only the case where size and angle both have more than one entry. A
@@ -701,7 +701,7 @@ namespace MelvaRa.Common
             // cast of size below.
             if(size.Length >1 && angle.Length > 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             MvpContours stlCross = new MvpContours();
@@ -747,7 +747,7 @@ namespace MelvaRa.Common
                     mvpMode = EContoursModelType.MVP_CON_REG_BORDER_HOLES;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 

@@ -31,7 +31,7 @@ namespace MelvaRa.Common
                     projModeType = ERegionModeProjType.MVP_REG_MODE_PROJ_RECTANGLE;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             double[] tempVdata;
@@ -57,7 +57,7 @@ namespace MelvaRa.Common
                     regionPaintingTypeType = ERegionFillType.MVP_REG_MARGIN;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // The output stays the empty image created above if the channel count is neither 1 nor
@@ -74,7 +74,7 @@ namespace MelvaRa.Common
                 }
                 else
                 {
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                 }
             }
 
@@ -94,7 +94,7 @@ namespace MelvaRa.Common
                     }
                     else
                     {
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     }
                 }
                 // Internal type 4 stores the channels in reversed order, so the colour triple is
@@ -108,7 +108,7 @@ namespace MelvaRa.Common
                     }
                     else
                     {
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     }
                 }
             }
@@ -214,7 +214,7 @@ namespace MelvaRa.Common
                     colorSpaceType = EColorSpace.MVP_COLOR_SPACE_YUV;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             MvpImage tempImageGreen, tempImageBlue;
@@ -258,7 +258,7 @@ namespace MelvaRa.Common
                     dataType = MvpImgDataType.MVP_IMGDTP_U16;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -293,7 +293,7 @@ namespace MelvaRa.Common
                     dataType = MvpImgDataType.MVP_IMGDTP_U16;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             image = new MvpImage();
@@ -330,7 +330,7 @@ namespace MelvaRa.Common
                     dataType = MvpImgDataType.MVP_IMGDTP_U16;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -367,7 +367,7 @@ namespace MelvaRa.Common
                     colorType = EColorSpace.MVP_COLOR_SPACE_RGBX;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -392,7 +392,7 @@ namespace MelvaRa.Common
                     dataType = MvpImgDataType.MVP_IMGDTP_U16;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -497,7 +497,7 @@ namespace MelvaRa.Common
                     dataType = MvpImgDataType.MVP_IMGDTP_U16;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             imageConverted = ((MvpImage)image).MvpConvertImageDataType(dataType);
@@ -582,7 +582,7 @@ namespace MelvaRa.Common
                     type = "uint2";
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
         }
@@ -628,7 +628,7 @@ namespace MelvaRa.Common
                     type = "uint2";
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
         }
@@ -694,7 +694,7 @@ namespace MelvaRa.Common
                     colorSpaceType = EColorSpace.MVP_COLOR_SPACE_YUV;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             MvpImage tempGreen, tempBlue;
@@ -738,7 +738,7 @@ namespace MelvaRa.Common
                     fileNameExtRight = fileNameStr + "." + formatStr;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 

@@ -75,7 +75,7 @@ namespace MelvaRa.Common
                     default:
                         // An unknown feature name is reported with code -1107. Every bad text
                         // option in this class uses that same code.
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                         break;
                 }
             }
@@ -93,7 +93,7 @@ namespace MelvaRa.Common
                     operationInt = 1;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // regions must be an MvpRegions. With any other type, as yields null and the call on
@@ -304,7 +304,7 @@ namespace MelvaRa.Common
                         featuresConv[i] = MelvaRa.Region.Params.ERegionType.MVP_REG_FEA_MOMENTS_PSI4;
                         break;
                     default:
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                         break;
                 }
             }
@@ -321,7 +321,7 @@ namespace MelvaRa.Common
                     operationInt = 1;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // min and max go to the engine unchanged, as double arrays.
@@ -345,7 +345,7 @@ namespace MelvaRa.Common
                     shapeType = Region.Params.ERegionSelectShapeType.MVP_SEL_RECTANGLE_2;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // percent is read as one double value, not an array.
@@ -482,7 +482,7 @@ namespace MelvaRa.Common
                     typeEnum = MelvaRa.Region.Params.ERegionFillType.MVP_REG_MARGIN;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // Painting works on the given image in place, and nothing is returned. A
@@ -550,7 +550,7 @@ namespace MelvaRa.Common
                     typeEnum = MelvaRa.Region.Params.ERegionShapeType.MVP_REG_SHAPE_INNER_CENTER;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // region must be an MvpRegions; otherwise the call throws NullReferenceException.
@@ -599,7 +599,7 @@ namespace MelvaRa.Common
                     featureEnum = MelvaRa.Region.Params.ERegionType.MVP_REG_FEA_RB;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // min and max are single double values here, unlike the arrays taken by
@@ -636,7 +636,7 @@ namespace MelvaRa.Common
                     sortModeEnum = MelvaRa.Region.Params.ERegionSortType.MVP_REG_SORT_LOWER_RIGHT;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -652,7 +652,7 @@ namespace MelvaRa.Common
                     orderTrue = false;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             string rowOrColStr = (string)(rowOrCol);
@@ -667,7 +667,7 @@ namespace MelvaRa.Common
                     rowOrColTrue = false;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 

@@ -67,7 +67,7 @@ namespace MelvaRa.Common
                 // Any other text is reported with error code -1107. If that call returns,
                 // typeValue keeps its U8 initial value and the label image is still created.
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // Width and height are forwarded unchanged as the size of the label image.
@@ -477,7 +477,7 @@ namespace MelvaRa.Common
                         break;
                     // Names outside this list are reported with error code -1107.
                     default:
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                         break;
                 }
             }

@@ -48,7 +48,7 @@ namespace MelvaRa.Common
                     contoursSortType = EContoursSortType.MVP_CON_SORT_CHARACTER;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -66,7 +66,7 @@ namespace MelvaRa.Common
                     orderS = true;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
 
@@ -84,7 +84,7 @@ namespace MelvaRa.Common
                     rowOrColT = false;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // The input must really be contours, because it is cast to MvpContours before sorting.
@@ -109,7 +109,7 @@ namespace MelvaRa.Common
             // past this check.
             if (row.Length < 1 && column.Length < 1 && radius.Length < 1 && startPhi.Length < 1 && endPhi.Length < 1 && pointOrder.Length < 1 && resolution.Length < 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             // One MvpContours instance receives every generated circle. It is the object assigned
             // to "contCircle".
@@ -133,7 +133,7 @@ namespace MelvaRa.Common
                         orderTypeS[s] = EContourPointOrderType.MVP_POINTORDER_NEGATIVE;
                         break;
                     default:
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                         break;
                 }
             }
@@ -175,7 +175,7 @@ namespace MelvaRa.Common
                     shapeType = EContourShapeType.MVP_CON_SHAPE_RECTANGLE_2;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // The input must be contours, since it is cast to MvpContours. The transformed shapes
@@ -221,7 +221,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -276,7 +276,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
 
@@ -308,7 +308,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -334,7 +334,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -362,7 +362,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
         }
         /// <summary>
@@ -385,7 +385,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
         }
         /// <summary>
@@ -411,7 +411,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
         }
         /// <summary>
@@ -436,7 +436,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
         }
         /// <summary>
@@ -464,7 +464,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -490,7 +490,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -525,7 +525,7 @@ namespace MelvaRa.Common
                         mvpAxis = MvpAxis.MVP_AXIS_Y;
                         break;
                     default:
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                         break;
                 }
                 MvpHomMat homMat2DSlantS = homMat2d.MvpHomMat2dSlant((double)theta, mvpAxis, (double)px, (double)py);
@@ -533,7 +533,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
         }
         /// <summary>
@@ -565,7 +565,7 @@ namespace MelvaRa.Common
                         mvpAxis = MvpAxis.MVP_AXIS_Y;
                         break;
                     default:
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                         break;
                 }
                 MvpHomMat homMat2DSlant1 = homMat2d.MvpHomMat2dSlantLocal((double)theta, mvpAxis);
@@ -574,7 +574,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -616,7 +616,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -642,7 +642,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
         }
         /// <summary>
@@ -663,7 +663,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -694,7 +694,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -728,7 +728,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -813,7 +813,7 @@ namespace MelvaRa.Common
                     eMvpInterType = EMvpInterType.MVP_INTERPOLATION_NEAREST;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // The adapt-size flag accepts only the exact strings "true" and "false". Any other
@@ -829,7 +829,7 @@ namespace MelvaRa.Common
                     adaptImageSizeS = false;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // Both string parameters are parsed before the matrix check, so a bad keyword reports
@@ -845,7 +845,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -880,7 +880,7 @@ namespace MelvaRa.Common
                     eMvpInterType = EMvpInterType.MVP_INTERPOLATION_NEAREST;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             if (MvpHomMatAnalysis(homMat2D))
@@ -895,7 +895,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -924,7 +924,7 @@ namespace MelvaRa.Common
                     eMvpInterType = EMvpInterType.MVP_INTERPOLATION_NEAREST;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             if (MvpHomMatAnalysis(homMat2D))
@@ -937,7 +937,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
         }
@@ -977,7 +977,7 @@ namespace MelvaRa.Common
                     eRegionMirrorType = ERegionMirrorType.MVP_REG_MIRROR_MODE_DIAGONAL;
                     break;
                 default:
-                    MvpAPI.ErrorMessage(-1107);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     break;
             }
             // "widthHeight" is cast to a single int and passed along with the mode. The mirrored
@@ -1005,7 +1005,7 @@ namespace MelvaRa.Common
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             }
 

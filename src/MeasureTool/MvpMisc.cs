@@ -28,7 +28,7 @@ namespace MelvaRa.MeasureTool
             if (row == null || row.Length < 1 || column == null || column.Length < 1 || row1 == null || column1 == null ||
                row2 == null || column2 == null || row1.Length < 1 || column1.Length < 1 || row2.Length < 1 || column2.Length < 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             // The length checks are joined with &&, so this error is raised only when every pair
@@ -37,7 +37,7 @@ namespace MelvaRa.MeasureTool
             if (row.Length != column.Length && column.Length != row1.Length && row1.Length != column1.Length &&
                 row2.Length != column2.Length && row1.Length != row2.Length && column2.Length != column1.Length)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             double[] distance = new double[row.Length];
@@ -127,14 +127,14 @@ namespace MelvaRa.MeasureTool
             if (row1 == null || column1 == null || row2 == null || column2 == null || row1.Length < 1 || column1.Length < 1 ||
                row2.Length < 1 || column2.Length < 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             // Because of the && chain, this error fires only when every pair of lengths differs.
             // The loop assumes all arrays are at least as long as row1.
             if (row1.Length != column1.Length && row2.Length != column2.Length && row1.Length != row2.Length
                 && column2.Length != column1.Length)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             double[] distance = new double[row1.Length];
@@ -206,14 +206,14 @@ namespace MelvaRa.MeasureTool
             if (row1 == null || column1 == null || row2 == null || column2 == null || row1.Length < 1 || column1.Length < 1 ||
                row2.Length < 1 || column2.Length < 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             // The && chain raises the error only when every pair of lengths differs.
             if (row1.Length != column1.Length && row2.Length != column2.Length && row1.Length != row2.Length
                 && column2.Length != column1.Length)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             double[] angle = new double[row1.Length];
@@ -278,11 +278,11 @@ namespace MelvaRa.MeasureTool
             // empty row array throws on row[0] before any native call.
             if (row.Length != column.Length)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             if (row1.Length != column1.Length || row1.Length != row2.Length || row1.Length != column2.Length)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             // The outputs are sized to the longer of the point count and the segment count. The
@@ -459,7 +459,7 @@ namespace MelvaRa.MeasureTool
                 || colEnd1.Length != rowBegin2.Length || rowBegin2.Length != colBegin2.Length
                 || colBegin2.Length != rowEnd2.Length || rowEnd2.Length != colEnd2.Length)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             double[] angle = new double[rowBegin1.Length];
@@ -491,7 +491,7 @@ namespace MelvaRa.MeasureTool
                rowEnd.Length < 1 || colEnd.Length < 1 ||
                rowBegin.Length != colBegin.Length || colBegin.Length != rowEnd.Length || rowEnd.Length != colEnd.Length)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             int mvp_radian;

@@ -401,7 +401,7 @@ namespace MvpCore
             }
             else
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                 return 0;
             }
 

@@ -84,7 +84,7 @@ namespace MelvaRa.MvpNccMatching
             // ErrorMessage, so if that does not throw, processing continues with the bad image.
             if (image == null || image.width <= 0 || image.height <= 0 || image.channel != 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             lock (internalLockObject)// 加锁

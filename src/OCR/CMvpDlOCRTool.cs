@@ -115,7 +115,7 @@ namespace MelvaRa.OCR
                 MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_SMARTDLXPRED_ERR_MODEL_INVALID);
             }
             if (processImage.width <= 0 || processImage.height <= 0)
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
 
             lock (this.internalLockObject)
             {

@@ -4032,7 +4032,7 @@ namespace MelvaRa.Region
             // row[0] below.
             if (row == null || column == null || row.Length < 1 || column.Length < 1)
             {
-                MvpAPI.ErrorMessage(-1111);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_NULL_POINTER);
             }
 
             MvpRegionStruct srcTemp = regSrc.GetRegionStruct();

@@ -59,7 +59,7 @@ namespace MelvaRa.SmartPredict
             // length keeps its previous value, 0 in a constructor.
             if (ret < 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             else
             {
@@ -148,7 +148,7 @@ namespace MelvaRa.SmartPredict
             int ret = SmartPredictApi.mvpSmartPredictReadModel(ref handle, modelPath);
             if (ret < 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             else
             {

@@ -68,7 +68,7 @@ namespace MelvaRa.SmartPredict
             }
             if (processImage.width <=0 || processImage.height <= 0)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             // The lock covers the handle resize, the reuse of imgPtr and the process call. Two
             // threads on one tool must not free or replace imgPtr while the other is using it.

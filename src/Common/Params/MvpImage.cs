@@ -1626,7 +1626,7 @@ namespace MelvaRa.Common.Params
             else
             {
                 // Any other object type is reported through the error path.
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
         }
         /// <summary>

@@ -34,11 +34,11 @@ namespace MelvaRa.Common.Params
             // caller cannot tell an unwritable file from a missing stream by the code alone.
             if (!mvpFile.isWriteAble)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             if (serializedStream == null)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             // The stream is rewound first because an earlier read or write may have left Position
@@ -63,7 +63,7 @@ namespace MelvaRa.Common.Params
         {
             if (!mvpFile.isReadAble)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             // Any previous stream is disposed before being replaced so that a repeated read does
             // not leak it.
@@ -117,7 +117,7 @@ namespace MelvaRa.Common.Params
         {
             if (serializedStream == null)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             // Rewinding here makes deserialization independent of where an earlier write or read
             // left the stream.

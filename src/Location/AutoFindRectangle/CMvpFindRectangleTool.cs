@@ -132,7 +132,7 @@ namespace MelvaRa.Location.AutoFindRectangle
             }
             if (!Directory.Exists(referenceSavePath))
             {
-                MvpAPI.ErrorMessage(-2901);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_IO_ERR_OPEN_FILE);
             }
             else
             {
@@ -140,12 +140,12 @@ namespace MelvaRa.Location.AutoFindRectangle
                 string referenceRoiSavePath = referenceSavePath + "\\autoFindRectangleReferenceRoi.ri";
                 if (!File.Exists(referenceImageSavePath) || !File.Exists(referenceRoiSavePath))
                 {
-                    MvpAPI.ErrorMessage(-2901);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_IO_ERR_OPEN_FILE);
                 }
                 string[] strTemp = File.ReadAllLines(referenceRoiSavePath);
                 if (strTemp.Length < 6)
                 {
-                    MvpAPI.ErrorMessage(-2901);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_IO_ERR_OPEN_FILE);
                 }
                 // Each value is parsed as a float, in the culture ToString used when the file was
                 // written. For example, "ra =12.5" becomes 12.5f.

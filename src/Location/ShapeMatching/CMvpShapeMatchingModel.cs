@@ -79,7 +79,7 @@ namespace MelvaRa.Location.ShapeMatching
         {
             if (null == trainingImage || (trainingImage.width <= 0 || trainingImage.height <= 0) || (trainingImage.channel != 1))
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             MvpImageStruct image = trainingImage.GetImageStruct();

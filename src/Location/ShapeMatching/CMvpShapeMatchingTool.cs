@@ -93,7 +93,7 @@ namespace MelvaRa.Location.ShapeMatching
             // else is reported as error -1107.
             if (image == null || image.width <= 0 || image.height <= 0 || image.channel != 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
 
             lock (internalLockObject)

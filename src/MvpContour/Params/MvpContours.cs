@@ -1164,7 +1164,7 @@ namespace MelvaRa.MvpContour.Params
         {
             if (row.Length < 1 && col.Length < 1 && phi.Length < 1 && length1.Length < 1 && length2.Length < 1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             
 
@@ -1361,7 +1361,7 @@ namespace MelvaRa.MvpContour.Params
         {
             if (this.nContours == 0 || contours2.nContours == 0)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             IntPtr RowOffset = IntPtr.Zero;
             int isEqual = -1;

@@ -159,7 +159,7 @@ namespace MelvaRa.OCR.Params
             }
             else if (deviceId < -1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             else
             {

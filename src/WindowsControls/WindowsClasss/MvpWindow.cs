@@ -836,7 +836,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
         {
             if (row2 < row1 || col2 < col1)
             {
-                MvpAPI.ErrorMessage(-1107);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
             }
             _setPartRow1 = (int)row1;
             _setPartColumn1 = (int)col1;
@@ -848,7 +848,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                 {
                     if (row1 > row2 || col1 > col2)
                     {
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     }
                     else
                     {
@@ -863,7 +863,7 @@ namespace MelvaRa.WindowsControls.WindowsClasss
                 {
                     if (row1 > row2 || col1 > col2)
                     {
-                        MvpAPI.ErrorMessage(-1107);
+                        MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE);
                     }
                     else
                     {
