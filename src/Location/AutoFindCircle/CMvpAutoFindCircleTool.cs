@@ -151,7 +151,7 @@ namespace MelvaRa.Location.AutoFindCircle
             }
             if (!Directory.Exists(mvpReferenceInfoPath))
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_SYS_NOT_EXIST);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_SYS_NOT_EXIST);
             }
             else
             {
@@ -160,14 +160,14 @@ namespace MelvaRa.Location.AutoFindCircle
                 // Reading continues after the missing-file report.
                 if (!File.Exists(imagePath) || !File.Exists(roiPath))
                 {
-                    MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_SYS_NOT_EXIST);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_SYS_NOT_EXIST);
                 }
 
                 string[] lines = File.ReadAllLines(roiPath);
                 // Too few lines is reported, yet indexes 0 to 5 are still read.
                 if (lines.Length < 6)
                 {
-                    MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_SYS_NOT_EXIST);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_SYS_NOT_EXIST);
                 }
                 float[] roi = new float[lines.Length];
 

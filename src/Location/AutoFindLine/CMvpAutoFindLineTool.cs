@@ -163,7 +163,7 @@ namespace MelvaRa.Location.AutoFindLine
             }
             if (!Directory.Exists(mvpReferenceInfoPath))
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_SYS_NOT_EXIST);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_SYS_NOT_EXIST);
             }
             else
             {
@@ -173,7 +173,7 @@ namespace MelvaRa.Location.AutoFindLine
                 // happens next depends on MvpAPI.ErrorMessage.
                 if (!File.Exists(imagePath) || !File.Exists(roiPath))
                 {
-                    MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_SYS_NOT_EXIST);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_SYS_NOT_EXIST);
                 }
 
                 string[] lines = File.ReadAllLines(roiPath);
@@ -181,7 +181,7 @@ namespace MelvaRa.Location.AutoFindLine
                 // follow.
                 if (lines.Length < 6)
                 {
-                    MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_SYS_NOT_EXIST);
+                    MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_SYS_NOT_EXIST);
                 }
                 float[] roi = new float[lines.Length];
 

@@ -68,12 +68,12 @@ namespace MelvaRa.Recognition.BarCode {
             // the channel check below.
             if (inputImage == null || inputImage.width <= 0 || inputImage.height <= 0)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_ERR_IMG_INVALID_IMG);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_IMG_INVALID_IMG);
             }
 
             if (inputImage.channel != 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_ERR_IMG_NOT_SUPPORT_CHANNEL);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_ERR_IMG_NOT_SUPPORT_CHANNEL);
             }
 
             int height = 0;

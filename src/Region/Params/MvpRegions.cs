@@ -497,11 +497,11 @@ namespace MelvaRa.Region.Params
             // each other for length.
             if (features == null || features.Length < 1 || min == null || max == null || min.Length < 1 || max.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpSelectGray(this, image, ref regDst, features, operation, min, max);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -538,7 +538,7 @@ namespace MelvaRa.Region.Params
             // The (short) casts wrap values outside -32768..32767. For example, 40000 becomes
             // -25536, which names a different point.
             ErrorInfoEnum errCode = tool.mvpRemoveRegionPoint(this, ref regDst, (short)row, (short)column);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -555,7 +555,7 @@ namespace MelvaRa.Region.Params
             // with nRegions as the count, so this index is taken as 1-based when copying the whole
             // set.
             ErrorInfoEnum errCode = tool.mvpCopyRegion(this, ref regDst, index, numObj);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -571,13 +571,13 @@ namespace MelvaRa.Region.Params
         {
             if (features == null || min == null || max == null)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             // If any array was null, the check above has already reported an error. Reaching this
             // line with a null array throws NullReferenceException on .Length.
             if (features.Length < 1 || min.Length < 1 || max.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INLENTHERR);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INLENTHERR);
             }
             MvpRegions regDst = new MvpRegions();
             float[] minFloatArray = new float[min.Length];
@@ -594,7 +594,7 @@ namespace MelvaRa.Region.Params
                 maxFloatArray[i] = (float)max[i];
             }
             ErrorInfoEnum errCode = tool.mvpSelectShape(this, ref regDst, features, operation, minFloatArray, maxFloatArray);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -615,7 +615,7 @@ namespace MelvaRa.Region.Params
             float[] maxArray = { (float)max };
             ERegionType[] featuresArray = { features };
             ErrorInfoEnum errCode = tool.mvpSelectShape(this, ref regDst, featuresArray, operation, minArray, maxArray);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -629,7 +629,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpSelectShapeStd(this, ref regDst, shape, percent);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -648,7 +648,7 @@ namespace MelvaRa.Region.Params
             // The grey levels are cast to byte, so only 0..255 is kept as given. 300 wraps to 44
             // and -1 becomes 255.
             ErrorInfoEnum errCode = tool.mvpRegionToBin(this, ref imgDst, (byte)foregroundGray, (byte)backgroundGray, width, height);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return imgDst;
         }
 
@@ -660,7 +660,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpConnection(this, ref regDst);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -681,7 +681,7 @@ namespace MelvaRa.Region.Params
             column2 = new int[0];
             ErrorInfoEnum errCode = tool.mvpSmallestRectangle1(this, ref row1, ref column1,
                 ref row2, ref column2);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -698,7 +698,7 @@ namespace MelvaRa.Region.Params
             row = new double[0];
             column = new double[0];
             ErrorInfoEnum errCode = tool.mvpAreaCenter(this, ref area, ref row, ref column);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return area;
         }
 
@@ -715,7 +715,7 @@ namespace MelvaRa.Region.Params
             column = new double[0];
             uint[] area = new uint[0];
             ErrorInfoEnum errCode = tool.mvpAreaCenterGray(this, ref image, ref area, ref row, ref column);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             double[] dst = new double[0];
             // The native code returns the grey sums as uint. They are widened to double here, and
             // an empty result stays an empty array.
@@ -739,7 +739,7 @@ namespace MelvaRa.Region.Params
             float[] circularity = new float[0];
             double[] dst = new double[0];
             ErrorInfoEnum errCode = tool.mvpCircularity(this, ref circularity);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             // Circularity comes back as float and is widened per region to double. The doc formula
             // (4·π·S)/(L·L) gives 1.0 for an ideal disc; for example, S = 314 and L = 62.8 give
             // about 1.0.
@@ -764,7 +764,7 @@ namespace MelvaRa.Region.Params
             // the variable name.
             MvpRegions symmDiff = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpUnion1(this, ref symmDiff);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return symmDiff;
         }
 
@@ -777,7 +777,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions symmDiff = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpUnion2(this, regSrc2, ref symmDiff);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return symmDiff;
         }
 
@@ -790,7 +790,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions symmDiff = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpIntersection(this, regSrc2, ref symmDiff);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return symmDiff;
         }
 
@@ -806,12 +806,12 @@ namespace MelvaRa.Region.Params
             //框数组为0
             if (row1 == null || column1 == null || row2 == null || column2 == null)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             //框数组长度0
             if (row1.Length < 1 || column1.Length < 1 || row2.Length < 1 || column2.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             // This temporary receives the native result, and updateRegion then moves its pointer
             // into this. Afterwards the temporary holds IntPtr.Zero, so its finalizer does not
@@ -829,7 +829,7 @@ namespace MelvaRa.Region.Params
                 columnArray2[i] = (int)column2[i];
             }
             errCode = tool.mvpGenRectangle1(ref regDst, rowArray1, columnArray1, rowArray2, columnArray2);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             // Replaces this object's region with the generated rectangles. The previous native
             // buffer is freed first.
             updateRegion(regDst);
@@ -915,7 +915,7 @@ namespace MelvaRa.Region.Params
             // The native contour comes back as short coordinates, so values are limited to
             // -32768..32767. They are widened to int below.
             ErrorInfoEnum errCode = tool.mvpGetRegionContour(this, ref rowArray, ref columnArray);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             if (rowArray.Length != 0)
             {
                 rows = new int[rowArray.Length];
@@ -942,7 +942,7 @@ namespace MelvaRa.Region.Params
             // least row.Length entries, because the loop reads them up to that length.
             if (row == null || columnBegin == null || columnEnd == null || row.Length < 1 || columnBegin.Length < 1 || columnEnd.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             MvpRegions regDst = new MvpRegions();
             short[] rowArray = null, columnBeginArray = null, columnEndArray = null;
@@ -962,7 +962,7 @@ namespace MelvaRa.Region.Params
                 }
             }
             ErrorInfoEnum errCode = tool.mvpGenRegionRuns(ref regDst, rowArray, columnBeginArray, columnEndArray);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             //更新区域
             updateRegion(regDst);
         }
@@ -985,7 +985,7 @@ namespace MelvaRa.Region.Params
                 columnEndArray[i] = (Int16)columnEnd;
             }
             ErrorInfoEnum errCode = tool.mvpGenRegionRuns(ref regDst, rowArray, columnBeginArray, columnEndArray);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             //更新区域
             updateRegion(regDst);
         }
@@ -1005,7 +1005,7 @@ namespace MelvaRa.Region.Params
             columnBegin = new int[0];
             columnEnd = new int[0];
             ErrorInfoEnum errCode = tool.mvpGetRegionRuns(this, ref rowArray, ref columnBeginArray, ref columnEndArray);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             //数组赋值
             if (rowArray != null && rowArray.Length != 0)
             {
@@ -1041,7 +1041,7 @@ namespace MelvaRa.Region.Params
             // length2 are half side lengths.
             ErrorInfoEnum errCode = tool.mvpSmallestRectangle2(this, ref row, ref column,
                 ref phi, ref length1, ref length2);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -1094,7 +1094,7 @@ namespace MelvaRa.Region.Params
             // The arrays go to the tool as given, with no null or length check in this method.
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpGenRectangle2(ref regDst, row, column, phi, length1 , length2);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             updateRegion(regDst);
         }
 
@@ -1117,7 +1117,7 @@ namespace MelvaRa.Region.Params
             double[] length2Array = { length2 };
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpGenRectangle2(ref regDst, rowArray, columnArray, phiArray, length1Array, length2Array);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             updateRegion(regDst);
         }
 
@@ -1130,7 +1130,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpDifference(this, sub, ref regDst);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1145,7 +1145,7 @@ namespace MelvaRa.Region.Params
             // before the native call.
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpSelectRegion(this, ref regDst, index, index.Length);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
         /// <summary>
@@ -1162,7 +1162,7 @@ namespace MelvaRa.Region.Params
             MvpRegionStruct regSrc1 = this.GetRegionStruct();
             if (null == image || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INLENTHERR);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INLENTHERR);
             }
             if (null != image)
             {
@@ -1249,7 +1249,7 @@ namespace MelvaRa.Region.Params
             // Unlike the non-obsolete overload, num is passed independently of index.Length, so it
             // must not exceed the array length.
             ErrorInfoEnum errCode = tool.mvpSelectRegion(this, ref regDst, index, num);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1263,7 +1263,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             int[] indexArray = { index };
             ErrorInfoEnum errCode = tool.mvpSelectRegion(this, ref regDst, indexArray, 1);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1276,7 +1276,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpShapeTrans(this, ref regDst, type);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1288,7 +1288,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpFillUp(this, ref regDst);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1303,7 +1303,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpFillUpShape(this, ref regDst, feature, min, max);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1319,7 +1319,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpSortRegion(this, ref regDst, sortMode,
                 isorder, isCol);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1333,7 +1333,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpPartitionRectangle(this, ref regDst, width, height);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1354,7 +1354,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpAffineTransRegion(this, ref regDst,
                 homMat, interpolation);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1369,7 +1369,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             // The scale factors are narrowed to float.
             ErrorInfoEnum errCode = tool.mvpZoomRegion(this, ref regDst, (float)scaleWidth, (float)scaleHeight);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1388,7 +1388,7 @@ namespace MelvaRa.Region.Params
             // decides how many points are copied, so both arrays must hold at least numOut
             // entries.
             ErrorInfoEnum errCode = tool.mvpGetRegionConvex(this, ref rowArray, ref columnArray, ref numOut);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             if (numOut != 0)
             {
                 rows = new int[numOut];
@@ -1414,7 +1414,7 @@ namespace MelvaRa.Region.Params
             // tolerance is the maximum pixel distance allowed when approximating the boundary by a
             // polygon. The tool fills the int arrays directly.
             ErrorInfoEnum errCode = tool.mvpGetRegionPolygon(this, tolerance, ref rows, ref columns);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -1430,7 +1430,7 @@ namespace MelvaRa.Region.Params
             // Returns two per-region arrays: the first is the connected-region result, and
             // numHoles is the hole count.
             ErrorInfoEnum errCode = tool.mvpConnectAndHoles(this, ref regionsConnected, ref numHoles);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regionsConnected;
         }
 
@@ -1449,7 +1449,7 @@ namespace MelvaRa.Region.Params
             // example, with 300 regions a U8 label type cannot hold the label 300, which needs a
             // wider type.
             ErrorInfoEnum errCode = tool.mvpRegionToLabel(this, ref labelImg, type, width, height);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return labelImg;
         }
 
@@ -1465,7 +1465,7 @@ namespace MelvaRa.Region.Params
             short[] rowsArray = new short[0];
             short[] columnArray = new short[0];
             ErrorInfoEnum errCode = tool.mvpGetRegionPoints(this, ref rowsArray, ref columnArray);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             // columns is sized from columnArray and rows from rowsArray. The loop runs to
             // rowsArray.Length, so the two native arrays must have the same length.
             if (rowsArray != null)
@@ -1493,7 +1493,7 @@ namespace MelvaRa.Region.Params
             // access below throws NullReferenceException for null input.
             if (rows == null || rows.Length < 1 || columns == null || columns.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INLENTHERR);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INLENTHERR);
             }
             // Both short arrays are sized by rows, so columns must be at least as long. Values
             // outside the short range wrap.
@@ -1505,7 +1505,7 @@ namespace MelvaRa.Region.Params
                 columnArray[i] = (short)columns[i];
             }
             ErrorInfoEnum errCode = tool.mvpGenRegionPoints(ref regDst, rowArray, columnArray);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             updateRegion(regDst);
         }
 
@@ -1522,7 +1522,7 @@ namespace MelvaRa.Region.Params
             // from each, starting at element 0.
             if (row == null || row.Length < 1 || column == null || column.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INLENTHERR);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INLENTHERR);
             }
             int errInfo = -1;
             MvpRegionStruct regSrc = this.GetRegionStruct();
@@ -1567,7 +1567,7 @@ namespace MelvaRa.Region.Params
             column2 = new int[0];
             ErrorInfoEnum errCode = tool.mvpInnerRectangle1(this, ref row1, ref column1,
                 ref row2, ref column2);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -1581,7 +1581,7 @@ namespace MelvaRa.Region.Params
             // Perimeter values come back as float, despite the variable name, and are widened per
             // region.
             ErrorInfoEnum errCode = tool.mvpContlength(this, ref circularity);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             if (circularity != null)
             {
                 dst = new double[circularity.Length];
@@ -1602,7 +1602,7 @@ namespace MelvaRa.Region.Params
             double[] dst = new double[0];
             float[] compactness = new float[0];
             ErrorInfoEnum errCode = tool.mvpCompactness(this, ref compactness);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             if (compactness != null)
             {
                 dst = new double[compactness.Length];
@@ -1624,7 +1624,7 @@ namespace MelvaRa.Region.Params
             double[] dst = new double[0];
             float[] convexity = new float[0];
             ErrorInfoEnum errCode = tool.mvpConvexity(this, ref convexity);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             if (convexity != null)
             {
                 dst = new double[convexity.Length];
@@ -1655,7 +1655,7 @@ namespace MelvaRa.Region.Params
             ib = new double[0];
             ErrorInfoEnum errCode = tool.mvpMomentsRegion2nd(this, ref Area,
                 ref m20, ref m02, ref ia, ref ib);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return Area;
         }
 
@@ -1673,7 +1673,7 @@ namespace MelvaRa.Region.Params
             m02 = new double[0];
             ErrorInfoEnum errCode = tool.mvpMomentsRegion2ndInvar(this, ref Area,
                 ref m20, ref m02);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return Area;
         }
 
@@ -1687,7 +1687,7 @@ namespace MelvaRa.Region.Params
             double[] Area = new double[0];
             PHI2 = new double[0];
             ErrorInfoEnum errCode = tool.mvpMomentsRegion2ndRelInvar(this, ref Area, ref PHI2);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return Area;
         }
 
@@ -1704,7 +1704,7 @@ namespace MelvaRa.Region.Params
             m30 = new double[0];
             ErrorInfoEnum errCode = tool.mvpMomentsRegion3rd(this, ref Area,
                 ref m12, ref m03, ref m30);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return Area;
         }
 
@@ -1721,7 +1721,7 @@ namespace MelvaRa.Region.Params
             m30 = new double[0];
             ErrorInfoEnum errCode = tool.mvpMomentsRegion3rdInvar(this, ref Area,
                 ref m12, ref m03, ref m30);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return Area;
         }
 
@@ -1741,7 +1741,7 @@ namespace MelvaRa.Region.Params
             PSI4 = new double[0];
             ErrorInfoEnum errCode = tool.mvpMomentsRegionCentral(this, ref Mean, ref PSI2,
                 ref PSI3, ref PSI4);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return Mean;
         }
 
@@ -1760,7 +1760,7 @@ namespace MelvaRa.Region.Params
             PSI4 = new double[0];
             ErrorInfoEnum errCode = tool.mvpMomentsRegionCentralInvar(this, ref Deviation, ref PSI2,
                 ref PSI3, ref PSI4);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return Deviation;
         }
 
@@ -1774,7 +1774,7 @@ namespace MelvaRa.Region.Params
             double[] dst = new double[0];
             float[] rectangle = new float[0];
             ErrorInfoEnum errCode = tool.mvpRectangularity(this, ref rectangle);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             if (rectangle != null)
             {
                 dst = new double[rectangle.Length];
@@ -1797,7 +1797,7 @@ namespace MelvaRa.Region.Params
             width = new int[0];
             ratio = new double[0];
             ErrorInfoEnum errCode = tool.mvpHeightWidthRatio(this, ref height, ref width, ref ratio);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return height;
         }
 
@@ -1813,16 +1813,16 @@ namespace MelvaRa.Region.Params
             // checked against each other for length.
             if (row == null || column == null || radius == null)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             if (row.Length < 1 || column.Length < 1 || radius.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpGenCircle(ref regDst, row, column,
                 radius);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             updateRegion(regDst);
         }
 
@@ -1842,7 +1842,7 @@ namespace MelvaRa.Region.Params
             double[] radiusArray = { radius };
             ErrorInfoEnum errCode = tool.mvpGenCircle(ref regDst, rowArray, columnArray,
                 radiusArray);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             updateRegion(regDst);
         }
 
@@ -1858,15 +1858,15 @@ namespace MelvaRa.Region.Params
         {
             if (row == null || column == null || phi == null || radius1 == null || radius2 == null)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             if (row.Length < 1 || column.Length < 1 || phi.Length < 1 || radius1.Length < 1 || radius2.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpGenEllipse(ref regDst, row, column, phi, radius1, radius2);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             updateRegion(regDst);
         }
 
@@ -1888,7 +1888,7 @@ namespace MelvaRa.Region.Params
             double[] radius2Array = { radius2 };
             ErrorInfoEnum errCode = tool.mvpGenEllipse(ref regDst, rowArray, columnArray,
                 phiArray, radius1Array, radius2Array);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             updateRegion(regDst);
         }
 
@@ -1905,7 +1905,7 @@ namespace MelvaRa.Region.Params
             radius = new double[0];
             ErrorInfoEnum errCode = tool.mvpSmallestCircle(this, ref row, ref column,
                 ref radius);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -1921,7 +1921,7 @@ namespace MelvaRa.Region.Params
             radius = new double[0];
             ErrorInfoEnum errCode = tool.mvpInnerCircle(this, ref row, ref column,
                 ref radius);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -1936,10 +1936,10 @@ namespace MelvaRa.Region.Params
             // still receives whatever array was passed.
             if (features == null || features.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INLENTHERR);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INLENTHERR);
             }
             ErrorInfoEnum errCode = tool.mvpRegionFeatures(this, features, ref value);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return value;
         }
 
@@ -1952,7 +1952,7 @@ namespace MelvaRa.Region.Params
         {
             double[] value = new double[0];
             ErrorInfoEnum errCode = tool.mvpRegionFeatures(this, features, ref value);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return value;
         }
 
@@ -1965,7 +1965,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpConcatRegion(this, objects2, ref regDst);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1980,7 +1980,7 @@ namespace MelvaRa.Region.Params
             // The radius is narrowed to float. Dilation grows the region by roughly this many
             // pixels in every direction.
             ErrorInfoEnum errCode = tool.mvpDilationCircle(this, ref regDst, (float)radius);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -1993,7 +1993,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpErosionCircle(this, ref regDst, (float)radius);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -2006,7 +2006,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpOpeningCircle(this, ref regDst, (float)radius);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
         /// <summary>
@@ -2018,7 +2018,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpClosingCircle(this, ref regDst, (float)radius);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -2035,7 +2035,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpDilationRectangle1(this, ref regDst,
                 width, height);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -2051,7 +2051,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpErosionRectangle1(this, ref regDst,
                 width, height);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -2066,7 +2066,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpOpeningRectangle1(this, ref regDst,
                 width, height);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -2081,7 +2081,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpClosingRectangle1(this, ref regDst,
                 width, height);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -2108,7 +2108,7 @@ namespace MelvaRa.Region.Params
             rb = new double[0];
             phi = new double[0];
             ErrorInfoEnum errCode = tool.mvpEllipticAxis(this, ref ra, ref rb, ref phi);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return ra;
         }
 
@@ -2129,7 +2129,7 @@ namespace MelvaRa.Region.Params
             // parameters.
             ErrorInfoEnum errCode = tool.mvpEccentricity(this, ref bulkiness,
                 ref structureFactor, ref eccentricity);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return eccentricity;
         }
 
@@ -2148,7 +2148,7 @@ namespace MelvaRa.Region.Params
             sides = new double[0];
             ErrorInfoEnum errCode = tool.mvpRoundness(this, ref Area,
                  ref sigma, ref roundness, ref sides);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return Area;
         }
 
@@ -2160,7 +2160,7 @@ namespace MelvaRa.Region.Params
         {
             int[] Area = new int[0];
             ErrorInfoEnum errCode = tool.mvpAreaHoles(this, ref Area);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return Area;
         }
 
@@ -2182,7 +2182,7 @@ namespace MelvaRa.Region.Params
             diameter = new double[0];
             ErrorInfoEnum errCode = tool.mvpDiameterRegion(this, ref row1, ref column1,
               ref row2, ref column2, ref diameter);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -2194,7 +2194,7 @@ namespace MelvaRa.Region.Params
         {
             double[] dst = new double[0];
             ErrorInfoEnum errCode = tool.mvpOrientationRegion(this, ref dst);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return dst;
         }
 
@@ -2206,7 +2206,7 @@ namespace MelvaRa.Region.Params
         {
             int[] dst = new int[0];
             ErrorInfoEnum errCode = tool.mvpEulerNumber(this, ref dst);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return dst;
         }
 
@@ -2217,7 +2217,7 @@ namespace MelvaRa.Region.Params
         public void MvpWriteRegion(string fileName)
         {
             ErrorInfoEnum errCode = tool.mvpWriteRegion(this, fileName);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -2228,7 +2228,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regSrc = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpReadRegion(ref regSrc, fileName);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             // updateRegion has already set regSrc.RawDataPtr to IntPtr.Zero. Setting isDipose as
             // well keeps the temporary's finalizer from attempting a clear.
             updateRegion(regSrc);
@@ -2246,7 +2246,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             // Shifts every region by row and column pixels. The source region is unchanged.
             ErrorInfoEnum errCode = tool.mvpMoveRegion(this, ref regDst, row, column);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -2263,7 +2263,7 @@ namespace MelvaRa.Region.Params
             // Returns the indices of the regions that contain the point at row/column. A point
             // inside no region gives an empty array.
             ErrorInfoEnum errCode = tool.mvpGetRegionIndex(this, row, column, ref ind);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return ind;
         }
 
@@ -2282,14 +2282,14 @@ namespace MelvaRa.Region.Params
             // rejected.
             if (beginRow == null || beginCol == null || endRow == null || endCol == null)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             if (beginRow.Length < 1 || beginCol.Length < 1 || endRow.Length < 1 || endCol.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             ErrorInfoEnum errCode = tool.mvpGenRegionLine(ref regDst, beginRow, beginCol, endRow, endCol);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             updateRegion(regDst);
         }
 
@@ -2304,11 +2304,11 @@ namespace MelvaRa.Region.Params
         {
             if (rows == null || columns == null || rows.Length < 1 || columns.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpGenRegionPolygon(ref regDst, rows, columns);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             updateRegion(regDst);
         }
 
@@ -2324,11 +2324,11 @@ namespace MelvaRa.Region.Params
             deviation = new double[0];
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             // Same native call as MvpRegionIntensity. The two methods behave identically.
             ErrorInfoEnum errCode = tool.mvpRegionIntensity(this, image, ref mean, ref deviation);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return mean;
         }
 
@@ -2344,10 +2344,10 @@ namespace MelvaRa.Region.Params
             deviation = new double[0];
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             ErrorInfoEnum errCode = tool.mvpRegionIntensity(this, image, ref mean, ref deviation);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return mean;
         }
 
@@ -2363,14 +2363,14 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             double[] valueA = new double[0];
             rb = new double[0];
             phi = new double[0];
             ErrorInfoEnum errCode = tool.mvpEllipticAxisGray(this, image,
                ref  valueA, ref rb, ref phi);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return valueA;
         }
         /// <summary>
@@ -2383,7 +2383,7 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             int[] absoluteHisto = new int[0];
             relativeHisto = new double[0];
@@ -2391,7 +2391,7 @@ namespace MelvaRa.Region.Params
             // divided by the pixel total.
             ErrorInfoEnum errCode = tool.mvpRegionGrayHisto(this, image, ref absoluteHisto,
                 ref relativeHisto);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return absoluteHisto;
         }
 
@@ -2408,7 +2408,7 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             min = new double[0];
             max = new double[0];
@@ -2417,7 +2417,7 @@ namespace MelvaRa.Region.Params
             // range are taken.
             ErrorInfoEnum errCode = tool.mvpMinMaxGray(this, image, percent, ref min,
                ref  max, ref range);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -2431,13 +2431,13 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             double[] entropy_ = new double[0];
             anisotropy = new double[0];
             ErrorInfoEnum errCode = tool.mvpEntropyGray(this, image, ref entropy_,
                 ref anisotropy);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return entropy_;
         }
 
@@ -2455,7 +2455,7 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             MRow = new double[0];
             MCol = new double[0];
@@ -2464,7 +2464,7 @@ namespace MelvaRa.Region.Params
             mean = new double[0];
             ErrorInfoEnum errCode = tool.mvpMomentsGrayPlane(this, image, ref MRow, ref MCol,
                 ref alpha, ref beta, ref mean);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -2476,11 +2476,11 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             double[] deviation = new double[0];
             ErrorInfoEnum errCode = tool.mvpPlaneDeviation(this, image, ref deviation);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return deviation;
         }
 
@@ -2494,12 +2494,12 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             double[] featureValue = new double[0];
             ErrorInfoEnum errCode = tool.mvpGrayFeatures(this, image, features,
                ref featureValue);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return featureValue;
         }
 
@@ -2513,16 +2513,16 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             if (features == null || features.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             double[] featureValue = new double[0];
             ErrorInfoEnum errCode = tool.mvpGrayFeatures(this, image, features,
                ref featureValue);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return featureValue;
         }
 
@@ -2538,13 +2538,13 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.imageData == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             double[] horzProjection = new double[0];
             vertProjection = new double[0];
             ErrorInfoEnum errCode = tool.mvpGrayProjections(this, image, mode,
                 ref horzProjection, ref vertProjection);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return horzProjection;
         }
 
@@ -2560,11 +2560,11 @@ namespace MelvaRa.Region.Params
             // This checks image.meta rather than imageData, unlike the feature methods above.
             if (image == null || image.meta == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             var imgDst = new MvpImage();
             ErrorInfoEnum errCode = tool.mvpPaintRegion(this, image, ref imgDst, grayValue, type);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return imgDst;
         }
 
@@ -2579,7 +2579,7 @@ namespace MelvaRa.Region.Params
         {
             if (image == null || image.meta == IntPtr.Zero)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             var imgDst = new MvpImage();
             // This empty region is replaced by the union result on the next line and is left to
@@ -2596,7 +2596,7 @@ namespace MelvaRa.Region.Params
             regionOut.MvpGenRegionPoints(rowArray, columnArray);
             regionOut = regionOut.MvpDilationRectangle1(lineWidth, lineWidth);
             ErrorInfoEnum errCode = tool.mvpPaintRegion(regionOut, image, ref imgDst, grayValue, ERegionFillType.MVP_REG_FILL);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             // The intermediates are disposed explicitly so their native buffers are freed now
             // rather than by the finalizer. The returned image does not depend on them.
             irregularRegion.Dispose();
@@ -2617,13 +2617,13 @@ namespace MelvaRa.Region.Params
             // the region.
             if (row == null || column == null || row.Length < 1 || column.Length < 1)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INPOINTER);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INPOINTER);
             }
             distanceMin = new double[0];
             distanceMax = new double[0];
             ErrorInfoEnum errCode = tool.mvpDistancePr(this, row, column, ref distanceMin,
                ref distanceMax);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
         }
 
         /// <summary>
@@ -2650,7 +2650,7 @@ namespace MelvaRa.Region.Params
             // Copies nRegions regions starting at index 1, meaning the whole set. With an empty
             // set the count is 0.
             var errInfo = tool.mvpCopyRegion(this, ref regDst, 1, this.nRegions);
-            MvpAPI.ErrorMessage((int)errInfo);
+            MvpAPI.ErrorMessage(errInfo);
             return regDst;
         }
 
@@ -2666,7 +2666,7 @@ namespace MelvaRa.Region.Params
         {
             MvpRegions regDst = new MvpRegions();
             ErrorInfoEnum errCode = tool.mvpSelectShapeProto(this, pattern, ref regDst, feature, min, max);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -2681,7 +2681,7 @@ namespace MelvaRa.Region.Params
             // Reassignment inside the tool would affect only this local, not this.
             MvpRegions regSrc1 = this;
             ErrorInfoEnum errCode = tool.mvpComplement(ref regSrc1, ref regDst);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
 
@@ -2696,7 +2696,7 @@ namespace MelvaRa.Region.Params
             MvpRegions regDst = new MvpRegions();
             MvpRegions regSrc1 = this;
             ErrorInfoEnum errCode = tool.mvpMirrorRegion(ref regSrc1, ref regDst, mode, widthHeight);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             return regDst;
         }
         /// <summary>
@@ -2715,7 +2715,7 @@ namespace MelvaRa.Region.Params
             MvpRegionStruct regSrc = this.GetRegionStruct();
             int errCode = RegionApi.mvpGenGridRegion(ref regSrc, (float)rowSteps,
             (float)columnSteps, (int)type, width, height);
-            MvpAPI.ErrorMessage((int)errCode);
+            MvpAPI.ErrorMessage(errCode);
             Update(regSrc);
         }
 
@@ -2740,7 +2740,7 @@ namespace MelvaRa.Region.Params
             }
             else
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INLENTHERR);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INLENTHERR);
             }
             MvpAPI.ErrorMessage(errCode);
             // The native result tuple is freed on every path, including when errInfo was not 1.
@@ -2886,7 +2886,7 @@ namespace MelvaRa.Region.Params
             }
             else
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INLENTHERR);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INLENTHERR);
             }
             MvpAPI.ErrorMessage(errCode);
             RegionApi.mvpClearRegionTuple(equRegPtr);
@@ -2954,7 +2954,7 @@ namespace MelvaRa.Region.Params
             // each, starting at element 0, so empty arrays throw on [0].
             if (row1.Length != column1.Length || column1.Length != row2.Length || row2.Length != column2.Length)
             {
-                MvpAPI.ErrorMessage((int)ErrorInfoEnum.MVP_REG_INLENTHERR);
+                MvpAPI.ErrorMessage(ErrorInfoEnum.MVP_REG_INLENTHERR);
             }
             MvpRegionStruct regSrc = this.GetRegionStruct();
             IntPtr distanceMin_ = IntPtr.Zero;
