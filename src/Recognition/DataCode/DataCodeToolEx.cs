@@ -172,7 +172,7 @@ namespace MelvaRa.Recognition.DataCode
                     mvpDcGetConfig(ref config);
                     IntPtr oldHandle = handle;
                     ErrorInfoEnum createInfo = mvpDcCreate(ref param);
-                    if (0 != (int)createInfo)
+                    if (createInfo != ErrorInfoEnum.MVP_SYS_OK)
                     {
                         handle = oldHandle;
                         return createInfo;
@@ -245,7 +245,6 @@ namespace MelvaRa.Recognition.DataCode
                 {
                     return (ErrorInfoEnum)ret1;
                 }
-                result1.nDataCode = result1.nDataCode;
                 // No code found returns success with resultEx left as the caller passed it.
                 if (result1.nDataCode == 0)
                 {
