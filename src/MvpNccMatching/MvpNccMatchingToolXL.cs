@@ -178,7 +178,7 @@ namespace MelvaRa.MvpNccMatching
                     if (paramEx.mode == MvpNccProcessMode.MVP_MATCHING_NCC)
                     {
                         // No pattern file has been read, so the pattern is first written to
-                        // NCC_Temp.model in the current directory, letting RestHandle reload it
+                        // NCC_Temp.model in the current directory, letting ResetHandle reload it
                         // into the new handle.
                         if (String.IsNullOrEmpty(readNccPatternStr))
                         {
@@ -189,7 +189,7 @@ namespace MelvaRa.MvpNccMatching
                         }
                         
                     }
-                    RestHandle(paramEx.mode,channel);
+                    ResetHandle(paramEx.mode,channel);
                 }
             }
             else // 优先传入ROI 进行判断
@@ -212,7 +212,7 @@ namespace MelvaRa.MvpNccMatching
                             mvpWriteNccPatternParam(tempModelString);
                         }
                     }
-                    RestHandle(paramEx.mode,channel);
+                    ResetHandle(paramEx.mode,channel);
                 }
             }
 
@@ -279,7 +279,7 @@ namespace MelvaRa.MvpNccMatching
         /// </summary>
         /// <param name="mode"></param>
         /// <param name="channel"></param>
-        private void RestHandle(MvpNccProcessMode mode,MvpNccChannelParam channel)
+        private void ResetHandle(MvpNccProcessMode mode,MvpNccChannelParam channel)
         {
             int oldWidth = _roiWidth;
             int oldHeight = _roiHeight;
@@ -366,13 +366,13 @@ namespace MelvaRa.MvpNccMatching
             int width = MvpNccMatchingApi.mvpNccGetModelWidth(fileName);
             int height = MvpNccMatchingApi.mvpNccGetModelHeight(fileName);
             // Only a pattern with a larger area than the current handle causes a rebuild. Training
-            // mode is passed so RestHandle does not reload a pattern and recurse.
+            // mode is passed so ResetHandle does not reload a pattern and recurse.
             if ((width * height) > (_roiWidth * _roiHeight))
             {
                 MvpNccChannelParam param = new MvpNccChannelParam();
                 param.height = height;
                 param.width = width;
-                RestHandle(MvpNccProcessMode.MVP_TRAINING_NCC, param);
+                ResetHandle(MvpNccProcessMode.MVP_TRAINING_NCC, param);
             }
 
             Int32 functionValue = MvpNccMatchingApi.mvpReadNccPatternParam(handle, fileName);

@@ -159,7 +159,7 @@ namespace MelvaRa.MeasureTool.CaliperTool
         /// Holds unmanaged image structs created by each process call. Each is freed once its
         /// process call returns; any still held are freed in mvpCpRelease.
         /// </summary>
-        List<IntPtr> cashIntptrs = new List<IntPtr>();
+        List<IntPtr> cachedImagePtrs = new List<IntPtr>();
         /// <summary>
         /// 卡尺测量
         /// </summary>
@@ -207,7 +207,7 @@ namespace MelvaRa.MeasureTool.CaliperTool
             MvpImageStruct newImage = paramEx.image.GetImageStruct();
             //将结构体转换成IntPtr
             IntPtr structIntptr = MarshalTool.MarshalStructureToPtr(newImage);
-            lock (internalLockObject) cashIntptrs.Add(structIntptr);
+            lock (internalLockObject) cachedImagePtrs.Add(structIntptr);
             param1.image = structIntptr;
             // A fresh reserved block of 32 ints is sent on every call, and it overwrites whatever
             // the caller put in paramEx.reserved.
@@ -221,7 +221,7 @@ namespace MelvaRa.MeasureTool.CaliperTool
             lock (internalLockObject)
             {
                 hr1 = CaliperToolApi.mvpCpProcess(handle, ref param1, ref result);
-                cashIntptrs.Remove(structIntptr);
+                cachedImagePtrs.Remove(structIntptr);
                 Marshal.FreeHGlobal(structIntptr);
             }
             resultEx.nEdge = result.nEdge;
@@ -278,14 +278,14 @@ namespace MelvaRa.MeasureTool.CaliperTool
         internal ErrorInfoEnum mvpCpRelease()
         {
             int hr = CaliperToolApi.mvpCpRelease(ref handle);
-            foreach (var item in cashIntptrs)
+            foreach (var item in cachedImagePtrs)
             {
                 if (item != IntPtr.Zero)
                 {
                     Marshal.FreeHGlobal(item);
                 }
             }
-            cashIntptrs.Clear();
+            cachedImagePtrs.Clear();
             ErrorInfoEnum result = (ErrorInfoEnum)hr;
             if (result == ErrorInfoEnum.MVP_SYS_OK)
             {
