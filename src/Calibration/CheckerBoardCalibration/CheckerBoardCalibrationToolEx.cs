@@ -471,7 +471,8 @@ namespace MelvaRa.Calibration.CheckerBoardCalibration
             imgDstStruct = MarshalTool.MarshalPtrToStruct<MvpImageStruct>(imgDstPtr);
             Marshal.FreeHGlobal(imgDstAlloc);
             imgDst.Update(imgDstStruct);
-            // Marks the output image as owning memory allocated by the native remap.
+            // Marks the output image as disposed, so its own disposal does not release the memory
+            // the native remap filled in.
             imgDst.isDispose = true;
             // Writes the image actually used back into imgSrc, which may be the domain image built
             // above.
