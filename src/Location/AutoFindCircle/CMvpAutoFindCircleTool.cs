@@ -217,15 +217,8 @@ namespace MelvaRa.Location.AutoFindCircle
 
             //处理
             MvpAutoFcProcessResult mvpAutoFindCircleProcessResult = new MvpAutoFcProcessResult();
-            int retValue;
-            try
-            {
-                retValue = AutoFindCircleApi.mvpAutofcProcess(processHandle, ref mvpAutoFindCircleProcessParam, ref mvpAutoFindCircleProcessResult);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(mvpAutoFindCircleProcessParam.image);
-            }
+            int retValue = AutoFindCircleApi.mvpAutofcProcess(processHandle, ref mvpAutoFindCircleProcessParam, ref mvpAutoFindCircleProcessResult);
+            Marshal.FreeHGlobal(mvpAutoFindCircleProcessParam.image);
             MvpAPI.ErrorMessage(retValue);
 
             //转换为return结果

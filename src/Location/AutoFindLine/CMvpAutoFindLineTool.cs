@@ -239,7 +239,6 @@ namespace MelvaRa.Location.AutoFindLine
             MvpAutoFlProcessResult mvpAutoFlProcessResult = new MvpAutoFlProcessResult();
             int rValue = AutoFindLineApi.mvpAutoFlProcess(processHandle, ref mvpAutoFlProcessParam, ref mvpAutoFlProcessResult);
             Marshal.FreeHGlobal(mvpAutoFlProcessParam.image);
-            mvpAutoFlProcessParam.image = IntPtr.Zero;
             MvpAPI.ErrorMessage(rValue);
 
             //转换为return结果
