@@ -54,8 +54,8 @@ namespace MvpCore
             set
             {
                 // This check runs before the EMPTY conversion, so it reads the length of the
-                // current store.
-                if (index < 0 || index >= data.Length)
+                // current store, counting the one slot that the conversion gives an EMPTY tuple.
+                if (index < 0 || index >= (this.data.Type == MvpTupleType.EMPTY ? 1 : data.Length))
                     throw new MvpTupleAccessException("Index out of range");
 
                 // An EMPTY tuple has no typed storage to write into. It is first swapped for a
@@ -205,14 +205,14 @@ namespace MvpCore
         {
             get
             {
-                // The single-value accessors all go through index 0, so an empty tuple throws on
-                // them.
+                // The single-value accessors all go through index 0, so an empty tuple throws when
+                // they are read.
                 return this[0].I;
             }
 
             set
             {
-                this[0].I = value;
+                this[0] = new MvpTupleElements(new MvpTupleInt32(value), 0);
 
             }
 
@@ -229,7 +229,7 @@ namespace MvpCore
 
             set
             {
-                this[0].L = value;
+                this[0] = new MvpTupleElements(new HTupleInt64(value), 0);
 
             }
 
@@ -246,7 +246,7 @@ namespace MvpCore
 
             set
             {
-                this[0].D = value;
+                this[0] = new MvpTupleElements(new MvpTupleDouble(value), 0);
 
             }
 
@@ -263,7 +263,7 @@ namespace MvpCore
 
             set
             {
-                this[0].S = value;
+                this[0] = new MvpTupleElements(new MvpTupleString(value), 0);
 
             }
 
@@ -280,7 +280,7 @@ namespace MvpCore
 
             set
             {
-                this[0].O = value;
+                this[0] = new MvpTupleElements(new MvpTupleMixed(value), 0);
 
             }
 
@@ -5491,9 +5491,9 @@ namespace MvpCore
                 case MvpTupleType.STRING:
                     if (System.Text.RegularExpressions.Regex.IsMatch(sFormat, stringPatten))
                     {
-                        // For ".10s" the pattern keeps the leading character, so the composite
-                        // format is built from ".10", not just the number.
-                        String fk = "{0," + sFormat.Substring(0, sFormat.Length - 1) + "}";
+                        // For ".10s" the leading character and the final s are dropped, so the
+                        // composite format is {0,10}.
+                        String fk = "{0," + sFormat.Substring(1, sFormat.Length - 2) + "}";
                         for (int i = 0; i < Length; i++)
                         {
                             sResult[i] = String.Format(fk,SArr[i]);
@@ -6218,9 +6218,9 @@ namespace MvpCore
                         }
                         else
                         {
-                            // The matched text itself is used as a new regex pattern, so regex
-                            // characters within it take their special meaning.
-                            res = System.Text.RegularExpressions.Regex.Replace(SArr[i], match.Value, sReplace);
+                            // The matched text is escaped, so every occurrence of it is replaced
+                            // literally.
+                            res = System.Text.RegularExpressions.Regex.Replace(SArr[i], System.Text.RegularExpressions.Regex.Escape(match.Value), sReplace);
                         }
                         sRes.Add(res);
                     }
@@ -6240,7 +6240,7 @@ namespace MvpCore
                             {
                                 System.Text.RegularExpressions.Match match = test.Match(SArr[i]);
 
-                                String res = System.Text.RegularExpressions.Regex.Replace(SArr[i], match.Value, sReplace);
+                                String res = System.Text.RegularExpressions.Regex.Replace(SArr[i], System.Text.RegularExpressions.Regex.Escape(match.Value), sReplace);
                                 sRes.Add(res);
                             }
                         }
@@ -6252,7 +6252,7 @@ namespace MvpCore
                             {
                                 System.Text.RegularExpressions.Match match = test.Match(SArr[i]);
 
-                                String res = System.Text.RegularExpressions.Regex.Replace(SArr[i], match.Value, sReplace, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                                String res = System.Text.RegularExpressions.Regex.Replace(SArr[i], System.Text.RegularExpressions.Regex.Escape(match.Value), sReplace, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                                 sRes.Add(res);
                             }
                         }

@@ -64,7 +64,14 @@ namespace MelvaRa.Tests
             d[1] = t[0];
             Assert.Equal(20.0, d[1].D);
             Assert.Throws<MvpTupleAccessException>(() => t[1] = d[0]);
-            Assert.Throws<MvpTupleAccessException>(() => new MvpTuple()[0] = 1);
+            // an empty tuple takes a first element of the written type
+            MvpTuple empty = new MvpTuple();
+            empty[0] = 1;
+            Assert.Equal(new[] { 1 }, empty.ToIArr());
+            MvpTuple text = new MvpTuple();
+            text.S = "a";
+            Assert.Equal(new[] { "a" }, text.ToSArr());
+            Assert.Throws<MvpTupleAccessException>(() => new MvpTuple()[1] = 1);
         }
 
         [Fact]
@@ -115,6 +122,10 @@ namespace MelvaRa.Tests
             Assert.Equal(new[] { "bAnAnA" }, s.TupleRegexpReplace(new MvpTuple("a", "replace_all"), "A").TupleRegexpReplace("^B", "b").ToSArr());
             Assert.Equal(new[] { "a", "b", "c" }, new MvpTuple("a,b;c").TupleSplit("[,;]").ToSArr());
             Assert.Equal(new[] { "  1.50", "FF" }, new MvpTuple(1.5).TupleString("6.2f").TupleConcat(new MvpTuple(255).TupleString("x")).ToSArr());
+            Assert.Equal(new[] { "   ab" }, new MvpTuple("ab").TupleString(".5s").ToSArr());
+            // the matched text is replaced literally
+            Assert.Equal(new[] { "f[x)" }, new MvpTuple("f(x)").TupleRegexpReplace("\\(", "[").ToSArr());
+            Assert.Equal(new[] { "a_b_c" }, new MvpTuple("a.b.c").TupleRegexpReplace(new MvpTuple("\\.", "replace_all"), "_").ToSArr());
         }
 
         [Fact]
