@@ -80,7 +80,7 @@ namespace MelvaRa.MvpDlCode
                             };
 
         /// <summary>
-        /// Serialises replacing the handle when a larger image arrives.
+        /// Serialises processing and replacing the handle when a larger image arrives.
         /// </summary>
         object internalLockObject = new object();
 
@@ -197,66 +197,66 @@ namespace MelvaRa.MvpDlCode
 
                     this.processHandle = newHandle;
                 }
-            }
-            MvpCodeProcessParam param = new MvpCodeProcessParam();
-            MvpImageStruct stImage = inputImage.GetImageStruct();
-            // The image struct is placed in unmanaged memory for the call and freed right after
-            // mvpCodeProcess returns.
-            IntPtr image = MarshalTool.MarshalStructureToPtr(stImage);
-            param.image = image;
-            MvpCodeProcessResultInternal resultInter = new MvpCodeProcessResultInternal();
-            int ret = MvpCodeReaderDlApi.mvpCodeProcess(this.processHandle, ref param, ref resultInter);
-            MvpAPI.ErrorMessage(ret);
-            Marshal.FreeHGlobal(image);
-            // If no code is found, result holds an empty list, not null.
-            if(resultInter.nCode > 0)
-            {
-                // pCode points to nCode native structs. They are copied into managed memory before
-                // any field is read.
-                List<MvpCodeInfoInternal> tmpInfos = MarshalTool.MarshalPtrToStructArray<MvpCodeInfoInternal>(resultInter.pCode, resultInter.nCode).ToList();
-                for (int i = 0; i < resultInter.nCode; ++i)
+                MvpCodeProcessParam param = new MvpCodeProcessParam();
+                MvpImageStruct stImage = inputImage.GetImageStruct();
+                // The image struct is placed in unmanaged memory for the call and freed right after
+                // mvpCodeProcess returns.
+                IntPtr image = MarshalTool.MarshalStructureToPtr(stImage);
+                param.image = image;
+                MvpCodeProcessResultInternal resultInter = new MvpCodeProcessResultInternal();
+                int ret = MvpCodeReaderDlApi.mvpCodeProcess(this.processHandle, ref param, ref resultInter);
+                MvpAPI.ErrorMessage(ret);
+                Marshal.FreeHGlobal(image);
+                // If no code is found, result holds an empty list, not null.
+                if(resultInter.nCode > 0)
                 {
-                    CMvpDlCodeInfo info = new CMvpDlCodeInfo();
-                    info.type = Encoding.Default.GetString(tmpInfos[i].type);
-                    // type is a NUL-terminated fixed byte buffer, so any bytes after the
-                    // terminator are dropped.
-                    info.type = info.type.Substring(0, info.type.IndexOf('\0'));
-                    info.polar = tmpInfos[i].polar;
-                    info.ppm = tmpInfos[i].ppm;
-                    info.angle = tmpInfos[i].angle;
-                    string tmpCode = "";
-                    // Content encoding can differ per code, so each string is checked for UTF-8
-                    // and otherwise read as ANSI.
-                    if(MarshalTool.isUtf8(tmpInfos[i].content))
-                        tmpCode = MarshalTool.PtrToStringUtf8(tmpInfos[i].content);
-                    else
-                        tmpCode = Marshal.PtrToStringAnsi(tmpInfos[i].content);                    
-                    info.content = tmpCode;
-                    // Always four corner points, copied one by one from pos[0] to pos[3].
-                    info.vertexPoints = new CMvpPoint[] { new CMvpPoint(), new CMvpPoint(), new CMvpPoint(), new CMvpPoint() };
-                    info.vertexPoints[0].x = tmpInfos[i].pos[0].x;
-                    info.vertexPoints[0].y = tmpInfos[i].pos[0].y;
-                    info.vertexPoints[1].x = tmpInfos[i].pos[1].x;
-                    info.vertexPoints[1].y = tmpInfos[i].pos[1].y;
-                    info.vertexPoints[2].x = tmpInfos[i].pos[2].x;
-                    info.vertexPoints[2].y = tmpInfos[i].pos[2].y;
-                    info.vertexPoints[3].x = tmpInfos[i].pos[3].x;
-                    info.vertexPoints[3].y = tmpInfos[i].pos[3].y;
-                    // All three grade objects are always non-null. Only the one that matches
-                    // qualityType is filled from the native union, and the others keep default
-                    // values.
-                    info._15416 = new MvpCodeQuality15416();
-                    info._15415 = new MvpCodeQuality15415();
-                    info._29158 = new MvpCodeQuality29158();
-                    info.qualityType = tmpInfos[i].qualityType;
-                    switch(tmpInfos[i].qualityType)
+                    // pCode points to nCode native structs. They are copied into managed memory before
+                    // any field is read.
+                    List<MvpCodeInfoInternal> tmpInfos = MarshalTool.MarshalPtrToStructArray<MvpCodeInfoInternal>(resultInter.pCode, resultInter.nCode).ToList();
+                    for (int i = 0; i < resultInter.nCode; ++i)
                     {
-                        case EMvpDlCodeQualityType.MVP_CODE_NONE:break;
-                        case EMvpDlCodeQualityType.MVP_CODE_1D_15416:info._15416 = tmpInfos[i].qualityRes._15416;break;
-                        case EMvpDlCodeQualityType.MVP_CODE_2D_15415: info._15415 = tmpInfos[i].qualityRes._15415; break;
-                        case EMvpDlCodeQualityType.MVP_CODE_2D_29158:info._29158 = tmpInfos[i].qualityRes._29158;break;
+                        CMvpDlCodeInfo info = new CMvpDlCodeInfo();
+                        info.type = Encoding.Default.GetString(tmpInfos[i].type);
+                        // type is a NUL-terminated fixed byte buffer, so any bytes after the
+                        // terminator are dropped.
+                        info.type = info.type.Substring(0, info.type.IndexOf('\0'));
+                        info.polar = tmpInfos[i].polar;
+                        info.ppm = tmpInfos[i].ppm;
+                        info.angle = tmpInfos[i].angle;
+                        string tmpCode = "";
+                        // Content encoding can differ per code, so each string is checked for UTF-8
+                        // and otherwise read as ANSI.
+                        if(MarshalTool.isUtf8(tmpInfos[i].content))
+                            tmpCode = MarshalTool.PtrToStringUtf8(tmpInfos[i].content);
+                        else
+                            tmpCode = Marshal.PtrToStringAnsi(tmpInfos[i].content);                    
+                        info.content = tmpCode;
+                        // Always four corner points, copied one by one from pos[0] to pos[3].
+                        info.vertexPoints = new CMvpPoint[] { new CMvpPoint(), new CMvpPoint(), new CMvpPoint(), new CMvpPoint() };
+                        info.vertexPoints[0].x = tmpInfos[i].pos[0].x;
+                        info.vertexPoints[0].y = tmpInfos[i].pos[0].y;
+                        info.vertexPoints[1].x = tmpInfos[i].pos[1].x;
+                        info.vertexPoints[1].y = tmpInfos[i].pos[1].y;
+                        info.vertexPoints[2].x = tmpInfos[i].pos[2].x;
+                        info.vertexPoints[2].y = tmpInfos[i].pos[2].y;
+                        info.vertexPoints[3].x = tmpInfos[i].pos[3].x;
+                        info.vertexPoints[3].y = tmpInfos[i].pos[3].y;
+                        // All three grade objects are always non-null. Only the one that matches
+                        // qualityType is filled from the native union, and the others keep default
+                        // values.
+                        info._15416 = new MvpCodeQuality15416();
+                        info._15415 = new MvpCodeQuality15415();
+                        info._29158 = new MvpCodeQuality29158();
+                        info.qualityType = tmpInfos[i].qualityType;
+                        switch(tmpInfos[i].qualityType)
+                        {
+                            case EMvpDlCodeQualityType.MVP_CODE_NONE:break;
+                            case EMvpDlCodeQualityType.MVP_CODE_1D_15416:info._15416 = tmpInfos[i].qualityRes._15416;break;
+                            case EMvpDlCodeQualityType.MVP_CODE_2D_15415: info._15415 = tmpInfos[i].qualityRes._15415; break;
+                            case EMvpDlCodeQualityType.MVP_CODE_2D_29158:info._29158 = tmpInfos[i].qualityRes._29158;break;
+                        }
+                        result.codeInfos.Add(info);
                     }
-                    result.codeInfos.Add(info);
                 }
             }
         }

@@ -181,10 +181,10 @@ namespace MelvaRa.OCR
             // the previous pointer so it can be released afterwards.
             mvpOCRCreate(ref Param);
             mvpOCRSetConfig(ref config);
-            // The temporary copies are freed once the new handle has been configured. When no
-            // model was copied, the pointers are still IntPtr.Zero.
-            OCRApi.mvpOCRFreeModel(ref ptr1);
-            OCRApi.mvpOCRFreeModel(ref ptr2);
+            // The temporary copies are freed once the new handle has been configured, with the
+            // allocator that made them. When no model was copied, the pointers are still IntPtr.Zero.
+            Marshal.FreeHGlobal(ptr1);
+            Marshal.FreeHGlobal(ptr2);
             OCRApi.mvpOCRRelease(ref old);
         }
         public ErrorInfoEnum mvpOCRProcess(ref MvpOCRProcessParamEx paramEx, ref MvpOCRProcessResultEx resultEx)

@@ -249,137 +249,137 @@ namespace MelvaRa.OCR
                    
                     this.mvpOCRSetConfig(ref configParam);
                     // The temporary model copies are freed after mvpOCRSetConfig has consumed
-                    // them.
-                    OCRApi.mvpOCRFreeModel(ref recPtr);
-                    OCRApi.mvpOCRFreeModel(ref detPtr);
+                    // them, with the allocator that made them.
+                    Marshal.FreeHGlobal(recPtr);
+                    Marshal.FreeHGlobal(detPtr);
                     OCRApi.mvpOCRRelease(ref localHandle);
                 }
-            }
             
-            MvpOCRProcessParam param = new MvpOCRProcessParam();
+                MvpOCRProcessParam param = new MvpOCRProcessParam();
 
-            IntPtr maskPtr = IntPtr.Zero;
-            // A mask is marshalled only when it has rectangles; otherwise a null pointer is passed
-            // and FreeHGlobal later ignores it.
-            if(paramEx.maskRoi.maskRoi.num != 0)
-            {
-                MvpMaskRoi maskRoi = new MvpMaskRoi();
-                maskRoi.maskRoi.num = paramEx.maskRoi.maskRoi.num;
-                // The native mask struct holds 64 rectangles, so num must not exceed 64.
-                maskRoi.maskRoi.rect = new MvpRect2D32s[64]; 
-                maskRoi.mask = paramEx.maskRoi.mask;
-                for (int i = 0; i < paramEx.maskRoi.maskRoi.num; i++)
+                IntPtr maskPtr = IntPtr.Zero;
+                // A mask is marshalled only when it has rectangles; otherwise a null pointer is passed
+                // and FreeHGlobal later ignores it.
+                if(paramEx.maskRoi.maskRoi.num != 0)
                 {
-                    maskRoi.maskRoi.rect[i] = paramEx.maskRoi.maskRoi.rect[i];
+                    MvpMaskRoi maskRoi = new MvpMaskRoi();
+                    maskRoi.maskRoi.num = paramEx.maskRoi.maskRoi.num;
+                    // The native mask struct holds 64 rectangles, so num must not exceed 64.
+                    maskRoi.maskRoi.rect = new MvpRect2D32s[64]; 
+                    maskRoi.mask = paramEx.maskRoi.mask;
+                    for (int i = 0; i < paramEx.maskRoi.maskRoi.num; i++)
+                    {
+                        maskRoi.maskRoi.rect[i] = paramEx.maskRoi.maskRoi.rect[i];
+                    }
+                    maskPtr = MarshalTool.MarshalStructureToPtr(maskRoi);
                 }
-                maskPtr = MarshalTool.MarshalStructureToPtr(maskRoi);
-            }
-            param.maskRoi = maskPtr;
-            param.manualSegmentFlag = paramEx.manualSegmentFlag;
-            MvpImageStruct imgStruct = new MvpImageStruct();
-            ToolInterface.ToolInterfaceApi.mvpCreateEmptyImage(ref imgStruct);
+                param.maskRoi = maskPtr;
+                param.manualSegmentFlag = paramEx.manualSegmentFlag;
+                MvpImageStruct imgStruct = new MvpImageStruct();
+                ToolInterface.ToolInterfaceApi.mvpCreateEmptyImage(ref imgStruct);
 
-            MvpImageStruct inputImg = paramEx.pImg.GetImageStruct();
-            // A channel of zero means the domain image was never allocated, so an empty one is
-            // created before it is used as a conversion target.
-            if (paramEx.pImg.domainImg.channel == 0)
-            {
-                ToolInterface.ToolInterfaceApi.mvpCreateEmptyImage(ref paramEx.pImg.domainImg);
-            }
-            // Three-channel planar input is converted into the domain image first; every other
-            // format is passed through unchanged.
-            if (paramEx.pImg.PixelFormat == EMvpImgPixelFormat.MVP_IMGPF_PLANAR && paramEx.pImg.channel == 3)
-            {
-                ToolInterface.ToolInterfaceApi.mvpConvertImagePixelFormat(ref inputImg, ref paramEx.pImg.domainImg, 0);
-
-                imgStruct = paramEx.pImg.domainImg;
-            }
-            else
-            {
-                imgStruct = inputImg;
-            }
-            var imgPtr = MarshalTool.MarshalStructureToPtr(imgStruct);
-            param.pImg = imgPtr;
-
-            // The native struct holds 16 detection-graph pointers; extra graphs are silently
-            // dropped.
-            IntPtr[] ptrGraphPtr = new IntPtr[16];
-            int itemp = 0;
-            if (paramEx.pDetectionGraph != null)
-            {
-                itemp = paramEx.pDetectionGraph.Length;
-                if(itemp > 16)
+                MvpImageStruct inputImg = paramEx.pImg.GetImageStruct();
+                // A channel of zero means the domain image was never allocated, so an empty one is
+                // created before it is used as a conversion target.
+                if (paramEx.pImg.domainImg.channel == 0)
                 {
-                    itemp = 16;
+                    ToolInterface.ToolInterfaceApi.mvpCreateEmptyImage(ref paramEx.pImg.domainImg);
                 }
-                for (int i = 0; i < itemp; i++)
+                // Three-channel planar input is converted into the domain image first; every other
+                // format is passed through unchanged.
+                if (paramEx.pImg.PixelFormat == EMvpImgPixelFormat.MVP_IMGPF_PLANAR && paramEx.pImg.channel == 3)
                 {
-                    MvpOCRGraphBaseEx param1 = paramEx.pDetectionGraph[i]; 
+                    ToolInterface.ToolInterfaceApi.mvpConvertImagePixelFormat(ref inputImg, ref paramEx.pImg.domainImg, 0);
+
+                    imgStruct = paramEx.pImg.domainImg;
+                }
+                else
+                {
+                    imgStruct = inputImg;
+                }
+                var imgPtr = MarshalTool.MarshalStructureToPtr(imgStruct);
+                param.pImg = imgPtr;
+
+                // The native struct holds 16 detection-graph pointers; extra graphs are silently
+                // dropped.
+                IntPtr[] ptrGraphPtr = new IntPtr[16];
+                int itemp = 0;
+                if (paramEx.pDetectionGraph != null)
+                {
+                    itemp = paramEx.pDetectionGraph.Length;
+                    if(itemp > 16)
+                    {
+                        itemp = 16;
+                    }
+                    for (int i = 0; i < itemp; i++)
+                    {
+                        MvpOCRGraphBaseEx param1 = paramEx.pDetectionGraph[i]; 
                     
-                    MvpOCRGraphBase param2 = new MvpOCRGraphBase();
+                        MvpOCRGraphBase param2 = new MvpOCRGraphBase();
 
-                    IntPtr ptrGraphBasePtr2 = IntPtr.Zero;
-                    // Only graphs with positive width and height are marshalled; an all-zero graph
-                    // becomes a null slot, while a zero-size graph with a nonzero centre, angle or
-                    // skew is rejected.
-                    if (paramEx.pDetectionGraph[i].graph.lx > 0 &&
-                    paramEx.pDetectionGraph[i].graph.ly > 0)
-                    {
-                        IntPtr graphBase1 = MarshalTool.MarshalStructureToPtr(paramEx.pDetectionGraph[i].graph);
-                        param2.type = (int)param1.type;
-                        param2.graph = graphBase1;
-                        ptrGraphBasePtr2 = MarshalTool.MarshalStructureToPtr(param2);
-                        cacheIntPtrs.Add(graphBase1);
-                    }
-                    else if (paramEx.pDetectionGraph[i].graph.cx != 0 ||
-                        paramEx.pDetectionGraph[i].graph.cy != 0 ||
-                        paramEx.pDetectionGraph[i].graph.ra != 0 ||
-                        paramEx.pDetectionGraph[i].graph.ska != 0)
-                    {
-                        // Returning here skips the frees below, leaving earlier allocations in
-                        // cacheIntPtrs until the next call clears them.
-                        return ErrorInfoEnum.MVP_ERR_ROI_REGION;
-                    }
+                        IntPtr ptrGraphBasePtr2 = IntPtr.Zero;
+                        // Only graphs with positive width and height are marshalled; an all-zero graph
+                        // becomes a null slot, while a zero-size graph with a nonzero centre, angle or
+                        // skew is rejected.
+                        if (paramEx.pDetectionGraph[i].graph.lx > 0 &&
+                        paramEx.pDetectionGraph[i].graph.ly > 0)
+                        {
+                            IntPtr graphBase1 = MarshalTool.MarshalStructureToPtr(paramEx.pDetectionGraph[i].graph);
+                            param2.type = (int)param1.type;
+                            param2.graph = graphBase1;
+                            ptrGraphBasePtr2 = MarshalTool.MarshalStructureToPtr(param2);
+                            cacheIntPtrs.Add(graphBase1);
+                        }
+                        else if (paramEx.pDetectionGraph[i].graph.cx != 0 ||
+                            paramEx.pDetectionGraph[i].graph.cy != 0 ||
+                            paramEx.pDetectionGraph[i].graph.ra != 0 ||
+                            paramEx.pDetectionGraph[i].graph.ska != 0)
+                        {
+                            // Returning here skips the frees below, leaving earlier allocations in
+                            // cacheIntPtrs until the next call clears them.
+                            return ErrorInfoEnum.MVP_ERR_ROI_REGION;
+                        }
 
-                    ptrGraphPtr[i] = ptrGraphBasePtr2;
-                    cacheIntPtrs.Add(ptrGraphBasePtr2);
+                        ptrGraphPtr[i] = ptrGraphBasePtr2;
+                        cacheIntPtrs.Add(ptrGraphBasePtr2);
+                    }
                 }
-            }
-            // Slots past the supplied graphs are explicitly nulled so the native side sees no
-            // region there.
-            for (int j = itemp;j< 16; j++)
-            {
-                ptrGraphPtr[j] = IntPtr.Zero;
-            }
-            param.pDetectionGraph = ptrGraphPtr;
-
-            // The result is written into the instance field, which mvpOCRResult2Json later reads;
-            // a later call replaces it.
-            int returnError = OCRApi.mvpOCRProcess(handle, ref param, ref result);
-
-            Marshal.FreeHGlobal(imgPtr);
-            Marshal.FreeHGlobal(maskPtr);
-
-            foreach (var item in cacheIntPtrs)
-            {
-                if (item != IntPtr.Zero)
+                // Slots past the supplied graphs are explicitly nulled so the native side sees no
+                // region there.
+                for (int j = itemp;j< 16; j++)
                 {
-                    Marshal.FreeHGlobal(item);
+                    ptrGraphPtr[j] = IntPtr.Zero;
                 }
-            }
-            cacheIntPtrs.Clear();
+                param.pDetectionGraph = ptrGraphPtr;
+
+                // The result is written into the instance field, which mvpOCRResult2Json later reads;
+                // a later call replaces it.
+                int returnError = OCRApi.mvpOCRProcess(handle, ref param, ref result);
+
+                Marshal.FreeHGlobal(imgPtr);
+                Marshal.FreeHGlobal(maskPtr);
+
+                foreach (var item in cacheIntPtrs)
+                {
+                    if (item != IntPtr.Zero)
+                    {
+                        Marshal.FreeHGlobal(item);
+                    }
+                }
+                cacheIntPtrs.Clear();
             
-            // Native code -1204 is reported as -2602.
-            if (returnError == -1204)
-            {
-                returnError = -2602;
+                // Native code -1204 is reported as -2602.
+                if (returnError == -1204)
+                {
+                    returnError = -2602;
+                }
+                ErrorInfoEnum result2 = (ErrorInfoEnum)returnError;
+
+                // Results are copied to managed objects even when the native call failed.
+                OutResultEx(ref resultEx, ref result);
+
+                return result2;
             }
-            ErrorInfoEnum result2 = (ErrorInfoEnum)returnError;
-
-            // Results are copied to managed objects even when the native call failed.
-            OutResultEx(ref resultEx, ref result);
-
-            return result2;
         }
 
         private static void OutResultEx(ref MvpOCRProcessResultEx resultEx,ref MvpOCRProcessResult result)
