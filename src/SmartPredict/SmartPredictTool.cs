@@ -190,7 +190,8 @@ namespace MelvaRa.SmartPredict
                     }
                     // Keep the old handle so it can be released only after the new one is fully
                     // configured. Releasing it first would leave no working handle if any later
-                    // step fails.
+                    // step fails; on such a failure the new handle is released and the old one
+                    // (with its model) is put back.
                     IntPtr oldPtr = smartPredictHandle;
                     this.smartPredictHandle = IntPtr.Zero;
                     MvpSmartPredictChannelParam param = new MvpSmartPredictChannelParam();
@@ -202,6 +203,7 @@ namespace MelvaRa.SmartPredict
                     ret = SmartPredictApi.mvpSmartPredictCreate(ref smartPredictHandle, param);
                     if (ret != (int)ErrorInfoEnum.MVP_SYS_OK)
                     {
+                        this.smartPredictHandle = oldPtr;
                         return (ErrorInfoEnum)ret;
                     }
                     //布控模型
@@ -209,6 +211,8 @@ namespace MelvaRa.SmartPredict
                     ret = SmartPredictApi.mvpSmartPredictReadModel(ref modelHandle, tempModelPath);
                     if (ret <= 0)
                     {
+                        SmartPredictApi.mvpSmartPredictRelease(ref smartPredictHandle);
+                        this.smartPredictHandle = oldPtr;
                         return (ErrorInfoEnum)ret;
                     }
                     MvpSmartPredictConfigParam cfgParam ;
@@ -229,6 +233,10 @@ namespace MelvaRa.SmartPredict
                     ret = SmartPredictApi.mvpSmartPredictSetConfig(smartPredictHandle, ref cfgParam);
                     if (ret != (int)ErrorInfoEnum.MVP_SYS_OK)
                     {
+                        SmartPredictApi.mvpSmartPredictRelease(ref smartPredictHandle);
+                        SmartPredictApi.mvpSmartPredictFreeModel(ref modelHandle);
+                        this.smartPredictHandle = oldPtr;
+                        this.modelHandle = oldModel;
                         return (ErrorInfoEnum)ret;
                     }
                     // The old handle is released only now that the new handle holds a model and a
@@ -400,6 +408,7 @@ namespace MelvaRa.SmartPredict
                 ret = SmartPredictApi.mvpSmartPredictCreate(ref smartPredictHandle, param1);
                 if (ret != (int)ErrorInfoEnum.MVP_SYS_OK)
                 {
+                    this.smartPredictHandle = oldPtr;
                     return (ErrorInfoEnum)ret;
                 }
                 //布控模型
@@ -407,6 +416,8 @@ namespace MelvaRa.SmartPredict
                 ret = SmartPredictApi.mvpSmartPredictReadModel(ref modelHandle, tempModelPath);
                 if (ret <= 0)
                 {
+                    SmartPredictApi.mvpSmartPredictRelease(ref smartPredictHandle);
+                    this.smartPredictHandle = oldPtr;
                     return (ErrorInfoEnum)ret;
                 }
                 MvpSmartPredictConfigParam cfgParam;
@@ -425,6 +436,10 @@ namespace MelvaRa.SmartPredict
                 ret = SmartPredictApi.mvpSmartPredictSetConfig(smartPredictHandle, ref cfgParam);
                 if (ret != (int)ErrorInfoEnum.MVP_SYS_OK)
                 {
+                    SmartPredictApi.mvpSmartPredictRelease(ref smartPredictHandle);
+                    SmartPredictApi.mvpSmartPredictFreeModel(ref modelHandle);
+                    this.smartPredictHandle = oldPtr;
+                    this.modelHandle = oldModel;
                     return (ErrorInfoEnum)ret;
                 }
 
@@ -996,7 +1011,7 @@ namespace MelvaRa.SmartPredict
             IntPtr ptr = IntPtr.Zero;
             int ret = SmartPredictApi.mvpSmartPredictGetLabelName(smartPredictHandle, out ptr);
             // The return value is the label count, so it is used as the array length. A negative
-            // value is an error code and yields no names.
+            // value is an error code and yields no names; a count is reported as success.
             IntPtr[] namePtrs = MarshalTool.MarshalPtrToStructArray<IntPtr>(ptr, ret).ToArray();
             if (ret >= 0)
             {
@@ -1005,6 +1020,7 @@ namespace MelvaRa.SmartPredict
                 {
                     labelName[i] = Marshal.PtrToStringAnsi(namePtrs[i]);
                 }
+                return ErrorInfoEnum.MVP_SYS_OK;
             }
             return (ErrorInfoEnum)ret;
 
@@ -1047,9 +1063,10 @@ namespace MelvaRa.SmartPredict
                 }
             }
             // Label strings are copied into managed lists before the native model info is freed.
-            // Reading them after this call would touch released memory.
-            ret = SmartPredictApi.mvpSmartPredictFreeModelInfo(ref nativeInfo);
-            return (ErrorInfoEnum)ret;
+            // Reading them after this call would touch released memory. A failed read keeps its
+            // own error code.
+            int freeRet = SmartPredictApi.mvpSmartPredictFreeModelInfo(ref nativeInfo);
+            return (ErrorInfoEnum)(ret != 0 ? ret : freeRet);
 
         }
 

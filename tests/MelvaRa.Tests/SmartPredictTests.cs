@@ -85,6 +85,29 @@ namespace MelvaRa.Tests
             using (var tool = new SmartPredictTool())
             {
                 Assert.Equal((int)ErrorInfoEnum.MVP_SMARTDLXPRED_OPEN_MODEL_FAILED, tool.mvpSmartPredictReadModel("no_such_model.bin"));
+                Assert.NotEqual(ErrorInfoEnum.OK, tool.mvpSmartPredictGetModelInfo(out MvpSmartPredictModelsInfoEx info));
+            }
+        }
+
+        [Fact]
+        public void FailedRebuildKeepsTheOldHandleAndItsConfig()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "melvara_smartpredict_gone.bin");
+            File.Copy(ModelFile(), path, true);
+            using (var tool = new SmartPredictTool(16, 16, 1))
+            using (var img = Gray(32, 24))
+            {
+                tool.mvpSmartPredictReadModel(path);
+                tool.mvpSmartPredictGetConfig(out MvpSmartPredictConfigParam cfg);
+                cfg.acceptThreshold = 80;
+                tool.mvpSmartPredictSetConfig(cfg);
+                File.Delete(path);
+
+                // the model can't be read again for the larger image
+                var param = new MvpSmartPredictProcessParamEx { img = img };
+                Assert.Equal(ErrorInfoEnum.MVP_SMARTDLXPRED_OPEN_MODEL_FAILED, tool.mvpSmartPredictProcess(param, out MvpSmartPredictProcessResultEx result));
+                Assert.Equal(ErrorInfoEnum.OK, tool.mvpSmartPredictGetConfig(out cfg));
+                Assert.Equal(80, cfg.acceptThreshold);
             }
         }
     }
