@@ -495,11 +495,11 @@ namespace MelvaRa.ToolInterface
 
         /// <summary>
         /// This overload and the one above share the native entry point mvpSetGrayval. The IntPtr
-        /// form passes arrays of rows, columns and values. This form passes plain ints in the same
-        /// argument slots, which the native side receives as values rather than addresses.
+        /// form passes arrays of rows, columns and values. This form passes one row, column and
+        /// value by reference, as arrays of one, so intnPts and grayvalNum are 1.
         /// </summary>
         [DllImport(dllName, EntryPoint = "mvpSetGrayval")]
-        public static extern int mvpSetGrayval(ref Common.Params.MvpImageStruct imgSrc, int row, int column, int intnPts, int grayval, int grayvalNum);
+        public static extern int mvpSetGrayval(ref Common.Params.MvpImageStruct imgSrc, ref int row, ref int column, int intnPts, ref int grayval, int grayvalNum);
 
         [DllImport(dllName, EntryPoint = "mvpReadImageArrPlanar")]
         static internal extern int mvpReadImageArrPlanar(string fileName, ref Common.Params.MvpImagesStruct img);

@@ -110,6 +110,11 @@ namespace MelvaRa.Tests
             img.MvpSetGrayval(2, 3, 200);
             Assert.Equal(new[] { 200 }, img.MvpGetGrayVal(2, 3));
             Assert.Equal(new[] { 0 }, img.MvpGetGrayVal(1, 3));
+            // the single-point API overload passes its values by reference
+            MvpImageStruct st = img.GetImageStruct();
+            int row = 1, column = 2, gray = 77;
+            Assert.Equal(0, MelvaRa.ToolInterface.ToolInterfaceApi.mvpSetGrayval(ref st, ref row, ref column, 1, ref gray, 1));
+            Assert.Equal(new[] { 77 }, img.MvpGetGrayVal(1, 2));
             var ex = Assert.Throws<MvpException>(() => img.MvpGetGrayVal(3, 0));
             Assert.Equal((int)ErrorInfoEnum.MVP_ERR_INPUT_CONTROL_VALUE, ex.GetErrorCode());
         }
